@@ -1,0 +1,104 @@
+using UnityEngine;
+using System.Collections;
+
+public class Rate2Dijalog : MonoBehaviour {
+
+	//Ref na Hud 2d kameru
+	public Camera HudCamera;
+	private string rez2dKamera;
+	public KontrolaZvuka kojiZvuk;
+	public KontrolaProtokaKrozEkrane kontrolaProtoka;
+
+	public GameObject podesavanjeEkran;
+	public Animator animator;
+	public AnimationClip clip;
+	bool blokirajKlik=false;
+
+	private string pom=string.Empty;
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+
+	void OnEnable()
+	{
+		blokirajKlik = false;
+		podesavanjeEkran.GetComponent<PodesavanjeDijaloga2> ().PodesiEkranPosleAnimacije (2.05f,0.84f);
+		animator.SetBool ("openDijalog", true);		
+		Konstante.dialogActive = true;
+	}
+
+	IEnumerator zatvoriDijalog()
+	{
+		if (!blokirajKlik) {
+			blokirajKlik = true;
+			animator.SetBool ("openDijalog", false);
+			yield return new WaitForSeconds (clip.length / 2);			
+			kontrolaProtoka.UgasiSveDijaloge ();
+		}
+	}
+
+	void OnDisable ()
+	{
+		Konstante.dialogActive = false;
+	}
+
+	// Update is called once per frame
+	void Update () {
+		//Glavni android back button
+		if (Input.GetKeyUp (KeyCode.Escape)) {
+			if (Konstante.Chartboost) {
+				if (GameObject.Find ("Komunikacija") != null)
+					GameObject.Find ("Komunikacija").SendMessage ("SkloniChartboost");
+			} else
+				StartCoroutine ("zatvoriDijalog");
+		}
+		if (Input.GetMouseButtonDown (0)) {
+			rez2dKamera = RaycastFunct2DCamera (Input.mousePosition);	
+			AnimacijaDugmeta (rez2dKamera, 0);
+		} else if (Input.GetMouseButtonUp (0)) {
+			string rez2dkamera_2 = RaycastFunct2DCamera (Input.mousePosition);	
+			if (rez2dKamera == rez2dkamera_2){
+				KlikNa2DObjekat (rez2dkamera_2);
+			}
+			AnimacijaDugmeta (rez2dKamera, 1);
+		}
+	}
+
+	void KlikNa2DObjekat(string imeObjekta)
+	{
+		kojiZvuk.PustiZvuk(0);
+		if (imeObjekta == "xDugmeRate2")
+			StartCoroutine (zatvoriDijalog ());
+
+		else if (imeObjekta == "YesDugme") {
+			if(GameObject.Find("Komunikacija")!=null)
+				GameObject.Find("Komunikacija").SendMessage("RazneFunkcije","RateUS");
+			StartCoroutine (zatvoriDijalog ());
+		}
+		else if (imeObjekta == "NoDugme") {
+			StartCoroutine (zatvoriDijalog ());
+		}
+	}
+
+	private void AnimacijaDugmeta(string arg, int on){
+		if (on == 0) {
+			pom = arg;
+			if (GameObject.Find (pom) != null && GameObject.Find (pom).GetComponent<Animator> () != null)
+				GameObject.Find (pom).GetComponent<Animator> ().SetBool ("dugmePritisnuto", true);
+		} else {
+			if (GameObject.Find (pom) != null && GameObject.Find (pom).GetComponent<Animator> () != null)
+				GameObject.Find (pom).GetComponent<Animator> ().SetBool ("dugmePritisnuto", false);
+		}
+	}
+
+	private string RaycastFunct2DCamera(Vector3 tach)
+	{	
+		RaycastHit udaren;
+		Ray zrak = HudCamera.ScreenPointToRay (tach + Vector3.forward * 4.71f);        
+		if (Physics.Raycast (zrak, out udaren, 30.0f))
+			return udaren.transform.name;
+		return string.Empty;
+	}
+}

@@ -1,0 +1,37 @@
+/// <summary>
+/// Item categories numbered 0 to 30: pet wear comes first, then room items grouped by room.
+/// </summary>
+public enum TypeOfDressElement
+{
+    Kape = 0,
+    Oci = 1,
+    Naocare = 2,
+    KostimiBoys = 3,
+    KostimiFunny = 4,
+    KostimiGirls = 5,
+    KostimiZivotinje = 6,
+    KanvasiDnevna = 7,
+    KonzoleDnevna = 8,
+    PodoviDnevna = 9,
+    TepisiDnevna = 10,
+    ZidoviDnevna = 11,
+    KuhinjskiElementi = 12,
+    Frizideri = 13,
+    PodoviKuhinja = 14,
+    Stoljnjaci = 15,
+    ZidoviKuhinja = 16,
+    Lavaboi = 17,
+    Kade = 18,
+    PodoviKupatilo = 19,
+    TepisiKupatilo = 20,
+    ZidoviKupatilo = 21,
+    Lampe = 22,
+    Kreveti = 23,
+    PodoviSpavaca = 24,
+    TepisiSpavaca = 25,
+    ZidoviSpavaca = 26,
+    Posteljine = 27,
+    Ormani = 28,
+    SlikeSpavaca = 29,
+    ColoringBooks = 30,
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ZavrshioSkok : MonoBehaviour {
+
+	public void Hop()
+	{
+		// Tells the controller that one jump has finished.
+		GameObject.Find ("Kontrola").SendMessage ("KrajJedne");
+	}
+}
