@@ -279,6 +279,7 @@ public class KontrolaDnevnihNagrada : MonoBehaviour
     [Serializable] public class kartaElement : ReorderableArray<Karta> { }
 
     public enum TipKarte { Novcic, Dijmanat, Item, Hrana}
+    public enum Karte { NOVCIC, DIAMOND, ITEM, HRANA }
     public enum Soba { dnevna, kuhinja, kupatilo, spavaca, dressup}
     public enum TipHrane { Drinks, FastFood, Fruits, Meals, Sweets, Veggies  }
 

@@ -259,10 +259,10 @@ public class ShopZaPremiumEkran : MonoBehaviour {
 		ElementiDnevihZadataka elem= new ElementiDnevihZadataka();
 		elem = kontrolaNagrada.VratiElementeDnevnihZadataka (kojiKovceg, brojacKarti);
 		if (elem.tipKarte == (int)KontrolaDnevnihNagrada.Karte.DIAMOND) {
-			obj.GetComponent<PodesiKartu>().PodesiNovcicIliDijamant (true);
+			obj.GetComponent<PodesiKartu>().PodesiNovcicIliDijamant (false);
 			obj.GetComponent<PodesiKartu>().PodesiDobitak (elem.dobitak);
 		} else if (elem.tipKarte == (int)KontrolaDnevnihNagrada.Karte.NOVCIC) {
-			obj.GetComponent<PodesiKartu>().PodesiNovcicIliDijamant (false);
+			obj.GetComponent<PodesiKartu>().PodesiNovcicIliDijamant (true);
 			obj.GetComponent<PodesiKartu>().PodesiDobitak (elem.dobitak);
 		} else if (elem.tipKarte == (int)KontrolaDnevnihNagrada.Karte.ITEM) {
 			obj.GetComponent<PodesiKartu>().PodesiIkonicuItem (elem.ikonicaItema);
