@@ -121,7 +121,7 @@ public static class Inspektor
 	public static void FillScene()
 	{
 		var all = new List<Component>();
-		foreach (var go in Roots) Collect(go.transform, all);
+		foreach (var go in Roots) if (go != null) Collect(go.transform, all);
 		Roots.Clear();
 		var made = new HashSet<Component>();
 		for (int i = 0; i < all.Count; i++) if (all[i] is MonoBehaviour) Fill(all[i], all, made);

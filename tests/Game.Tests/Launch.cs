@@ -30,6 +30,17 @@ public static class Launch
 		return Program.Start(folder);
 	}
 
+	/// <summary>A player coming back: a first launch, quit, and a second launch in the same folder, so the
+	/// tutorial is over and the living room shows.</summary>
+	public static string Returning()
+	{
+		string folder = NewFolder();
+		Assert.True(Start(folder));
+		Quit();
+		Assert.True(Start(folder));
+		return folder;
+	}
+
 	/// <summary>Leaves the game the way the host does when the player quits.</summary>
 	public static void Quit()
 	{
