@@ -58,9 +58,21 @@ public static class Scene
 		var ekrani3d = Add<KontrolaEkrana3D>("KontrolaEkrana3D", t);
 		ekrani3d.sve3D = Obj("Sve3D", t);
 		ekrani3d.sobe3D = Many("Soba3D", Rooms, ekrani3d.sve3D.transform);
-		Add<DnevnaSoba>("DnevnaSoba", ekrani3d.sobe3D[0].transform);
+		protok.ZajednickoZaSobe = Obj("ZajednickoZaSobe", ekrani3d.sve3D.transform);
 		var hud = Add<KontrolaEkranaHUD>("KontrolaEkranaHUD", t);
 		hud.sobe2D = Many("Hud", Rooms, hud.transform);
+		var dnevna = hud.sobe2D[0].AddComponent<DnevnaSoba>();
+		dnevna.Model = Obj("Model", protok.ZajednickoZaSobe.transform).transform;
+		Obj("Telo", Obj("Skala", Obj("Avatar", dnevna.Model).transform).transform);
+		dnevna.pointeri = Many("Pointer", 2, dnevna.transform);
+		dnevna.pozProzora = Many("Prozor", 2, ekrani3d.sobe3D[0].transform);
+		dnevna.OptionsDugme = Dugme("OptionsDugme", dnevna.transform);
+		dnevna.OptionsDugme2 = Dugme("OptionsDugme2", dnevna.transform);
+		var spavaca = hud.sobe2D[3].AddComponent<SpavacaSoba>();
+		spavaca.Model = dnevna.Model;
+		spavaca.pozProzora = Many("Prozor", 2, ekrani3d.sobe3D[3].transform);
+		spavaca.OptionsDugme = Dugme("OptionsDugme", spavaca.transform);
+		spavaca.OptionsDugme2 = Dugme("OptionsDugme2", spavaca.transform);
 		var full = Add<KontrolaFullScreenEkrana>("KontrolaFullScreenEkrana", t);
 		full.ekraniFullScreen = Many("Ekran", Screens, full.transform);
 		full.ekraniFullScreen[0].name = "0SettingsEkran";
@@ -70,9 +82,16 @@ public static class Scene
 		dijalozi.dijaloziSvi = Many("Dijalog", Dialogs, dijalozi.transform);
 		dijalozi.dijaloziSvi[2].name = "2ToTiredDialog";
 		dijalozi.dijaloziSvi[27].name = "27.SharePonude";
-		Add<KontrolaBubbles>("KontrolaBubbles", t);
-		Add<KontrolaAnimacija>("KontrolaAnimacija", t);
-		Add<KontrolaZvuka>("KontrolaZvuka", t);
+		var bubbles = Add<KontrolaBubbles>("KontrolaBubbles", t);
+		bubbles.bubbles = Many("Bubble", 9, bubbles.transform);
+		var animacije = Add<KontrolaAnimacija>("KontrolaAnimacija", t);
+		animacije.niz_animacija = new KontrolaAnimacija.Animacija[71];
+		for (int i = 0; i < 71; i++)
+			animacije.niz_animacija[i] = new KontrolaAnimacija.Animacija { brojka_animacije = i, ubrzanje_animacije = 1f, clip = new AnimationClip { name = "Animacija" + i }, blokirajKlik = i > 15 };
+		var zvuci = Add<KontrolaZvuka>("KontrolaZvuka", t);
+		zvuci.sviZvuci = new KontrolaZvuka.Zvuci[86];
+		for (int i = 0; i < 86; i++)
+			zvuci.sviZvuci[i] = new KontrolaZvuka.Zvuci { clip = Obj("Zvuk" + i, zvuci.transform).AddComponent<AudioSource>() };
 		Add<LevelKontroler>("LevelKontroler", t);
 		Add<CoinsKontroler>("CoinsKontroler");
 		Add<KontrolaDnevnihNagrada>("KontrolaDnevnihNagrada", t);
@@ -80,8 +99,13 @@ public static class Scene
 		Add<xmlParserText>("xmlParserText", t);
 		Add<KontrolaEnergija>("KontrolaEnergija", t);
 		Add<KontrolaNotifikacija>("KontrolaNotifikacija", t);
-		protok.ZajednickoZaSobe = Obj("ZajednickoZaSobe", ekrani3d.sve3D.transform);
+		full.ekraniFullScreen[23].AddComponent<DialyRewardEkran>();
 		protok.Tutorijal = Obj("Tutorijal", t, false);
+		protok.rewardObjekti = Many("RewardIkonica", 2, t);
+		var tutorijal = protok.Tutorijal.AddComponent<TutorijalGlavnaScena>();
+		tutorijal.rukeTutorijal = Many("Ruka", 20, protok.Tutorijal.transform);
+		tutorijal.blokeri2D = Many("Bloker2D", 17, protok.Tutorijal.transform);
+		tutorijal.blokeri3D = Many("Bloker3D", 4, protok.Tutorijal.transform);
 		Inspektor.FillScene();
 	}
 
@@ -97,6 +121,14 @@ public static class Scene
 	public static T Add<T>(string name, Transform parent = null) where T : Component
 	{
 		return Obj(name, parent).AddComponent<T>();
+	}
+
+	/// <summary>A HUD button whose press animation sits on its grandchild, as the options buttons hold it.</summary>
+	public static GameObject Dugme(string name, Transform parent)
+	{
+		var dugme = Obj(name, parent);
+		Obj("Grafika", Obj("Pivot", dugme.transform).transform).AddComponent<Animation>();
+		return dugme;
 	}
 
 	/// <summary>count plain inactive objects named name0, name1, ...</summary>

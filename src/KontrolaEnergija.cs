@@ -430,13 +430,14 @@ public class KontrolaEnergija : MonoBehaviour {
         brojacSekundiKrzna++;
 
         // While the pet is being petted, the fun counter awards 3 points per interval when fun is
-        // below 100, instead of lowering fun. The fun value itself is not raised here.
+        // below 100 and raises fun, instead of lowering it.
         if (Konstante.mazisAvatara) {
             if (brojacSekundiDnevna >= sekundeZaPovecanjeDnevna) {
                 brojacSekundiDnevna = 0;
                 if (energijaDnevnaSoba < 100) {
                     levelKontroler.PovecajPoene(3);
                 }
+                PovecajDnevnuZa1();
             }
         } else {
             if (brojacSekundiDnevna >= sekundeZaSmanjenjeDnevna) {

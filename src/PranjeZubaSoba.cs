@@ -639,7 +639,7 @@ public class PranjeZubaSoba : MonoBehaviour {
 		
 		}else if(imeObjekta == "DecorDugme"){
 			
-			kontrolaProtoka.UpaliDecorSobuKuhinju();
+			kontrolaProtoka.UpaliDecorSobuKupatilo();
 		
 		}else if(imeObjekta == "PotionsDugme"){
 		}

@@ -141,7 +141,7 @@ public class SalonSoba : MonoBehaviour {
 
         if(PlayerPrefs.HasKey("KupljenaFarba")) {
             imaKupljenuFarbu = true;
-            PodesiKupljenuFarbu(ts);
+            PodesiKupljenuFarbu(PlayerPrefs.GetInt("KupljenaFarba"));
         }else
             imaKupljenuFarbu = false;
 
@@ -847,6 +847,7 @@ public class SalonSoba : MonoBehaviour {
             zvuci.PustiZvuk(0);
         }
         if (imeObjekta == "CloseDugme") {
+            Konstante.aktivanModZaSalon = false;
             kontrolaProtoka.UpaliSobuDnevnu();
         } else if (imeObjekta == "DnevnaSobaDugme") {
             Konstante.aktivanModZaSalon = false;
@@ -985,6 +986,7 @@ public class SalonSoba : MonoBehaviour {
     void ZavrsenTutorijalSalon() {
         PlayerPrefs.SetString("tutorijalSalon", "sss");
         korakTut = 0;
+        aktivanTutorijal = false;
     }
 
     void TutPinceta() {

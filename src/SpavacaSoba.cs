@@ -35,7 +35,6 @@ public class SpavacaSoba : MonoBehaviour
 	
 	public GameObject[] pozProzora;
 
-	private int[] kolicinaNamirnicaPotions = new int[4];
 	private string pom = string.Empty;
 
 	void OnEnable()
@@ -80,8 +79,6 @@ public class SpavacaSoba : MonoBehaviour
 		// has no matching method in this class.
 		StopCoroutine("Zaspi");
 		StopCoroutine("ZaspiSam");
-		// The potion counts are saved on every exit from the room.
-		PlayerPrefsX.SetIntArray("kolicinaNamirnicaPotions", kolicinaNamirnicaPotions);
 
 		if(AktivnoDugmeZaSobu != null && AktivnoDugmeZaSobu.activeInHierarchy)
 		{

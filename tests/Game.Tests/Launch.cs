@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -20,12 +21,24 @@ public static class Launch
 	public static void FreshStatics()
 	{
 		foreach (Type t in typeof(Komunikacija).Assembly.GetTypes())
-			if (t.TypeInitializer != null && !t.ContainsGenericParameters) t.TypeInitializer.Invoke(null, null);
+		{
+			if (t.ContainsGenericParameters) continue;
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			if (t.TypeInitializer == null) continue;
+			// Reflection runs a type initializer once per process; a call in IL runs it again.
+			var cctor = new DynamicMethod("cctor", null, Type.EmptyTypes, t.Module, true);
+			ILGenerator il = cctor.GetILGenerator();
+			il.Emit(OpCodes.Call, t.TypeInitializer);
+			il.Emit(OpCodes.Ret);
+			((Action)cctor.CreateDelegate(typeof(Action)))();
+		}
 	}
 
 	/// <summary>Starts the game; true when the living room shows.</summary>
 	public static bool Start(string folder)
 	{
+		Player.Reset(folder);   // the game's statics read persistentDataPath when they start
 		FreshStatics();
 		return Program.Start(folder);
 	}
