@@ -1123,8 +1123,7 @@ public class DecorDnevna : MonoBehaviour {
         for (int e = 0; e < catArray[categoryIndex].elements.Length; e++)
         {
             setCurrentColorIndex(categoryIndex, e, PlayerPrefs.GetInt("colorActiveDnevnaC0E" + e.ToString(), 0));
-            int elementIndex1 = PlayerPrefs.GetInt("colorActiveDnevnaC0E" + e.ToString(), 0);
-            if (catArray[categoryIndex].elements[elementIndex1].colorable)
+            if (catArray[categoryIndex].elements[e].colorable)
             {
                 ColorElement(categoryIndex, e, getCurrentColorIndex(categoryIndex, e));
             }
@@ -1135,8 +1134,7 @@ public class DecorDnevna : MonoBehaviour {
         for (int e = 0; e < catArray[categoryIndex].elements.Length; e++)
         {
             setCurrentColorIndex(categoryIndex, e, PlayerPrefs.GetInt("colorActiveDnevnaC1E" + e.ToString(), 0));
-            int elementIndex1 = PlayerPrefs.GetInt("colorActiveDnevnaC1E" + e.ToString(), 0);
-            if (catArray[categoryIndex].elements[elementIndex1].colorable)
+            if (catArray[categoryIndex].elements[e].colorable)
             {
                 ColorElement(categoryIndex, e, getCurrentColorIndex(categoryIndex, e));
             }

@@ -396,7 +396,7 @@ public class DressCharacter : MonoBehaviour {
 		{
 			for (int i = 0; i < catArray[3].elements.Length; i++)
 			{
-				for (int j = 0; j < catArray[3].elements[i].partsOfCostumes.Length; j++)
+				for (int j = 0; j < catArray[3].elements[getActiveElementIndex(3)].partsOfCostumes.Length; j++)
 				{
 					catArray[3].elements[getActiveElementIndex(3)].partsOfCostumes[j].SetActive(true);
 				}
@@ -408,7 +408,7 @@ public class DressCharacter : MonoBehaviour {
 		{
 			for (int i = 0; i < catArray[5].elements.Length; i++)
 			{
-				for (int j = 0; j < catArray[5].elements[i].partsOfCostumes.Length; j++)
+				for (int j = 0; j < catArray[5].elements[getActiveElementIndex(5)].partsOfCostumes.Length; j++)
 				{
 					catArray[5].elements[getActiveElementIndex(5)].partsOfCostumes[j].SetActive(true);
 				}
@@ -1022,7 +1022,7 @@ public class DressCharacter : MonoBehaviour {
 			// one before the last category, so the last one is not reset here.
 			for (int i = 0; i < catArray.Length - 1; i++)
 			{
-				if (catArray[i].categoryType != Category.Type.EyeColor)
+				if (i != categoryIndex && catArray[i].categoryType != Category.Type.EyeColor)
 				{
 					SetActiveProp(i,0);
 					PlayerPrefs.SetInt("characterActive" + i.ToString(), 0);

@@ -101,16 +101,13 @@ public class DressUpSoba : MonoBehaviour {
 			ActivateArrows ();
 			Debug.Log ("costume not selected");
 			if (TutorijalGlavnaScena.tutorijalAktivan) {
-				logicScript.ViewElement (3, logicScript.getCurrentElementIndex (0));
+				logicScript.ViewElement (3, logicScript.getCurrentElementIndex (3));
 				MarkNonCostumesButton (3);
 			} else {
 				logicScript.ViewElement (0, logicScript.getCurrentElementIndex (0));
 				MarkNonCostumesButton (0);
 			}
 		}
-		// The label is set from element (0,0) after the Mark... calls, which already set it from
-		// the current element, so this value is the one that stays.
-		SetElementText (logicScript.GetElementName (0,0));
 	}
 
 
