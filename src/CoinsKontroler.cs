@@ -246,6 +246,12 @@ public class CoinsKontroler : MonoBehaviour
     }
 
 
+    // Sent by callers that wrote the totals to PlayerPrefs themselves (the newsletter's +200).
+    void OsveziBrojKoina()
+    {
+        OnApplicationPause(false);
+    }
+
     /// <summary>
     /// When the app resumes, the totals are reloaded from PlayerPrefs and the display jumps
     /// straight to them without counting.

@@ -45,7 +45,7 @@ public class LevelKontroler : MonoBehaviour {
 
 	/// <summary>
 	/// The points needed to leave level n are at index n-1. There are 50 entries, so
-	/// maksimalniLevel must not exceed 50.
+	/// maksimalniLevel must not exceed 51.
 	/// </summary>
 	private float[] MaxPoeniLevel = new float[]{   200f,
 														400f,
@@ -156,7 +156,7 @@ public class LevelKontroler : MonoBehaviour {
 			// is called.
 			dozvoljenoPovecanjeLevela=false;
 			float timepovecaj=0;
-			if(Konstante.level<=Konstante.maksimalniLevel)
+			if(Konstante.level<Konstante.maksimalniLevel)
 			{
 				if(Poeni>=MaxPoeniLevel[Konstante.level-1])
 				{

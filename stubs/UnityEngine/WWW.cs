@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine: WWW and WWWForm (a real HTTP request through HttpClient, which honours http_proxy).
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -24,7 +26,8 @@ namespace UnityEngine
 	// Sent at construction; a coroutine that yields it waits while keepWaiting is true.
 	public class WWW : IDisposable
 	{
-		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+		// One client a proxy: http_proxy is read when each request is made (HttpClient reads it only once).
+		static readonly ConcurrentDictionary<string, HttpClient> clients = new ConcurrentDictionary<string, HttpClient>();
 		readonly Task task;
 		volatile bool done;
 		byte[] body = new byte[0];
@@ -42,10 +45,11 @@ namespace UnityEngine
 				foreach (var h in headers)
 					if (!request.Headers.TryAddWithoutValidation(h.Key, h.Value) && request.Content != null)
 						request.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
-			task = Send(request);
+			string proxy = Environment.GetEnvironmentVariable("http_proxy") ?? Environment.GetEnvironmentVariable("HTTP_PROXY") ?? "";
+			task = Send(request, clients.GetOrAdd(proxy, p => new HttpClient(new HttpClientHandler { Proxy = p == "" ? null : new WebProxy(p) }) { Timeout = TimeSpan.FromSeconds(30) }));
 		}
 
-		async Task Send(HttpRequestMessage request)
+		async Task Send(HttpRequestMessage request, HttpClient client)
 		{
 			try
 			{
