@@ -660,11 +660,19 @@ public class GPlaySkripta : MonoBehaviour
         {
             // handle reading or writing of saved game.
             Debug.Log("Game " + game.Description + " written");
+            if (GameObject.Find("KontrolaProtokaKrozEkrane") != null)
+            {
+                GameObject.Find("KontrolaProtokaKrozEkrane").SendMessage("UspesnoSnimljenoNaClaud");
+            }
         }
         else
         {
             // handle error
             Debug.LogWarning("Error saving game: " + status);
+            if (GameObject.Find("KontrolaProtokaKrozEkrane") != null)
+            {
+                GameObject.Find("KontrolaProtokaKrozEkrane").SendMessage("GreskaUSnimanjuNaClaud");
+            }
         }
     }
 

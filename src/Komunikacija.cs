@@ -9,6 +9,7 @@ public class Komunikacija : MonoBehaviour {
 
     void Start() 
     {
+        PlayerPrefs.UcitajListu();
         DontDestroyOnLoad(gameObject);
         OtkaziNotifikacije();
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
@@ -569,6 +570,12 @@ public class Komunikacija : MonoBehaviour {
         AddWatermark(arg, watermark);
         Konstante.moguNotifikacije = false;
 		PozoviEclipse("ShareSlikeIN", arg);
+    }
+
+    public void TumbrlShareSlike(string arg){
+        AddWatermark(arg, watermark);
+        Konstante.moguNotifikacije = false;
+		PozoviEclipse("ShareSlikeTU", arg);
     }
 
 	public void DefaultShareSlike(string arg){

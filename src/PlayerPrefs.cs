@@ -49,6 +49,7 @@ public class PlayerPrefs : MonoBehaviour
 	
 	public static void Save()
 	{
+		SacuvajCeluListu();
 		UnityEngine.PlayerPrefs.Save();
 	}
 	

@@ -192,6 +192,7 @@ public class SaveGameEkran : MonoBehaviour {
         if (GameObject.Find("SaveGame") != null) {
             GameObject.Find("SaveGame").SendMessage("Save", kojiSlot);
         }
+        OsveziEkran();
     }
 
     private void SnimiProgress(int arg) {
@@ -205,6 +206,7 @@ public class SaveGameEkran : MonoBehaviour {
         if (GameObject.Find("SaveGame") != null) {
             GameObject.Find("SaveGame").SendMessage("Save", kojiSlot);
         }
+        OsveziEkran();
     }
 
     public void OsveziEkran() {

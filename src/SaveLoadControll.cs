@@ -84,7 +84,6 @@ public class SaveLoadControll : MonoBehaviour {
 				PlayerPrefs.SetString(kljuc, citac.ReadString());
 			}
 		}
-		PlayerPrefs.SacuvajCeluListu();
 		PlayerPrefs.Save();
 	}
 
@@ -98,7 +97,6 @@ public class SaveLoadControll : MonoBehaviour {
 		UnityEngine.PlayerPrefs.SetString("VremeCuvanja" + slot, SaveGameEkran.vremeCuvanja);
 		UnityEngine.PlayerPrefs.SetString("TrenutniLevelZaLoadSave" + slot, Konstante.level.ToString());
 		UnityEngine.PlayerPrefs.SetString("brojKoinaZaLoadSave" + slot, Konstante.brojKoina.ToString());
-		PlayerPrefs.SacuvajCeluListu();
 		PlayerPrefs.Save();
 	}
 

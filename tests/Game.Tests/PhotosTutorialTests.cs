@@ -1,0 +1,380 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// Jobs 17 (notifications), 18 (photos and sharing), 19 (tutorial).
+public class PhotosTutorialTests
+{
+	// Job 17: going to the background schedules the soonest need and the fixed reminders with their
+	// texts from the Notifikacije table; with notifications off none, and the launch cancels the old.
+	[Fact]
+	public void LeavingTheGameSchedulesTheNeedAndTheFixedReminders()
+	{
+		string folder = Launch.Returning();
+		Player.Pause(true);   // nothing yet: the launch's native ad call clears Konstante.moguNotifikacije
+		Player.Pause(false);  // until the game comes back
+		Player.NativeCalls.Clear();
+		Player.Pause(true);
+		var zakazane = Player.NativeCalls.Where(c => c.StartsWith("NotifikacijaStandardna(")).ToList();
+		Assert.Contains("BrisiSveNotifikacije(sss)", Player.NativeCalls);
+		Assert.Equal(new[] { "115", "108", "107" }, zakazane.Select(c => c.Split(", ")[1]).Where(id => id != "113"));   // 113: only when sleepy
+		Assert.StartsWith("NotifikacijaStandardna(Your pet needs the toilet!, 115, ", zakazane[0]);
+		Assert.Contains("NotifikacijaStandardna(Your pet misses you!, 108, 604800)", zakazane);
+		Assert.Contains(zakazane, c => c.StartsWith("NotifikacijaStandardna(It's bedtime for your pet!, 107, "));
+
+		PlayerPrefs.SetInt("NotificationOn", 2);
+		Launch.Quit();
+		Assert.True(Launch.Start(folder));
+		Assert.Contains("BrisiSveNotifikacije(sss)", Player.NativeCalls);
+		Player.Pause(true);
+		Player.Pause(false);
+		Player.Pause(true);
+		Assert.DoesNotContain(Player.NativeCalls, c => c.StartsWith("NotifikacijaStandardna"));
+	}
+
+	// Job 18: the camera room shows the stand-in webcam, Done takes the photo and opens the share
+	// screen; each share stamps the watermark into the PNG and calls the native share; browse and
+	// delete until no photo is left.
+	[Fact]
+	public void CameraPhotoIsSharedWithTheWatermarkBrowsedAndDeleted()
+	{
+		string folder = Launch.Returning();
+		var protok = GameObject.Find("KontrolaProtokaKrozEkrane").GetComponent<KontrolaProtokaKrozEkrane>();
+		var hudKamera = HudKamera();
+		var watermark = new Texture2D(2, 2);
+		for (int i = 0; i < 4; i++) watermark.SetPixel(i % 2, i / 2, Color.red);
+		GameObject.Find("Komunikacija").GetComponent<Komunikacija>().watermark = watermark;
+		SlikanjeSaKameru kamera = null;
+		GameObject ekran = protok.fullscreenEkrani.ekraniFullScreen[7], hud = protok.hudEkrani.sobe2D[11];
+		Dodaj(() =>
+		{
+			var slikaj = Scene.Add<ScreenShotKontroler>("ScreenShotKontroler", protok.transform);
+			slikaj.DugmiciDnevnaZagasenje = new GameObject[0];
+			slikaj.HudKamera = hudKamera.gameObject;
+			kamera = hud.AddComponent<SlikanjeSaKameru>();
+			kamera.slikajSkripta = slikaj;
+			kamera.switchCameraDugme = Dugme("SwitchCameraDugme", hud, 0);
+			Dugme("DonePhotoDugme", hud, 1);
+			Dugme("SlikanjeKameromDugme", protok.hudEkrani.sobe2D[0], 2);
+			kamera.kontrolaModela = protok.ekrani3d.sobe3D[11].AddComponent<KontrolaModelaSlikanje>();
+			var share = ekran.AddComponent<ShareSlikeEkran>();
+			share.logicDressUp = Scene.Obj("DressCharacter", protok.transform, false).AddComponent<DressCharacter>();
+			share.logicDressUp.catArray = Enumerable.Range(0, 7).Select(_ => new DressCharacter.Category { elements = new DressCharacter.ElementList() }).ToArray();
+			string[] dugmici = { "StrelicaLevoDugme", "DeleteDugme", "FaceDugme", "TwitterDugme", "InstagramDugme", "TumblrDugme", "DefaultDugme", "xDugmeShareSlike" };
+			for (int i = 0; i < dugmici.Length; i++) Dugme(dugmici[i], ekran, 3 + i);
+		});
+		string foto1 = Path.Combine(folder, "MyVirtualPet", "Photo01.png"), foto2 = Path.Combine(folder, "MyVirtualPet", "Photo02.png");
+
+		Tapni("SlikanjeKameromDugme");
+		Player.Run(0.5f);
+		Assert.True(hud.activeSelf);
+		Assert.True(((WebCamTexture)kamera.Slika.mainTexture).isPlaying);
+		Assert.True(kamera.SlikaPrava.activeSelf);
+		Assert.False(kamera.switchCameraDugme.activeSelf);   // one stand-in camera: nothing to switch to
+		Tapni("DonePhotoDugme");
+		Player.Run(1f);
+		Assert.True(File.Exists(foto1));
+		Assert.True(ekran.activeSelf);
+		Assert.False(hud.activeSelf);
+		Assert.Contains("OsveziGaleriju(" + Application.persistentDataPath + "/MyVirtualPet/Photo01.png)", Player.NativeCalls);
+
+		string[] dugmeZaShare = { "FaceDugme", "TwitterDugme", "InstagramDugme", "TumblrDugme", "DefaultDugme" };
+		string[] nativeShare = { "ShareSlikeFB(", "ShareSlikeTW(", "ShareSlikeIN(", "ShareSlikeTU(", "DefaultShareSlike(" };
+		for (int i = 0; i < dugmeZaShare.Length; i++)
+		{
+			File.WriteAllBytes(foto1, new Texture2D(Screen.width, Screen.height).EncodeToPNG());   // the photo as taken
+			Tapni(dugmeZaShare[i]);
+			Player.Run(0.6f);
+			Assert.Contains(Player.NativeCalls, c => c.StartsWith(nativeShare[i]) && c.Contains("Photo01.png"));
+			var slika = new Texture2D(2, 2);
+			slika.LoadImage(File.ReadAllBytes(foto1));
+			Assert.Equal(Color.red, slika.GetPixel(slika.width - 1, 0));
+			Assert.Equal(Color.red, slika.GetPixel(slika.width - 2, 1));
+			Assert.NotEqual(Color.red, slika.GetPixel(slika.width - 3, 2));
+		}
+
+		Tapni("xDugmeShareSlike");
+		Assert.True(GameObject.Find("Soba3D0") != null && !ekran.activeSelf);
+		Tapni("SlikanjeKameromDugme");
+		Player.Run(0.5f);
+		Tapni("DonePhotoDugme");
+		Player.Run(1f);
+		Assert.True(File.Exists(foto2));
+		Tapni("StrelicaLevoDugme");   // back to the first photo
+		Tapni("DeleteDugme");
+		Assert.False(File.Exists(foto1));
+		Assert.True(File.Exists(foto2));
+		Assert.True(ekran.activeSelf);
+		Tapni("DeleteDugme");
+		Assert.False(File.Exists(foto2));
+		Assert.False(ekran.activeSelf);   // no photo left: back to the living room
+		Assert.True(GameObject.Find("Soba3D0") != null);
+		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error") && (l.Contains("Slik") || l.Contains("ScreenShot") || l.Contains("Watermark")));
+	}
+
+	// Job 19: the first launch walks the tutorial's 27 steps through the rooms, each step showing its
+	// hand, blockers and bubble, and ends with the bonus, the tutorial's mission and the mini games.
+	[Fact]
+	public void FirstLaunchWalksTheTutorialThroughTheRoomsToTheBonus()
+	{
+		Assert.True(Launch.Start(Launch.NewFolder()));
+		// The mission list is scene 0's data (entry 0: the tutorial's own mission, 5 diamonds); with it in
+		// place the main scene loads again, as on the launch, and the tutorial starts over.
+		var misije = GameObject.Find("AchCounter").GetComponent<AchCounter>().spisakZadataka;
+		misije.Add(new AchCounter.Zadaci { ime_zadatka = "Tutorijal", samoJedanZadatak = true, brojMisijaKojeTrebaIzvrsiti = 1, brojDijamanata = 5 });
+		while (misije.Length <= 100) misije.Add(new AchCounter.Zadaci { ime_zadatka = "Misija" + misije.Length });
+		Application.LoadLevel(2);
+		Player.Run(2f);
+		var tut = TutorijalGlavnaScena.tutorijalGlavnaSkripta;
+		var protok = GameObject.Find("KontrolaProtokaKrozEkrane").GetComponent<KontrolaProtokaKrozEkrane>();
+		Action<int, int, int, int> stanje = (ruka, blok2D, blok3D, bubble) => Assert.Equal((ruka, blok2D, blok3D, bubble),
+			(Array.FindIndex(tut.rukeTutorijal, o => o.activeSelf), Array.FindIndex(tut.blokeri2D, o => o.activeSelf),
+			Array.FindIndex(tut.blokeri3D, o => o.activeSelf), Array.FindIndex(protok.kontrolaBubbles.bubbles, o => o.activeSelf)));
+		var kamera = Sobe(protok);
+		Action<string> tapni3D = ime => Player.Tap(kamera, GameObject.Find(ime));
+		stanje(0, 0, 1, 0);
+
+		// The living room: a finger held on the pet's stomach pets it; then to the kitchen.
+		Vector3 s = kamera.WorldToScreenPoint(GameObject.Find("StomakKol").transform.position);
+		Player.Press(new Vector3(s.x, s.y, 0f));
+		Player.Run(1.5f);
+		Player.Release(new Vector3(s.x, s.y, 0f));
+		Player.Step();
+		stanje(1, 1, -1, 1);
+		Tapni("KuhinjaSobaDugme");
+		stanje(2, 2, -1, -1);
+		// The kitchen: the food on the plate dragged to the mouth; then to the bathroom and its toilet.
+		Vegla(GameObject.Find("HranaFast1"), GameObject.Find("Usta"));
+		stanje(3, 3, -1, 2);
+		Tapni("KupatiloSobaDugme");
+		stanje(4, 0, 2, -1);
+		tapni3D("Vrata");
+		stanje(-1, 0, 0, -1);
+		Player.Run(12f);
+		stanje(-1, 0, 0, 4);
+		Player.Run(3f);
+		stanje(5, 4, 0, 5);
+		// Dress-up: the boys' costumes, buy, close (back to the bathroom); then to the bedroom.
+		Tapni("DressUpDugme");
+		stanje(6, 5, 0, -1);
+		Tapni("KostimiBoysDugme");
+		stanje(7, 6, 0, -1);
+		Tapni("SelectDugme");
+		stanje(8, 7, 0, 6);
+		Tapni("ExitDressUpDugme");
+		stanje(9, 8, 0, 7);
+		Tapni("SpavacaSobaDugme");
+		stanje(10, 0, -1, -1);
+		// The bedroom: the lamp puts the pet to sleep; 2 diamonds do not pay the 12 to wake it.
+		tapni3D("PLANES_Lampe");
+		Player.Run(0.5f);
+		stanje(11, 9, 0, -1);
+		Assert.True(protok.dijalozi.dijaloziSvi[25].activeSelf);
+		// The diamond shop: 20 free diamonds, close; the sleep dialog takes 12 and wakes the pet.
+		Tapni("ShopDugme");
+		stanje(12, 10, 0, -1);
+		Tapni("FreeDiamondsDugme");
+		stanje(13, 11, 0, -1);
+		Tapni("xDugmeShop");
+		stanje(14, 12, 0, -1);
+		Assert.True(protok.dijalozi.dijaloziSvi[24].activeSelf);
+		Tapni("DijamantDugme");
+		Player.Run(3.5f);
+		stanje(-1, 0, 0, -1);
+		Assert.Equal(10, Konstante.brojDijamanata);
+		Assert.Equal("ne", PlayerPrefs.GetString("OstavljenDaSpava"));
+		// Level 2: the level-up screen; its tap opens the thanks dialog with the 500-coin bonus.
+		Player.Run(3.5f);
+		stanje(15, 13, 0, -1);
+		Assert.Equal(2, PlayerPrefs.GetInt("TrenutniLevel"));
+		Player.Run(4f);
+		int koini = Konstante.brojKoina;
+		Tapni("LevelUpDugme");
+		stanje(-1, -1, 0, -1);
+		Assert.Equal(koini + 500, Konstante.brojKoina);
+		Player.Key(KeyCode.Escape);   // ignored during the tutorial
+		Player.Run(1f);
+		Assert.True(protok.dijalozi.dijaloziSvi[28].activeSelf);
+		Tapni("ThanksDugme");
+		Player.Run(1f);
+		stanje(16, 14, 0, -1);
+		Assert.True(protok.ekrani3d.sobe3D[0].activeSelf);
+		// Missions: the tutorial's own mission is done and pays; closing points at the mini games.
+		Tapni("MisijeDugme");
+		stanje(17, 15, 0, -1);
+		Tapni("CollectDugme0");
+		stanje(18, 16, 0, -1);
+		Player.Run(1f);
+		Assert.Equal(15, Konstante.brojDijamanata);
+		Tapni("xDugmeMisije");
+		stanje(19, 0, 3, 8);
+		tapni3D("KonzoleGames");
+		Assert.False(TutorijalGlavnaScena.tutorijalAktivan);
+		Assert.False(protok.Tutorijal.activeSelf);
+		Assert.True(protok.fullscreenEkrani.ekraniFullScreen[4].activeSelf);
+		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error") && (l.Contains("Tutorijal") || l.Contains("ThanksDijalog")));
+	}
+
+	// The script on a scene slot, with what the inspector holds in its empty arrays: seven objects each.
+	static T Skripta<T>(GameObject slot) where T : MonoBehaviour
+	{
+		var c = slot.GetComponent<T>() ?? slot.AddComponent<T>();
+		foreach (var f in typeof(T).GetFields())
+		{
+			Type e = f.FieldType.GetElementType();
+			if (e == null || !typeof(UnityEngine.Object).IsAssignableFrom(e) || ((Array)f.GetValue(c)).Length > 0) continue;
+			var niz = Array.CreateInstance(e, 7);
+			for (int i = 0; i < 7; i++)
+				niz.SetValue(e == typeof(AnimationClip) ? new AnimationClip() : e == typeof(GameObject) ? Scene.Obj(f.Name + i, slot.transform, false)
+					: e == typeof(Transform) ? Scene.Obj(f.Name + i, slot.transform).transform : Scene.Obj(f.Name + i, slot.transform).AddComponent(e), i);
+			f.SetValue(c, niz);
+		}
+		return c;
+	}
+
+	// Drags an object from its place to another on the HUD.
+	static void Vegla(GameObject sta, GameObject gde)
+	{
+		Vector3 od = HudKamera().WorldToScreenPoint(sta.transform.position), ka = HudKamera().WorldToScreenPoint(gde.transform.position);
+		Player.Press(new Vector3(od.x, od.y, 0f)); Player.Step();
+		Player.Press(new Vector3(ka.x, ka.y, 0f)); Player.Step();
+		Player.Release(new Vector3(ka.x, ka.y, 0f)); Player.Step();
+	}
+
+	// The rooms and screens the tutorial passes through, with the objects their scripts look for.
+	static Camera Sobe(KontrolaProtokaKrozEkrane p)
+	{
+		var kamera = GameObject.Find("Main Camera").GetComponent<Camera>();
+		kamera.transform.position = new Vector3(0f, 0.3f, -3f);
+		HudKamera();
+		GameObject[] sobe = p.ekrani3d.sobe3D, hud = p.hudEkrani.sobe2D, ekrani = p.fullscreenEkrani.ekraniFullScreen, dijalozi = p.dijalozi.dijaloziSvi;
+		var model = hud[0].GetComponent<DnevnaSoba>().Model;
+		Func<string, GameObject, Vector3, GameObject> objekat3D = (ime, soba, poz) =>
+		{
+			var o = Scene.Obj(ime, soba.transform);
+			o.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 0.3f);
+			o.transform.position = poz;
+			return o;
+		};
+		Dodaj(() =>
+		{
+			objekat3D("StomakKol", GameObject.Find("Telo"), Vector3.zero).transform.localPosition = Vector3.zero;
+			model.GetChild(0).gameObject.AddComponent<Animation>();
+			objekat3D("KonzoleGames", sobe[0], new Vector3(1f, 0.3f, 0.5f));
+			Dugme("KuhinjaSobaDugme", hud[0], 0);
+			Dugme("MisijeDugme", hud[0], 1);
+
+			var kuhinja = Skripta<KuhinjaSoba>(hud[1]);
+			kuhinja.Model = model;
+			kuhinja.OptionsDugme = Scene.Dugme("OptionsDugme", hud[1].transform);
+			kuhinja.OptionsDugme2 = Scene.Dugme("OptionsDugme2", hud[1].transform);
+			kuhinja.pozicijaUsta = Scene.Obj("Usta", hud[1].transform).transform;
+			kuhinja.pozicijaUsta.position = new Vector3(0f, 2f, -995f);
+			var tanjir = kuhinja.kontrolaHrane = Scene.Add<KontrolaHraneJedanTanjir2>("Tanjir", hud[1].transform);
+			tanjir.slotZaHranu = Dugme("SlotZaHranu", tanjir.gameObject, 2).transform;
+			tanjir.prazanSlot = Scene.Obj("PrazanSlot", tanjir.transform).transform;
+			string[] tipovi = { "Drinks", "Fast", "Fruits", "Meals", "Sweet", "Veggies" };
+			tanjir.sveHrane = Enumerable.Range(0, 48).Select(i => Dugme("Hrana" + tipovi[i / 8] + i % 8, tanjir.prazanSlot.gameObject, 2)).Select(h => { h.SetActive(false); return h.transform; }).ToArray();
+			kuhinja.frizideriHrana = ekrani[21].AddComponent<FrizideriSvi>();
+			Dugme("KupatiloSobaDugme", hud[1], 3);
+
+			var kupatilo = Skripta<KupatiloSoba>(hud[2]);
+			kupatilo.Model = model;
+			kupatilo.OptionsDugme = Scene.Dugme("OptionsDugme", hud[2].transform);
+			kupatilo.OptionsDugme2 = Scene.Dugme("OptionsDugme2", hud[2].transform);
+			objekat3D("Vrata", sobe[2], new Vector3(-1f, 0.3f, 0.5f));
+			Dugme("DressUpDugme", hud[2], 4);
+			Dugme("SpavacaSobaDugme", hud[2], 5);
+
+			var dressUp = Skripta<DressUpSoba>(hud[6]);
+			dressUp.Model = model;
+			dressUp.btn3_KostimiBoys = Dugme("KostimiBoysDugme", hud[6], 6).transform;
+			dressUp.btnSelect = Dugme("SelectDugme", hud[6], 7).transform;
+			dressUp.btnExit = Dugme("ExitDressUpDugme", hud[6], 8).transform;
+			dressUp.ControlFlow = p.transform;
+			dressUp.ControlCoins = GameObject.Find("CoinsKontroler").transform;
+			dressUp.logicScript = Scene.Add<DressCharacter>("DressCharacter", sobe[6].transform);
+			dressUp.logicScript.catArray = Enumerable.Range(0, 7).Select(c => new DressCharacter.Category { elements = new DressCharacter.ElementList() }).ToArray();
+			foreach (var k in dressUp.logicScript.catArray)
+				for (int e = 0; e < 2; e++) k.elements.Add(new DressCharacter.Element { unlocked = true, bought = e == 0, active = e == 0, current = e == 0, price = 10, Object1 = Scene.Obj("Element", sobe[6].transform, false), partsOfCostumes = new GameObject[0] });
+
+			objekat3D("PLANES_Lampe", sobe[3], new Vector3(1f, 0.5f, 0.5f));
+			Dugme("ShopDugme", dijalozi[25], 9);
+			Skripta<SleepTajmerBezDijamanata>(dijalozi[25]);
+			Dugme("DijamantDugme", dijalozi[24], 10);
+			Skripta<SleepTajmerNormal>(dijalozi[24]).pravoVremeDoKraja = Scene.Add<TextMesh>("PravoVreme", dijalozi[24].transform).gameObject;
+			var shop = Skripta<ShopZaDijmanteEkran>(ekrani[6]);
+			shop.rectScroll = Scene.Add<ScrollRect>("rectScroll", ekrani[6].transform);
+			shop.rectScroll.content = (RectTransform)new GameObject("content", typeof(RectTransform)).transform;
+			shop.levoShop = Scene.Add<SveLevoZaShop>("levoShop", ekrani[6].transform).gameObject;
+			shop.sharePonude = Skripta<SharePonude>(dijalozi[27]);
+			shop.followPonude = Skripta<FollowPonude>(dijalozi[26]);
+			Dugme("FreeDiamondsDugme", ekrani[6], 11);
+			Dugme("xDugmeShop", ekrani[6], 12);
+
+			ekrani[2].name = "2LevelUpEkran";
+			var n = p.kontrolaNagrada;
+			n.dnevnaKontrola.catArray = new[] { new DecorDnevna.Category { elements = new DecorDnevna.ElementList() } };
+			for (int i = 0; i < 2; i++) n.dnevnaKontrola.catArray[0].elements.Add(new DecorDnevna.Element { unlockAtLvl = 2, localizationIndex = 526 });
+			var items = Skripta<LevelUpEkran>(ekrani[2]).itemsControll = ekrani[2].AddComponent<ItemsControllScript>();
+			(items.livingControll, items.kitchenControll, items.bathroomControll, items.bedroomControll, items.characterControll) = (n.dnevnaKontrola, n.kuhinjaKontrola, n.kupatiloKontrola, n.spavacaKontrola, n.dressKontrola);
+			var item = new GameObject[3];
+			for (int i = 0; i < 3; i++) (item[i] = Scene.Obj("Item" + i, ekrani[2].transform)).AddComponent<ElementsToUnlockInterface>().icons = Scene.Many("Ikona", 31, item[i].transform);
+			(items.levelUpItem0, items.levelUpItem1, items.levelUpItem2) = (item[0], item[1], item[2]);
+			Dugme("LevelUpDugme", ekrani[2], 13);
+			Skripta<ThanksDijalog>(dijalozi[28]).podesavanjeEkran = Scene.Add<PodesavanjeDijaloga2>("PodesavanjeEkran", dijalozi[28].transform).gameObject;
+			Dugme("ThanksDugme", dijalozi[28], 14);
+			Skripta<MisijaEkran>(ekrani[20]);
+			Dugme("xDugmeMisije", ekrani[20], 16);
+			p.kontrolaMisija.sliderHolder = Scene.Obj("Misije", ekrani[20].transform).transform;
+			var misija = new GameObject("DugmeMisije", typeof(RectTransform));
+			misija.AddComponent<Animator>();
+			var podesi = misija.AddComponent<PodesiDugmeZaMisije>();
+			podesi.collectDugme = Dugme("CollectDugme", misija, 15);
+			Player.Prefabs["Misije/DugmeMisije"] = misija;
+			Inspektor.Roots.Add(misija);
+			Skripta<MiniGamesEkran>(ekrani[4]);
+			var kutija = new GameObject("Box");
+			Scene.Obj("Deo0", Scene.Obj("Ikonica", kutija.transform).transform).AddComponent<MeshRenderer>();
+			Player.Prefabs["MiniGames/Box"] = kutija;
+		});
+		var tajmer = hud[3].GetComponent<SpavacaSoba>().kontrolaTajmeraSpavanje;
+		tajmer.sleepDijalogImasDijamante = dijalozi[24];
+		dijalozi[24].GetComponent<SleepTajmerNormal>().kontrolaTajmera = tajmer;
+		return kamera;
+	}
+
+	// The HUD camera looks at the HUD from far behind the 3D rooms, as the scene keeps them apart.
+	static Camera HudKamera()
+	{
+		var kamera = GameObject.Find("HudKamera").GetComponent<Camera>();
+		kamera.transform.position = new Vector3(0f, 0f, -1000f);
+		return kamera;
+	}
+
+	// A HUD button at place n of a grid in front of the HUD camera.
+	static GameObject Dugme(string name, GameObject parent, int n)
+	{
+		var dugme = Scene.Obj(name, parent.transform);
+		dugme.AddComponent<BoxCollider>().size = new Vector3(0.8f, 0.8f, 0.8f);
+		dugme.transform.position = new Vector3(-2f + n % 5, -4f + n / 5, -995f);
+		return dugme;
+	}
+
+	static void Tapni(string name) => Player.Tap(HudKamera(), GameObject.Find(name));
+
+	// Adds objects to the running scene as its scene asset holds them; the inspector fills the rest.
+	static void Dodaj(Action build)
+	{
+		Player.Build(() =>
+		{
+			build();
+			foreach (string root in new[] { "KontrolaProtokaKrozEkrane", "Main Camera", "HudKamera", "CoinsKontroler" })
+				Inspektor.Roots.Add(GameObject.Find(root));
+			Inspektor.FillScene();
+		});
+	}
+}
