@@ -401,6 +401,7 @@ public class Kontrola : MonoBehaviour {
 		Ptica.GetComponent<Rigidbody> ().isKinematic = false;
 		Ptica.GetComponent<Rigidbody> ().velocity = new Vector3 (2, 0, 0);
 		Ptica.GetComponent<Rigidbody>().AddForce(0f,7f, 0f, ForceMode.Impulse);
+		StartCoroutine ("PrvoCekanje");
 	}
 
 	/// <summary>

@@ -13,21 +13,20 @@ public class KontrolaPlatformi : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The pet has climbed 5 units past the mark pret. Every platform below that mark and below the
-	/// bottom of the screen goes above the highest platform, 2 to 3 units higher each, at a random x
-	/// on the screen, switched on again with all its parts and pickups.
+	/// The pet has climbed 5 units past the mark pret. Every platform below that mark goes above the
+	/// highest platform, 2 to 3 units higher each, at a random x on the screen, switched on again with
+	/// all its parts and pickups.
 	/// </summary>
 	public void Presao5Metra (float pret) {
 		Vector3 donjiLevi = Camera.main.ScreenToWorldPoint(Vector3.zero);
 		float granica = Mathf.Abs(donjiLevi.x) - 0.6f;
-		float ispod = Mathf.Min(pret, donjiLevi.y);
 		float najvisa = pret;
 		for (int i = 0; i < transform.childCount; i++) {
 			najvisa = Mathf.Max(najvisa, transform.GetChild(i).position.y);
 		}
 		for (int i = 0; i < transform.childCount; i++) {
 			Transform platforma = transform.GetChild(i);
-			if (platforma.position.y < ispod) {
+			if (platforma.position.y < pret) {
 				najvisa += Random.Range(2f, 3f);
 				platforma.position = new Vector3(Random.Range(-granica, granica), najvisa, platforma.position.z);
 				platforma.gameObject.SetActive(true);

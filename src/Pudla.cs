@@ -110,7 +110,7 @@ public class Pudla : MonoBehaviour {
 
     private void OnEnable()
     {
-        BrojkaZaAnimator = PlayerPrefs.GetInt("OdabranaPudla");
+        BrojkaPudlica = BrojkaZaAnimator = PlayerPrefs.GetInt("OdabranaPudla");
         this.transform.GetChild(0).gameObject.SetActive(true);
         if (GameObject.Find("Komunikacija") != null)
         {

@@ -249,6 +249,9 @@ namespace UnityEngine
             object arg = trigger ? other : flat ? new Collision2D { collider = (Collider2D)other } : new Collision { collider = (Collider)other };
             string msg = (trigger ? "OnTriggerEnter" : "OnCollisionEnter") + (flat ? "2D" : "");
             self.gameObject.SendMessage(msg, arg, SendMessageOptions.DontRequireReceiver);
+            // As in Unity, a collider on a child of a body also reports to the body's object.
+            Component body = self is Collider c ? c.attachedRigidbody : ((Collider2D)self).attachedRigidbody;
+            if (body is not null && body.gameObject != self.gameObject) body.gameObject.SendMessage(msg, arg, SendMessageOptions.DontRequireReceiver);
         }
 
         static bool Overlap(Bounds a, Bounds b, bool flat)
