@@ -61,6 +61,12 @@ public static class Scene
 		protok.ZajednickoZaSobe = Obj("ZajednickoZaSobe", ekrani3d.sve3D.transform);
 		var hud = Add<KontrolaEkranaHUD>("KontrolaEkranaHUD", t);
 		hud.sobe2D = Many("Hud", Rooms, hud.transform);
+		// One catalogue controller a room and one for dress-up; their catalogues are scene data.
+		Add<DecorDnevna>("DecorDnevna", t);
+		Add<DecorKuhinja>("DecorKuhinja", t);
+		Add<DecorKupatilo>("DecorKupatilo", t);
+		Add<DecorSpavaca>("DecorSpavaca", t);
+		Add<DressCharacter>("DressCharacter", t);
 		var dnevna = hud.sobe2D[0].AddComponent<DnevnaSoba>();
 		dnevna.Model = Obj("Model", protok.ZajednickoZaSobe.transform).transform;
 		Obj("Telo", Obj("Skala", Obj("Avatar", dnevna.Model).transform).transform);
