@@ -103,7 +103,7 @@ public static class Scene
 		Add<KontrolaDnevnihNagrada>("KontrolaDnevnihNagrada", t);
 		Add<KontrolaZadataka>("KontrolaZadatakaMisija", t);
 		Add<xmlParserText>("xmlParserText", t);
-		Add<KontrolaEnergija>("KontrolaEnergija", t);
+		var energija = Add<KontrolaEnergija>("KontrolaEnergija", t);
 		Add<KontrolaNotifikacija>("KontrolaNotifikacija", t);
 		full.ekraniFullScreen[23].AddComponent<DialyRewardEkran>();
 		protok.Tutorijal = Obj("Tutorijal", t, false);
@@ -113,6 +113,9 @@ public static class Scene
 		tutorijal.blokeri2D = Many("Bloker2D", 17, protok.Tutorijal.transform);
 		tutorijal.blokeri3D = Many("Bloker3D", 4, protok.Tutorijal.transform);
 		Inspektor.FillScene();
+		// A room's own button is the one whose bar shows that room's need.
+		dnevna.stanjeDugmeta = energija.dnevnaDugme;
+		spavaca.stanjeDugmeta = energija.spavacaDugme;
 	}
 
 	public static GameObject Obj(string name, Transform parent = null, bool active = true)
