@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
-public static class Scene
+public static partial class Scene
 {
 	public const int Rooms = 13, Screens = 25, Dialogs = 34;
 
@@ -32,7 +32,7 @@ public static class Scene
 		kom.loader = Obj("Loader", null, false);
 		kom.loader.AddComponent<LoaderMiniIgre>();
 		Add<GPlaySkripta>("GooglePlay").kom = kom;
-		Add<AchCounter>("AchCounter");
+		Misije(Add<AchCounter>("AchCounter"));
 		Add<SaveLoadControll>("SaveGame");
 		Inspektor.FillScene();
 	}
@@ -52,6 +52,8 @@ public static class Scene
 		kamera.tag = "MainCamera";
 		var hudKamera = Add<Camera>("HudKamera");
 		hudKamera.orthographic = true;
+		hudKamera.transform.position = new Vector3(HudX, 0f, 0f);   // the HUD is kept apart from the 3D rooms
+		mesto = 0;
 
 		var protok = Add<KontrolaProtokaKrozEkrane>("KontrolaProtokaKrozEkrane");
 		Transform t = protok.transform;
@@ -62,14 +64,26 @@ public static class Scene
 		var hud = Add<KontrolaEkranaHUD>("KontrolaEkranaHUD", t);
 		hud.sobe2D = Many("Hud", Rooms, hud.transform);
 		// One catalogue controller a room and one for dress-up; their catalogues are scene data.
-		Add<DecorDnevna>("DecorDnevna", t);
-		Add<DecorKuhinja>("DecorKuhinja", t);
-		Add<DecorKupatilo>("DecorKupatilo", t);
-		Add<DecorSpavaca>("DecorSpavaca", t);
-		Add<DressCharacter>("DressCharacter", t);
+		Katalog(Add<DecorDnevna>("DecorDnevna", t), "KonzolaSlike KonzolaGames Pod Prozor Tepih Zid");
+		Katalog(Add<DecorKuhinja>("DecorKuhinja", t), "Elementi Frizideri Pod Prozor Stoljnak Zid");
+		Katalog(Add<DecorKupatilo>("DecorKupatilo", t), "Lavaboi Kade Pod Prozor Tepih Zid");
+		Katalog(Add<DecorSpavaca>("DecorSpavaca", t), "Lampe Kreveti Pod Prozor Tepih Zid Posteljina Orman Slike");
+		Garderoba(Add<DressCharacter>("DressCharacter", t));
 		var dnevna = hud.sobe2D[0].AddComponent<DnevnaSoba>();
 		dnevna.Model = Obj("Model", protok.ZajednickoZaSobe.transform).transform;
-		Obj("Telo", Obj("Skala", Obj("Avatar", dnevna.Model).transform).transform);
+		var avatar = Obj("Avatar", dnevna.Model);
+		avatar.AddComponent<Animation>();
+		Obj("Telo", Obj("Skala", avatar.transform).transform);
+		// The pet's colliders: head, belly and eyes, in front of the main camera.
+		Kol("GlavaKol", dnevna.Model, 0f, 0.5f, 3f, 0.3f);
+		Kol("StomakKol", dnevna.Model, 0f, -0.5f, 3f, 0.3f);
+		Kol("DesnoOkoKol", dnevna.Model, 0.4f, 0.9f, 3f, 0.3f);
+		Kol("LevoOkoKol", dnevna.Model, -0.4f, 0.9f, 3f, 0.3f);
+		Kol("KonzoleGames", ekrani3d.sobe3D[0].transform, 0.8f, -0.9f, 3f, 0.3f);
+		Kol("Kanvasi", ekrani3d.sobe3D[0].transform, -0.8f, -0.9f, 3f, 0.3f);
+		Dugmad(dnevna.transform, "KuhinjaSobaDugme", "KupatiloSobaDugme", "SpavacaSobaDugme", "SalonDugme", "DressUpDugme", "DecorDugme", "SlikanjeKameromDugme",
+			"LevelDugme", "CoinsHolderDugme", "DijamantHolderDugme", "SettingsDugme", "MiniGamesDugme", "ShopCoinsDugme", "MisijeDugme", "DnevnaNagradaDugme",
+			"ScreenshotDugme", "WatchVideosDugme", "RecordVideosDugme", "IgranjeDugme", "HodanjeDugme", "LetenjeDugme");
 		dnevna.pointeri = Many("Pointer", 2, dnevna.transform);
 		dnevna.pozProzora = Many("Prozor", 2, ekrani3d.sobe3D[0].transform);
 		dnevna.OptionsDugme = Dugme("OptionsDugme", dnevna.transform);
@@ -79,6 +93,8 @@ public static class Scene
 		spavaca.pozProzora = Many("Prozor", 2, ekrani3d.sobe3D[3].transform);
 		spavaca.OptionsDugme = Dugme("OptionsDugme", spavaca.transform);
 		spavaca.OptionsDugme2 = Dugme("OptionsDugme2", spavaca.transform);
+		Dugmad(spavaca.transform, "DnevnaSobaDugme", "KuhinjaSobaDugme", "KupatiloSobaDugme", "SalonDugme", "DressUpDugme", "DecorDugme", "SlikanjeKameromDugme",
+			"LevelDugme", "CoinsHolderDugme", "DijamantHolderDugme", "SettingsDugme", "ShopCoinsDugme", "MisijeDugme", "DnevnaNagradaDugme", "ScreenshotDugme");
 		var full = Add<KontrolaFullScreenEkrana>("KontrolaFullScreenEkrana", t);
 		full.ekraniFullScreen = Many("Ekran", Screens, full.transform);
 		full.ekraniFullScreen[0].name = "0SettingsEkran";
@@ -98,6 +114,7 @@ public static class Scene
 		zvuci.sviZvuci = new KontrolaZvuka.Zvuci[86];
 		for (int i = 0; i < 86; i++)
 			zvuci.sviZvuci[i] = new KontrolaZvuka.Zvuci { clip = Obj("Zvuk" + i, zvuci.transform).AddComponent<AudioSource>() };
+		foreach (var zvuk in zvuci.sviZvuci) zvuk.clip.clip = new AudioClip();
 		Add<LevelKontroler>("LevelKontroler", t);
 		Add<CoinsKontroler>("CoinsKontroler");
 		Add<KontrolaDnevnihNagrada>("KontrolaDnevnihNagrada", t);
@@ -118,6 +135,54 @@ public static class Scene
 		spavaca.stanjeDugmeta = energija.spavacaDugme;
 	}
 
+	/// <summary>The scene's mission list (scene 0's data, as many as the Misije table's entries): entry 0 the
+	/// tutorial's own mission paying 5 diamonds, entry i a mission done once paying i+1.</summary>
+	static void Misije(AchCounter ach)
+	{
+		ach.spisakZadataka = new AchCounter.ZadaciFinalno();
+		ach.spisakZadataka.Add(new AchCounter.Zadaci { ime_zadatka = "Tutorijal", samoJedanZadatak = true, brojMisijaKojeTrebaIzvrsiti = 1, brojDijamanata = 5 });
+		for (int i = 1; i < 102; i++)
+			ach.spisakZadataka.Add(new AchCounter.Zadaci { ime_zadatka = "Misija" + i, xmlBrojZaImeMisije = i, samoJedanZadatak = true, brojMisijaKojeTrebaIzvrsiti = 1, brojDijamanata = i + 1 });
+	}
+
+	/// <summary>The x of the HUD camera: the HUD's buttons stand in front of it, away from the 3D rooms.</summary>
+	public const float HudX = 1000f;
+	static int mesto;
+
+	/// <summary>A HUD button: a box collider on its own spot of a grid in front of the HUD camera, so no two
+	/// buttons of the scene overlap. The grid fills the left and right sides of the landscape screen; the
+	/// middle is left to the 3D rooms.</summary>
+	public static GameObject Taster(string name, Transform parent, bool active = true)
+	{
+		var go = Obj(name, parent, active);
+		int kolona = mesto % 24, red = mesto++ / 24;
+		go.transform.position = new Vector3(HudX + (kolona < 12 ? -8.65f : 0.6f) + kolona * 0.35f, 4.75f - red * 0.35f, 5f);
+		go.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 0.1f);
+		return go;
+	}
+
+	public static void Dugmad(Transform parent, params string[] names)
+	{
+		foreach (string name in names) Taster(name, parent);
+	}
+
+	/// <summary>A 3D object with a box collider of side size at a world position.</summary>
+	public static GameObject Kol(string name, Transform parent, float x, float y, float z, float size = 0.2f)
+	{
+		var go = Obj(name, parent);
+		go.transform.position = new Vector3(x, y, z);
+		go.AddComponent<BoxCollider>().size = new Vector3(size, size, size);
+		return go;
+	}
+
+	/// <summary>A prefab template under its Resources path; a template never runs as a live object.</summary>
+	public static GameObject Prefab(string path, string name)
+	{
+		var go = new GameObject(name);
+		Player.Prefabs[path] = go;
+		return go;
+	}
+
 	public static GameObject Obj(string name, Transform parent = null, bool active = true)
 	{
 		var go = new GameObject(name);
@@ -135,7 +200,7 @@ public static class Scene
 	/// <summary>A HUD button whose press animation sits on its grandchild, as the options buttons hold it.</summary>
 	public static GameObject Dugme(string name, Transform parent)
 	{
-		var dugme = Obj(name, parent);
+		var dugme = Taster(name, parent);
 		Obj("Grafika", Obj("Pivot", dugme.transform).transform).AddComponent<Animation>();
 		return dugme;
 	}

@@ -58,7 +58,6 @@ public class PhotosTutorialTests
 			kamera.slikajSkripta = slikaj;
 			kamera.switchCameraDugme = Dugme("SwitchCameraDugme", hud, 0);
 			Dugme("DonePhotoDugme", hud, 1);
-			Dugme("SlikanjeKameromDugme", protok.hudEkrani.sobe2D[0], 2);
 			kamera.kontrolaModela = protok.ekrani3d.sobe3D[11].AddComponent<KontrolaModelaSlikanje>();
 			var share = ekran.AddComponent<ShareSlikeEkran>();
 			share.logicDressUp = Scene.Obj("DressCharacter", protok.transform, false).AddComponent<DressCharacter>();
@@ -123,9 +122,6 @@ public class PhotosTutorialTests
 		Assert.True(Launch.Start(Launch.NewFolder()));
 		// The mission list is scene 0's data (entry 0: the tutorial's own mission, 5 diamonds); with it in
 		// place the main scene loads again, as on the launch, and the tutorial starts over.
-		var misije = GameObject.Find("AchCounter").GetComponent<AchCounter>().spisakZadataka;
-		misije.Add(new AchCounter.Zadaci { ime_zadatka = "Tutorijal", samoJedanZadatak = true, brojMisijaKojeTrebaIzvrsiti = 1, brojDijamanata = 5 });
-		while (misije.Length <= 100) misije.Add(new AchCounter.Zadaci { ime_zadatka = "Misija" + misije.Length });
 		Application.LoadLevel(2);
 		Player.Run(2f);
 		var tut = TutorijalGlavnaScena.tutorijalGlavnaSkripta;
@@ -261,11 +257,6 @@ public class PhotosTutorialTests
 		};
 		Dodaj(() =>
 		{
-			objekat3D("StomakKol", GameObject.Find("Telo"), Vector3.zero).transform.localPosition = Vector3.zero;
-			model.GetChild(0).gameObject.AddComponent<Animation>();
-			objekat3D("KonzoleGames", sobe[0], new Vector3(1f, 0.3f, 0.5f));
-			Dugme("KuhinjaSobaDugme", hud[0], 0);
-			Dugme("MisijeDugme", hud[0], 1);
 
 			var kuhinja = Skripta<KuhinjaSoba>(hud[1]);
 			kuhinja.Model = model;
@@ -351,17 +342,13 @@ public class PhotosTutorialTests
 	static Camera HudKamera()
 	{
 		var kamera = GameObject.Find("HudKamera").GetComponent<Camera>();
-		kamera.transform.position = new Vector3(0f, 0f, -1000f);
 		return kamera;
 	}
 
 	// A HUD button at place n of a grid in front of the HUD camera.
 	static GameObject Dugme(string name, GameObject parent, int n)
 	{
-		var dugme = Scene.Obj(name, parent.transform);
-		dugme.AddComponent<BoxCollider>().size = new Vector3(0.8f, 0.8f, 0.8f);
-		dugme.transform.position = new Vector3(-2f + n % 5, -4f + n / 5, -995f);
-		return dugme;
+		return Scene.Taster(name, parent.transform);
 	}
 
 	static void Tapni(string name) => Player.Tap(HudKamera(), GameObject.Find(name));
