@@ -14,6 +14,13 @@ public static partial class Scene
 		Player.Scenes[0] = Scene0;
 		Player.Scenes[1] = Scene1;
 		Player.Scenes[2] = Scene2;
+		RegistrujKuhinju();
+		RegistrujNegu();
+		RegistrujDekor();
+		RegistrujProdavnice();
+		RegistrujPodesavanja();
+		RegistrujMiniIgre();
+		RegistrujMiniIgre2();
 	}
 
 	/// <summary>True when scene 2 shows the living room (room 0 of the 3D rooms and the HUD).</summary>
@@ -129,6 +136,12 @@ public static partial class Scene
 		tutorijal.rukeTutorijal = Many("Ruka", 20, protok.Tutorijal.transform);
 		tutorijal.blokeri2D = Many("Bloker2D", 17, protok.Tutorijal.transform);
 		tutorijal.blokeri3D = Many("Bloker3D", 4, protok.Tutorijal.transform);
+		Kuhinja(protok);
+		Nega(protok);
+		Dekor(protok);
+		Prodavnice(protok);
+		Podesavanja(protok);
+		MiniIgre(protok);
 		Inspektor.FillScene();
 		// A room's own button is the one whose bar shows that room's need.
 		dnevna.stanjeDugmeta = energija.dnevnaDugme;
