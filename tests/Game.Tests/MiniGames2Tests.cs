@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Xml;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 // Jobs 25-28: Smash, Tap the Color, Snake and the mini-game texts.
@@ -10,92 +9,16 @@ public class MiniGames2Tests
 {
 	static T Nadji<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
-	static GameObject Kol(string name, Transform parent, float x, float y)
-	{
-		var go = Scene.Obj(name, parent);
-		go.AddComponent<BoxCollider>();
-		go.transform.localPosition = new Vector3(x, y, 0f);
-		return go;
-	}
-
 	static List<string> Fejlovi() => Player.Log.FindAll(l => l.StartsWith("Error:"));
 
-	static AudioSource[] Zvuci(Transform parent, int n)
+	/// <summary>Loads mini-game scene n from where the player is, as the mini-games tile does, and runs
+	/// its first frames.</summary>
+	static void Ucitaj(int scena)
 	{
-		var z = new AudioSource[n];
-		for (int i = 0; i < n; i++) (z[i] = Scene.Add<AudioSource>("Zvuk" + i, parent)).clip = new AudioClip();
-		return z;
-	}
-
-	/// <summary>Labels with their renderers, showing "x" at half size until a table fills them.</summary>
-	static TextMesh[] Tekstovi(Transform parent, int n)
-	{
-		var t = new TextMesh[n];
-		for (int i = 0; i < n; i++)
-		{
-			t[i] = Scene.Add<TextMesh>("Tekst" + i, parent);
-			t[i].gameObject.AddComponent<MeshRenderer>();
-			t[i].text = "x";
-			t[i].transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
-		}
-		return t;
-	}
-
-	static Camera Kamera()
-	{
-		var kam = Scene.Add<Camera>("Main Camera");
-		kam.tag = "MainCamera";
-		kam.orthographic = true;
-		kam.transform.position = new Vector3(0f, 0f, -10f);
-		return kam;
-	}
-
-	/// <summary>A returning player with scene 0's mission list, and the given scene loaded.</summary>
-	static void Ucitaj(int scena, System.Action gradi)
-	{
-		Launch.Returning();
-		var ach = Nadji<AchCounter>("AchCounter");
-		for (int i = ach.spisakZadataka.Length; i <= 100; i++) ach.spisakZadataka.Add(new AchCounter.Zadaci());
-		Player.Scenes[scena] = gradi;
 		Player.Log.Clear();
-		SceneManager.LoadScene(scena);
+		Application.LoadLevel(scena);
 		Player.Step();
 		Player.Step();
-	}
-
-	// Scene 10, Smash: GlavnaKontrola with its sounds (the music plays on awake), the start screen, the
-	// play screen with the hearts, the pause button and the zombie holder (child n is Zombi...n; 5 is a
-	// coin zombie, 6 one that must pass), the pause, revive and end screens, and the loader.
-	static void Smash()
-	{
-		Camera kam = Kamera();
-		var k = Scene.Add<glavnaKontrola>("GlavnaKontrola");
-		Transform t = k.transform;
-		k.pustiZvuk = Scene.Add<KontrolaZvukaSmash>("KontrolaZvukaSmash", t);
-		k.pustiZvuk.Zvuci = Zvuci(k.pustiZvuk.transform, 8);
-		k.pustiZvuk.pozadinskaMuzika = Scene.Add<AudioSource>("Muzika", t);
-		k.pustiZvuk.pozadinskaMuzika.clip = new AudioClip();
-		k.pustiZvuk.pozadinskaMuzika.loop = true;
-		k.pustiZvuk.pozadinskaMuzika.Play();
-		k.pocetniEkran = Scene.Obj("PocetniEkran", t);
-		Kol("StartDugme", k.pocetniEkran.transform, 0f, -3f);
-		k.gameplayEkran = Scene.Obj("GameplayEkran", t);
-		k.holderZombija = Scene.Obj("HolderZombija", k.gameplayEkran.transform).transform;
-		for (int i = 0; i < 7; i++) Kol((i == 6 ? "ZombiPropus" : "ZombiObican") + i, k.holderZombija, 1.5f * i - 4.5f, 0f).AddComponent<kretanjeZombija>();
-		k.srca = new GameObject[5];
-		for (int i = 0; i < 5; i++) (k.srca[i] = Scene.Obj("Srce" + i, k.gameplayEkran.transform)).AddComponent<Animation>();
-		Kol("PauzaDugme", k.gameplayEkran.transform, 4f, 4f);
-		k.pauzaEkran = Scene.Obj("PauzaEkran", t, false);
-		Kol("ResumeDugme", k.pauzaEkran.transform, -4f, 3f);
-		k.krajEkran = Scene.Obj("KrajEkran", t, false);
-		k.krajEkran.AddComponent<SmashKrajEkranDoubleCoins>().brojKoina = k.BrojSakupljenihNovcicaTXT = Scene.Add<TextMesh>("BrojNovcica", k.krajEkran.transform);
-		Kol("RestartDugme", k.krajEkran.transform, -4f, -3f);
-		k.revievEkran = Scene.Obj("RevievEkran", t, false);
-		k.revievEkran.AddComponent<ReviveEkranSmash>().HudCamera = kam;
-		Kol("YesDugme", k.revievEkran.transform, -4f, -3f);
-		k.Loader = Scene.Obj("Loader", null, false);
-		k.Loader.AddComponent<LoaderMiniIgre>();
-		Inspektor.FillScene();
 	}
 
 	// Job 25: Smash. Touches hit the zombies (a hit one leaves and cannot be hit again, nothing is hit
@@ -104,7 +27,8 @@ public class MiniGames2Tests
 	[Fact]
 	public void SmashTouchesHitTheZombiesAndFiveMissesEndTheRun()
 	{
-		Ucitaj(10, Smash);
+		Launch.Returning();
+		Ucitaj(10);
 		int koini = PlayerPrefs.GetInt("brojKoina");
 		var k = Nadji<glavnaKontrola>("GlavnaKontrola");
 		Camera kam = Camera.main;
@@ -147,7 +71,8 @@ public class MiniGames2Tests
 	[Fact]
 	public void SmashReviveVideoDoublesTheCoinsAndRestartSkipsTheStartScreen()
 	{
-		Ucitaj(10, Smash);
+		Launch.Returning();
+		Ucitaj(10);
 		var kom = GameObject.Find("Komunikacija");
 		kom.SendMessage("ProverioVideoReklame", "ima");
 		int koini = PlayerPrefs.GetInt("brojKoina");
@@ -178,39 +103,14 @@ public class MiniGames2Tests
 		Assert.Empty(Fejlovi());
 	}
 
-	// Scene 14, Tap the Color: HolderTapTheColor with 7 columns of 3 tiles Zaba<n> (holder[n]), each
-	// with StanjeElementa and its animated picture, the palette, and the texts (XMLMiniTapTheColor).
-	static void TapTheColor()
-	{
-		Kamera();
-		var k = Scene.Add<TapTheColorKontroler>("HolderTapTheColor");
-		k.PaletaBoja = new Color32[] { new Color32(255, 0, 0, 255), new Color32(0, 0, 255, 255), new Color32(0, 255, 0, 255) };
-		k.boje = new Color32[2];
-		k.holder = new Transform[21];
-		for (int c = 0; c < 7; c++)
-		{
-			Transform kolona = Scene.Obj("Kolona" + c, k.transform).transform;
-			for (int r = 0; r < 3; r++)
-			{
-				var zaba = Kol("Zaba" + (c * 3 + r), kolona, 0f, -1.5f * r);
-				zaba.AddComponent<StanjeElementa>();
-				var slika = Scene.Obj("Slika", zaba.transform);
-				slika.AddComponent<Animation>();
-				slika.AddComponent<SpriteRenderer>();
-				k.holder[c * 3 + r] = zaba.transform;
-			}
-		}
-		Scene.Add<XMLMiniTapTheColor>("XML").Tekstovi = Tekstovi(null, 9);
-		Inspektor.FillScene();
-	}
-
 	// Job 26: Tap the Color. Taps on the tiles unlike the first flip them to its state and colour; the
 	// matched grid scores, brings the next grid (3 coins) and adds a second, so the timer ends after
 	// more than 10 s with scoreTapTheColor and the coins saved.
 	[Fact]
 	public void TapTheColorMatchedGridScoresAndTheTimersEndSavesScoreAndCoins()
 	{
-		Ucitaj(14, TapTheColor);
+		Launch.Returning();
+		Ucitaj(14);
 		float pocetak = Time.time;
 		int koini = PlayerPrefs.GetInt("brojKoina");
 		var k = Nadji<TapTheColorKontroler>("HolderTapTheColor");
@@ -239,36 +139,6 @@ public class MiniGames2Tests
 		Assert.Empty(Fejlovi());
 	}
 
-	// Scene 6, Snake: KontrolaProtokaKrozEkraneZmija with its theme, HUD and controls, the screens (0
-	// revive, 1 end with KrajIgrice), the dialogs (0 pause, PauzaEkran), the board's control, the
-	// sounds and the texts.
-	static void Zmija()
-	{
-		Kamera();
-		var p = Scene.Add<KontrolaProtokaKrozEkraneZmija>("KontrolaProtokaKrozEkraneZmija");
-		Transform t = p.transform;
-		p.teme = new[] { Scene.Obj("Tema0", t, false) };
-		p.ceoHUD = Scene.Obj("CeoHUD", t);
-		p.kontroleSve = Scene.Obj("KontroleSve", t, false);
-		p.loader = Scene.Obj("Loader", null, false);
-		p.loader.AddComponent<LoaderMiniIgre>();
-		Scene.Add<KontrolaMatriceExpert>("KontrolaMatriceExpert");
-		p.ekrani = Scene.Add<KontrolaEkranaZmija>("Ekrani", t);
-		p.ekrani.ekrani = Scene.Many("Ekran", 2, p.ekrani.transform);
-		var kraj = p.ekrani.ekrani[1].AddComponent<KrajIgrice>();
-		kraj.brojKoina = p.brojOsvojenihCoina = Scene.Add<TextMesh>("BrojOsvojenihCoina", kraj.transform);
-		kraj.loader = p.loader;
-		p.dijalozi = Scene.Add<KontrolaDijalogaZmija>("Dijalozi", t);
-		var pauza = Scene.Obj("PauzaDijalog", p.dijalozi.transform, false);
-		p.dijalozi.dijaloziSvi = new[] { pauza };
-		pauza.AddComponent<PauzaEkran>().ceoHUD = p.ceoHUD;
-		Kol("ResumeDugme1", pauza.transform, -3f, 3f);
-		Kol("RestartDugme", pauza.transform, 0f, 3f);
-		Scene.Add<ZvuciSveZmija>("ZvuciSveZmija").zvuciSvi = Zvuci(null, 2);
-		Scene.Add<xmlSnake>("XML").Tekstovi = Tekstovi(null, 8);
-		Inspektor.FillScene();
-	}
-
 	// Job 27: Snake. The run starts; the pause dialog stops time and hides the HUD, Resume runs it on;
 	// Restart from the pause starts the new run unfrozen; when the board (not in src) ends the run the
 	// revive screen shows, and the watched video brings the end screen with the coins doubled and
@@ -276,7 +146,8 @@ public class MiniGames2Tests
 	[Fact]
 	public void SnakePausesResumesAndOziviAfterAVideoEndsWithDoubleCoins()
 	{
-		Ucitaj(6, Zmija);
+		Launch.Returning();
+		Ucitaj(6);
 		int koini = PlayerPrefs.GetInt("brojKoina");
 		var p = Nadji<KontrolaProtokaKrozEkraneZmija>("KontrolaProtokaKrozEkraneZmija");
 		Assert.True(p.kontroleSve.activeSelf && p.teme[0].activeSelf);
@@ -315,53 +186,35 @@ public class MiniGames2Tests
 		Assert.Empty(Fejlovi());
 	}
 
-	static T Parser<T>(int n) where T : MonoBehaviour
-	{
-		T c = Scene.Add<T>(typeof(T).Name);
-		typeof(T).GetField("Tekstovi").SetValue(c, Tekstovi(c.transform, n));
-		return c;
-	}
-
 	// Job 28: each mini game's labels take the text and scale of their MiniIgrice entries in the chosen
 	// language; a language without a table leaves them as they were (the load fails, as the code says).
 	[Fact]
 	public void MiniGameLabelsComeFromTheChosenLanguagesTable()
 	{
 		Launch.Returning();
-		Player.Log.Clear();
 		PlayerPrefs.SetString("jezik", "Francuski");
-		var parseri = new List<MonoBehaviour>();
-		Player.Build(() =>
-		{
-			parseri.Add(Parser<IksOksXML>(9));
-			parseri.Add(Parser<XMLMini>(8));
-			parseri.Add(Parser<XMLWatchOut>(11));
-			parseri.Add(Parser<xmlParserMajmuni>(10));
-			parseri.Add(Parser<XMLMiniTapTheColor>(9));
-			parseri.Add(Parser<xmlSnake>(8));
-			Inspektor.FillScene();
-		});
-		Player.Step();
 		var tabela = new XmlDocument();
 		tabela.LoadXml(Resources.Load<TextAsset>("Lokalizacija/MiniIgrice/Francuski").text);
-		foreach (MonoBehaviour p in parseri)
+		// Each parser in the scene that holds it: Smash, Tap the Color, Snake.
+		var parseri = new (int scena, System.Type tip)[] { (10, typeof(XMLMini)), (14, typeof(XMLMiniTapTheColor)), (6, typeof(xmlSnake)) };
+		foreach (var (scena, tip) in parseri)
 		{
-			var brojke = (int[])p.GetType().GetField("brojkeZaTekstove", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(p);
-			var tekstovi = (TextMesh[])p.GetType().GetField("Tekstovi").GetValue(p);
+			Ucitaj(scena);
+			Component p = GameObject.Find(tip.Name).GetComponent(tip);
+			var brojke = (int[])tip.GetField("brojkeZaTekstove", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(p);
+			var tekstovi = (TextMesh[])tip.GetField("Tekstovi").GetValue(p);
 			for (int i = 0; i < tekstovi.Length; i++)
 			{
 				XmlNode unos = tabela.FirstChild.ChildNodes[brojke[i]];
 				Assert.Equal(unos.InnerText, tekstovi[i].text);
 				Assert.Equal(float.Parse(unos.Attributes[0].Value), tekstovi[i].transform.localScale.x);
 			}
+			Assert.Empty(Fejlovi());
 		}
 
-		Assert.Empty(Fejlovi());
-
 		PlayerPrefs.SetString("jezik", "Klingonski");
-		xmlSnake snake = null;
-		Player.Build(() => { snake = Parser<xmlSnake>(8); Inspektor.FillScene(); });
-		Player.Step();
+		Ucitaj(6);
+		var snake = GameObject.Find("xmlSnake").GetComponent<xmlSnake>();
 		Assert.Equal("x", snake.Tekstovi[0].text);
 		Assert.Contains(Player.Log, l => l.StartsWith("Error:") && l.Contains("NullReference"));
 	}
