@@ -33,6 +33,7 @@ public class PhotosTutorialTests
 		Player.Pause(false);
 		Player.Pause(true);
 		Assert.DoesNotContain(Player.NativeCalls, c => c.StartsWith("NotifikacijaStandardna"));
+		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error"));
 	}
 
 	// Job 18: the camera room shows the stand-in webcam, Done takes the photo and opens the share
@@ -43,28 +44,12 @@ public class PhotosTutorialTests
 	{
 		string folder = Launch.Returning();
 		var protok = GameObject.Find("KontrolaProtokaKrozEkrane").GetComponent<KontrolaProtokaKrozEkrane>();
-		var hudKamera = HudKamera();
-		var watermark = new Texture2D(2, 2);
+		int log = Player.Log.Count;
+		// The watermark's art, blank in the start, is painted red so its stamp shows.
+		var watermark = GameObject.Find("Komunikacija").GetComponent<Komunikacija>().watermark;
 		for (int i = 0; i < 4; i++) watermark.SetPixel(i % 2, i / 2, Color.red);
-		GameObject.Find("Komunikacija").GetComponent<Komunikacija>().watermark = watermark;
-		SlikanjeSaKameru kamera = null;
 		GameObject ekran = protok.fullscreenEkrani.ekraniFullScreen[7], hud = protok.hudEkrani.sobe2D[11];
-		Dodaj(() =>
-		{
-			var slikaj = Scene.Add<ScreenShotKontroler>("ScreenShotKontroler", protok.transform);
-			slikaj.DugmiciDnevnaZagasenje = new GameObject[0];
-			slikaj.HudKamera = hudKamera.gameObject;
-			kamera = hud.AddComponent<SlikanjeSaKameru>();
-			kamera.slikajSkripta = slikaj;
-			kamera.switchCameraDugme = Dugme("SwitchCameraDugme", hud, 0);
-			Dugme("DonePhotoDugme", hud, 1);
-			kamera.kontrolaModela = protok.ekrani3d.sobe3D[11].AddComponent<KontrolaModelaSlikanje>();
-			var share = ekran.AddComponent<ShareSlikeEkran>();
-			share.logicDressUp = Scene.Obj("DressCharacter", protok.transform, false).AddComponent<DressCharacter>();
-			share.logicDressUp.catArray = Enumerable.Range(0, 7).Select(_ => new DressCharacter.Category { elements = new DressCharacter.ElementList() }).ToArray();
-			string[] dugmici = { "StrelicaLevoDugme", "DeleteDugme", "FaceDugme", "TwitterDugme", "InstagramDugme", "TumblrDugme", "DefaultDugme", "xDugmeShareSlike" };
-			for (int i = 0; i < dugmici.Length; i++) Dugme(dugmici[i], ekran, 3 + i);
-		});
+		var kamera = hud.GetComponent<SlikanjeSaKameru>();
 		string foto1 = Path.Combine(folder, "MyVirtualPet", "Photo01.png"), foto2 = Path.Combine(folder, "MyVirtualPet", "Photo02.png");
 
 		Tapni("SlikanjeKameromDugme");
@@ -111,7 +96,7 @@ public class PhotosTutorialTests
 		Assert.False(File.Exists(foto2));
 		Assert.False(ekran.activeSelf);   // no photo left: back to the living room
 		Assert.True(GameObject.Find("Soba3D0") != null);
-		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error") && (l.Contains("Slik") || l.Contains("ScreenShot") || l.Contains("Watermark")));
+		Assert.DoesNotContain(Player.Log.Skip(log), l => l.StartsWith("Error"));
 	}
 
 	// Job 19: the first launch walks the tutorial's 27 steps through the rooms, each step showing its

@@ -12,85 +12,27 @@ public class SettingsSaveTests
 	static GameObject[] Ekrani => GameObject.Find("KontrolaFullScreenEkrana").GetComponent<KontrolaFullScreenEkrana>().ekraniFullScreen;
 	static GameObject[] Dijalozi => GameObject.Find("KontrolaDijaloga").GetComponent<KontrolaDijaloga>().dijaloziSvi;
 
-	/// <summary>Puts script T on a screen or dialog of scene 2 with its buttons (named colliders in front of
-	/// the HUD camera, a dialog's nearer than a screen's), as the scene holds it; podesi sets the scene data
-	/// the inspector would.</summary>
-	static T Ekran<T>(GameObject go, string dugmad, Action<T> podesi = null, float z = 10f) where T : MonoBehaviour
-	{
-		T s = null;
-		Player.Build(() =>
-		{
-			go.transform.position = new Vector3(0f, 0f, z);
-			string[] imena = dugmad.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			for (int i = 0; i < imena.Length; i++)
-			{
-				var d = Scene.Obj(imena[i], go.transform);
-				d.AddComponent<BoxCollider>();
-				d.transform.localPosition = new Vector3(-4.4f + i % 8 * 1.1f, -3f + i / 8 * 1.1f, 0f);
-			}
-			s = go.AddComponent<T>();
-			foreach (var f in typeof(T).GetFields())
-				if (f.FieldType == typeof(AnimationClip[])) f.SetValue(s, new[] { new AnimationClip(), new AnimationClip(), new AnimationClip() });
-				else if (f.FieldType == typeof(GameObject) && f.Name.StartsWith("podesavanje", StringComparison.OrdinalIgnoreCase))
-					f.SetValue(s, Scene.Add<PodesavanjeDijaloga2>(f.Name, go.transform).gameObject);
-			podesi?.Invoke(s);
-			Inspektor.Roots.Add(Protok.gameObject);
-			Inspektor.Roots.Add(Hud.gameObject);
-			Inspektor.FillScene();
-		});
-		return s;
-	}
-
-	static GameObject Dete(Component c, string ime)
-	{
-		for (int i = 0; i < c.transform.childCount; i++) if (c.transform.GetChild(i).name == ime) return c.transform.GetChild(i).gameObject;
-		return null;
-	}
-
-	static T[] Niz<T>(Component c, string ime, int n) where T : Component =>
-		Enumerable.Range(1, n).Select(i => Scene.Add<T>(ime + i, c.transform)).ToArray();
-
 	static void Tap(string dugme, float posle = 0f)
 	{
 		Player.Tap(Hud, GameObject.Find(dugme));
 		Player.Run(posle);
 	}
 
-	/// <summary>A label the screen's xmlParser fills from Interfejs entry 72 ("Balloon Popper").</summary>
-	static TextMesh Natpis(Component ekran)
-	{
-		var parser = ekran.gameObject.AddComponent<xmlParser>();
-		var natpis = Scene.Add<TextMesh>("Natpis", ekran.transform);
-		natpis.gameObject.AddComponent<MeshRenderer>();
-		parser.texts = new xmlParser.TextElementList();
-		parser.texts.Add(new xmlParser.Texts { textTransform = natpis.transform, xmlIndex = 72 });
-		return natpis;
-	}
+	/// <summary>The label a screen's xmlParser fills from the Interfejs table (entry 72, "Balloon Popper").</summary>
+	static TextMesh Natpis(GameObject ekran) => ekran.GetComponent<xmlParser>().texts[0].textTransform.GetComponent<TextMesh>();
 
-	static SettingsEkran Settings(Action<SettingsEkran> jos = null)
-	{
-		return Ekran<SettingsEkran>(Ekrani[0], "ZvuciDugme NotifDugme JezikDugme SaveDugme LoadDugme", s =>
-		{
-			s.zastaveDrzava = Scene.Many("Zastava", 26, s.transform);
-			s.saveDugme = Dete(s, "SaveDugme");
-			s.loadDugme = Dete(s, "LoadDugme");
-			jos?.Invoke(s);
-		});
-	}
+	/// <summary>No error was logged since the log held od lines.</summary>
+	static void BezGresaka(int od) => Assert.DoesNotContain(Player.Log.Skip(od), l => l.StartsWith("Error"));
 
 	[Fact]
 	public void SettingsTurnSoundAndNotificationsOffAndChangeTheLanguage()
 	{
 		Launch.Returning();
-		TextMesh natpisSettings = null, natpisJezik = null;
-		var settings = Settings(s => natpisSettings = Natpis(s));
-		Ekran<JezikEkran>(Ekrani[8], "JezikDugme1 JezikDugme6 backDugmeJezikEkran", j =>
-		{
-			j.zastaveDrzava = Niz<UnityEngine.UI.Image>(j, "Zastava", 26).Select(z => z.gameObject).ToArray();
-			natpisJezik = Natpis(j);
-		});
-		Protok.UpaliSettings();
-		Player.Run(1f);
+		int log = Player.Log.Count;
+		var settings = Ekrani[0].GetComponent<SettingsEkran>();
+		TextMesh natpisSettings = Natpis(Ekrani[0]), natpisJezik = Natpis(Ekrani[8]);
+		Tap("SettingsDugme", 1f);
+		Assert.True(Ekrani[0].activeSelf);
 
 		Tap("ZvuciDugme");
 		Assert.Equal(2, PlayerPrefs.GetInt("MuzikaOn"));
@@ -117,14 +59,14 @@ public class SettingsSaveTests
 		Assert.Equal("Balloon Popper", natpisSettings.text);
 		// with notifications off, opening the settings cancels the scheduled ones
 		Assert.True(Player.NativeCalls.Count(c => c.StartsWith("BrisiSveNotifikacije")) > otkazano);
+		BezGresaka(log);
 	}
 
 	[Fact]
 	public void PrivacyLinkOpensAndTheQuitDialogSavesSchedulesNotificationsAndQuits()
 	{
 		Launch.Returning();
-		Ekran<PrivacyEkran>(Ekrani[10], "Facebook");
-		Ekran<QuitDiajalog>(Dijalozi[23], "YesDugme", null, 9f);
+		int log = Player.Log.Count;
 		Protok.UpaliPrivacy();
 		Player.Step();
 		Tap("Facebook");
@@ -141,37 +83,7 @@ public class SettingsSaveTests
 		Assert.True(Player.Quit);
 		Assert.True(PlayerPrefs.GetFloat("ukupnoVremeUApplikaciji") > 0f);
 		Assert.Contains(Player.NativeCalls, c => c.StartsWith("NotifikacijaStandardna"));
-	}
-
-	static SaveGameEkran SaveEkran()
-	{
-		var save = Ekran<SaveGameEkran>(Ekrani[14], string.Join(" ", Enumerable.Range(1, 10).Select(i => "Dugme" + i + " EmptyDugme" + i)), s =>
-		{
-			s.Slotovi = Enumerable.Range(1, 10).Select(i => Dete(s, "Dugme" + i)).ToArray();
-			s.SlotoviPrazni = Enumerable.Range(1, 10).Select(i => Dete(s, "EmptyDugme" + i)).ToArray();
-			s.imenaUredjaja = Niz<TextMesh>(s, "Ime", 10);
-			s.level = Niz<TextMesh>(s, "Level", 10);
-			s.brojKoina = Niz<TextMesh>(s, "Koini", 10);
-			s.vreme = Niz<TextMesh>(s, "Vreme", 10);
-			s.OverWriteDijalog = Scene.Obj("OverWriteDijalog", s.transform, false);
-		});
-		Ekran<OverWriteDijalog>(save.OverWriteDijalog, "YesDugme", null, 9f);
-		return save;
-	}
-
-	static LoadGameEkran LoadEkran()
-	{
-		var load = Ekran<LoadGameEkran>(Ekrani[13], string.Join(" ", Enumerable.Range(1, 10).Select(i => "Dugme" + i)), s =>
-		{
-			s.Slotovi = Enumerable.Range(1, 10).Select(i => Dete(s, "Dugme" + i)).ToArray();
-			s.imenaUredjaja = Niz<TextMesh>(s, "Ime", 10);
-			s.level = Niz<TextMesh>(s, "Level", 10);
-			s.brojKoina = Niz<TextMesh>(s, "Koini", 10);
-			s.vreme = Niz<TextMesh>(s, "Vreme", 10);
-			s.LoadDijalog = Scene.Obj("AreYouSureToLoad", s.transform, false);
-		});
-		Ekran<AreYouSureToLoad>(load.LoadDijalog, "YesDugme", null, 9f);
-		return load;
+		BezGresaka(log);
 	}
 
 	static void DoDnevneSobe()
@@ -186,7 +98,8 @@ public class SettingsSaveTests
 	public void LocalSlotShowsItsLabelsAndLoadingItBringsTheProgressBack()
 	{
 		Launch.Returning();
-		var save = SaveEkran();
+		int log = Player.Log.Count;
+		var save = Ekrani[14].GetComponent<SaveGameEkran>();
 		Protok.UpaliSaveGameEkran();
 		Player.Step();
 		Assert.False(save.Slotovi[0].activeSelf);
@@ -201,7 +114,7 @@ public class SettingsSaveTests
 		// the progress changes: the level (written on the first launch only) and the coins
 		PlayerPrefs.SetInt("TrenutniLevel", 3);
 		Koini.PovecajBrojKoina(400);
-		var load = LoadEkran();
+		var load = Ekrani[13].GetComponent<LoadGameEkran>();
 		Protok.UpaliLoadGameEkran();
 		Player.Step();
 		Assert.Equal("100", load.brojKoina[0].text);
@@ -212,13 +125,15 @@ public class SettingsSaveTests
 		Assert.Equal(1, Konstante.level);
 		Assert.Equal(100, Konstante.brojKoina);
 		Assert.Equal(100, PlayerPrefs.GetInt("brojKoina"));
+		BezGresaka(log);
 	}
 
 	[Fact]
 	public void OverwritingASlotKeepsTheSlotCountAndShowsTheNewProgress()
 	{
 		Launch.Returning();
-		var save = SaveEkran();
+		int log = Player.Log.Count;
+		var save = Ekrani[14].GetComponent<SaveGameEkran>();
 		Protok.UpaliSaveGameEkran();
 		Player.Step();
 		Tap("EmptyDugme1");
@@ -229,13 +144,15 @@ public class SettingsSaveTests
 		Assert.False(save.OverWriteDijalog.activeSelf);
 		Assert.Equal("500", save.brojKoina[0].text);
 		Assert.Equal(1, PlayerPrefs.GetInt("brojSacuvanihProgresa"));
+		BezGresaka(log);
 	}
 
 	[Fact]
 	public void CloudSaveFromTheSettingsAndALaterCloudLoadRestoreTheProgress()
 	{
 		Launch.Returning();
-		var settings = Settings();
+		int log = Player.Log.Count;
+		var settings = Ekrani[0].GetComponent<SettingsEkran>();
 		Protok.UpaliSettings();
 		Player.Run(1f);
 		Assert.False(settings.loadDugme.activeSelf);
@@ -252,6 +169,7 @@ public class SettingsSaveTests
 		Tap("LoadDugme");
 		DoDnevneSobe();
 		Assert.Equal(100, Konstante.brojKoina);
+		BezGresaka(log);
 	}
 
 	[Fact]
@@ -259,6 +177,7 @@ public class SettingsSaveTests
 	{
 		string folder = Launch.NewFolder();
 		Assert.True(Launch.Start(folder));
+		BezGresaka(0);
 		var kom = GameObject.Find("Komunikacija").GetComponent<Komunikacija>();
 		Assert.False(Social.localUser.authenticated);
 		kom.ScoreZaJump(7);
@@ -288,5 +207,6 @@ public class SettingsSaveTests
 		Launch.Quit();
 		Assert.True(Launch.Start(folder));
 		Assert.False(Social.localUser.authenticated);
+		BezGresaka(0);
 	}
 }
