@@ -10,7 +10,7 @@ public static partial class Scene
 
 	static void Podesavanja(KontrolaProtokaKrozEkrane protok)
 	{
-		GameObject[] ekrani = Kontrola<KontrolaFullScreenEkrana>(protok).ekraniFullScreen, dijalozi = Kontrola<KontrolaDijaloga>(protok).dijaloziSvi;
+		GameObject[] ekrani = protok.fullscreenEkrani.ekraniFullScreen, dijalozi = protok.dijalozi.dijaloziSvi;
 
 		// Settings (screen 0): it moves its save and load buttons itself, so the screen stands in front of the HUD camera.
 		ekrani[0].transform.position = new Vector3(HudX, 0f, 5f);
@@ -80,14 +80,14 @@ public static partial class Scene
 		Dugmad(load.LoadDijalog.AddComponent<AreYouSureToLoad>().transform, "xDugme", "YesDugme", "NoDugme");
 
 		// The photo room (11): the webcam picture behind the pet, its buttons on the HUD; the screenshot control.
-		var slikanje = Kontrola<KontrolaEkranaHUD>(protok).sobe2D[11].AddComponent<SlikanjeSaKameru>();
+		var slikanje = protok.hudEkrani.sobe2D[11].AddComponent<SlikanjeSaKameru>();
 		t = slikanje.transform;
 		slikanje.switchCameraDugme = Taster("SwitchCameraDugme", t);
 		slikanje.PauseDugme = Taster("PauseDugme", t);
 		slikanje.UnpauseDugme = Taster("UnpauseDugme", t);
 		slikanje.Tutorijal = Taster("Tutorijal", t, false);
 		Dugmad(t, "DonePhotoDugme", "BackDugme", "HelpDugme", "ResetDugme");
-		Kontrola<KontrolaEkrana3D>(protok).sobe3D[11].AddComponent<KontrolaModelaSlikanje>();
+		protok.ekrani3d.sobe3D[11].AddComponent<KontrolaModelaSlikanje>();
 		var slikaj = Add<ScreenShotKontroler>("ScreenShotKontroler", protok.transform);
 		slikaj.HudKamera = GameObject.Find("HudKamera");
 		slikaj.DugmiciDnevnaZagasenje = new GameObject[0];
@@ -97,14 +97,6 @@ public static partial class Scene
 		share.StrelicaLevo = Taster("StrelicaLevoDugme", share.transform);
 		share.StrelicaDesno = Taster("StrelicaDesnoDugme", share.transform);
 		Dugmad(share.transform, "DeleteDugme", "FaceDugme", "TwitterDugme", "InstagramDugme", "TumblrDugme", "DefaultDugme", "xDugmeShareSlike");
-	}
-
-	/// <summary>The flow control's controller of type T: the inspector links the flow control's fields after the parts are built.</summary>
-	static T Kontrola<T>(KontrolaProtokaKrozEkrane protok) where T : Component
-	{
-		for (int i = 0; i < protok.transform.childCount; i++)
-			if (protok.transform.GetChild(i).GetComponent<T>() is T c) return c;
-		return null;
 	}
 
 	/// <summary>count animation clips of the default length.</summary>

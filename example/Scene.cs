@@ -136,6 +136,8 @@ public static partial class Scene
 		tutorijal.rukeTutorijal = Many("Ruka", 20, protok.Tutorijal.transform);
 		tutorijal.blokeri2D = Many("Bloker2D", 17, protok.Tutorijal.transform);
 		tutorijal.blokeri3D = Many("Bloker3D", 4, protok.Tutorijal.transform);
+		// The parts below reach the rooms, screens and dialogs through the flow control.
+		(protok.ekrani3d, protok.hudEkrani, protok.fullscreenEkrani, protok.dijalozi) = (ekrani3d, hud, full, dijalozi);
 		Kuhinja(protok);
 		Nega(protok);
 		Dekor(protok);
