@@ -146,6 +146,7 @@ public static partial class Scene
 		// A room's own button is the one whose bar shows that room's need.
 		dnevna.stanjeDugmeta = energija.dnevnaDugme;
 		spavaca.stanjeDugmeta = energija.spavacaDugme;
+		hud.sobe2D[1].GetComponent<KuhinjaSoba>().stanjeDugmeta = energija.kuhinjaDugme;
 	}
 
 	/// <summary>The scene's mission list (scene 0's data, as many as the Misije table's entries): entry 0 the

@@ -257,21 +257,6 @@ public class PhotosTutorialTests
 		};
 		Dodaj(() =>
 		{
-
-			var kuhinja = Skripta<KuhinjaSoba>(hud[1]);
-			kuhinja.Model = model;
-			kuhinja.OptionsDugme = Scene.Dugme("OptionsDugme", hud[1].transform);
-			kuhinja.OptionsDugme2 = Scene.Dugme("OptionsDugme2", hud[1].transform);
-			kuhinja.pozicijaUsta = Scene.Obj("Usta", hud[1].transform).transform;
-			kuhinja.pozicijaUsta.position = new Vector3(0f, 2f, -995f);
-			var tanjir = kuhinja.kontrolaHrane = Scene.Add<KontrolaHraneJedanTanjir2>("Tanjir", hud[1].transform);
-			tanjir.slotZaHranu = Dugme("SlotZaHranu", tanjir.gameObject, 2).transform;
-			tanjir.prazanSlot = Scene.Obj("PrazanSlot", tanjir.transform).transform;
-			string[] tipovi = { "Drinks", "Fast", "Fruits", "Meals", "Sweet", "Veggies" };
-			tanjir.sveHrane = Enumerable.Range(0, 48).Select(i => Dugme("Hrana" + tipovi[i / 8] + i % 8, tanjir.prazanSlot.gameObject, 2)).Select(h => { h.SetActive(false); return h.transform; }).ToArray();
-			kuhinja.frizideriHrana = ekrani[21].AddComponent<FrizideriSvi>();
-			Dugme("KupatiloSobaDugme", hud[1], 3);
-
 			var kupatilo = Skripta<KupatiloSoba>(hud[2]);
 			kupatilo.Model = model;
 			kupatilo.OptionsDugme = Scene.Dugme("OptionsDugme", hud[2].transform);
