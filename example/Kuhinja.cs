@@ -18,8 +18,8 @@ public static partial class Scene
 
 	static void Kuhinja(KontrolaProtokaKrozEkrane protok)
 	{
-		GameObject[] sobe2D = ProtokDeo<KontrolaEkranaHUD>(protok).sobe2D;
-		Transform soba = ProtokDeo<KontrolaEkrana3D>(protok).sobe3D[1].transform, hud = sobe2D[1].transform;
+		GameObject[] sobe2D = protok.hudEkrani.sobe2D;
+		Transform soba = protok.ekrani3d.sobe3D[1].transform, hud = sobe2D[1].transform;
 		var kuhinja = hud.gameObject.AddComponent<KuhinjaSoba>();
 		kuhinja.Model = sobe2D[0].GetComponent<DnevnaSoba>().Model;
 		kuhinja.pozProzora = Many("Prozor", 2, soba);
@@ -51,7 +51,7 @@ public static partial class Scene
 		kuhinja.tanjiriAnim = new[] { tanjir.gameObject.AddComponent<Animator>() };
 
 		// Screen 21: all six fridges, one category shown at a time; Hrana<n> buys food n of it.
-		var full = ProtokDeo<KontrolaFullScreenEkrana>(protok);
+		var full = protok.fullscreenEkrani;
 		var frizider = full.ekraniFullScreen[21].AddComponent<FrizideriSvi>();
 		Transform ekran = frizider.transform;
 		frizider.holderZaKupljenuHranu = Add<HolderKorpa>("HolderKorpa", ekran).transform;
@@ -76,14 +76,6 @@ public static partial class Scene
 		full.ekraniFullScreen = ekrani;
 		Frizider(ekrani[25].AddComponent<Frizider5Sweets>(), "Sweets");
 		Frizider(ekrani[26].AddComponent<Frizider6Veggies>(), "Veggies");
-	}
-
-	/// <summary>The flow control's part of type T (its fields are linked later, by Inspektor.FillScene).</summary>
-	static T ProtokDeo<T>(KontrolaProtokaKrozEkrane protok) where T : Component
-	{
-		Transform t = protok.transform;
-		for (int i = 0; i < t.childCount; i++) if (t.GetChild(i).GetComponent<T>() is T deo) return deo;
-		return null;
 	}
 
 	/// <summary>A single fridge: the basket, the shelves, eight foods with their prices and falling prefabs, its buttons.</summary>

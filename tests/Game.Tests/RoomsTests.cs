@@ -67,6 +67,7 @@ public class RoomsTests
 			if (soba == 0) p.UpaliSobuDnevnu(); else if (soba == 1) p.UpaliSobuKuhinju(); else p.UpaliSobuSpavacu();
 			Player.Step();
 			if (dugme == "Escape") Player.Key(KeyCode.Escape); else Player.Tap(Hud(), NaHudu(soba, dugme));
+			if (dugme == "SlikanjeKameromDugme") Player.Run(0.25f);   // the photo room's camera starts after 0.2 s
 			Assert.Equal(dugme + ": " + prikaz, dugme + ": " + Prikaz());
 		}
 		// A screen's close goes back to the room it was opened from; Escape on the fridge to the kitchen.
