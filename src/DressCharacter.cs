@@ -1115,7 +1115,8 @@ public class DressCharacter : MonoBehaviour {
 					SetElement(i, PlayerPrefs.GetInt("characterActive" + i.ToString(), getActiveElementIndex(i)));
 				}
 			}
-
+			// The worn costume, not the eye colour restored after it, stays the current category.
+			currentCategoryIndex = categoryIndex;
 		}
 		else
 		{

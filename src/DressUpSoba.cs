@@ -371,8 +371,9 @@ public class DressUpSoba : MonoBehaviour {
 				logicScript.ViewNextUnseenElement (categoryIndex);
 			} else {
 				Debug.Log("razlicit je:________________ViewElement "+categoryIndex);
-				Debug.Log("ovo ne valja za costumes jer na pocetku getCurrentElementIndex vraca 1000 i ne postavi nista");
-				logicScript.ViewElement (categoryIndex, logicScript.getCurrentElementIndex (categoryIndex));
+				// With no current element (1000, as after a costume) the category opens on element 0.
+				int element = logicScript.getCurrentElementIndex (categoryIndex);
+				logicScript.ViewElement (categoryIndex, element == 1000 ? 0 : element);
 			}
 
 		} else {
