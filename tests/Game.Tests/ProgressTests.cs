@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // Jobs 11 (levels), 12 (daily rewards) and 13 (missions and achievements).
@@ -9,79 +8,14 @@ public class ProgressTests
 {
 	static KontrolaProtokaKrozEkrane Protok => GameObject.Find("KontrolaProtokaKrozEkrane").GetComponent<KontrolaProtokaKrozEkrane>();
 	static Camera Hud => GameObject.Find("HudKamera").GetComponent<Camera>();
-	static AchCounter Ach => GameObject.Find("AchCounter").GetComponent<AchCounter>();
 
-	/// <summary>Puts script T on a screen or dialog of scene 2 with the named buttons (colliders before the
-	/// HUD camera), as the scene holds it; podesi sets what the inspector would, the rest is filled.</summary>
-	static T Ekran<T>(GameObject go, string dugmad, Action<T> podesi = null) where T : MonoBehaviour
+	/// <summary>The test's input: two of the living room's items (element 0 of its first two categories, named
+	/// "Coloring Book") unlock at the given level, as the start's unlock only at levels 1 and 3. Gives the level-up
+	/// screen's item control.</summary>
+	static ItemsControllScript Otkljucaj(int level)
 	{
-		T s = null;
-		Player.Build(() =>
-		{
-			string[] imena = dugmad.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			for (int i = 0; i < imena.Length; i++)
-			{
-				var d = Scene.Obj(imena[i], go.transform);
-				d.AddComponent<BoxCollider>();
-				d.transform.position = Hud.transform.position + new Vector3(-4f + i, 0f, 5f);
-			}
-			s = go.GetComponent<T>() ?? go.AddComponent<T>();
-			podesi?.Invoke(s);
-			Inspektor.Roots.Add(go);
-			Inspektor.Roots.Add(Protok.gameObject);
-			Inspektor.Roots.Add(Hud.gameObject);
-			Inspektor.Roots.Add(GameObject.Find("CoinsKontroler"));
-			Inspektor.Roots.Add(GameObject.Find("Komunikacija"));
-			Inspektor.FillScene();
-		});
-		return s;
-	}
-
-	/// <summary>The scene's mission list (AchCounter.spisakZadataka): n missions, each done once, mission i
-	/// paying i+1 diamonds (entry 4 is the one a level-up reports).</summary>
-	static void Misije(int n)
-	{
-		for (int i = 0; i < n; i++)
-			Ach.spisakZadataka.Add(new AchCounter.Zadaci { ime_zadatka = "Misija" + i, xmlBrojZaImeMisije = i, samoJedanZadatak = true, brojMisijaKojeTrebaIzvrsiti = 1, brojDijamanata = i + 1 });
-	}
-
-	/// <summary>The level-up screen (2) and the thanks dialog (28) as scene 2 holds them; the living room's
-	/// decor has two items unlocked at the given level.</summary>
-	static ItemsControllScript LevelUpEkran(int level)
-	{
-		var nagrade = Protok.kontrolaNagrada;
-		var kategorija = new DecorDnevna.Category { elements = new DecorDnevna.ElementList() };
-		kategorija.elements.Add(new DecorDnevna.Element { unlockAtLvl = level, localizationIndex = 526 });
-		kategorija.elements.Add(new DecorDnevna.Element { unlockAtLvl = level, localizationIndex = 526 });
-		nagrade.dnevnaKontrola.catArray = new[] { kategorija };
-		GameObject ekran = Protok.fullscreenEkrani.ekraniFullScreen[2];
-		ekran.name = "2LevelUpEkran";
-		ItemsControllScript items = null;
-		Ekran<LevelUpEkran>(ekran, "DaljeDugme", s =>
-		{
-			items = s.itemsControll = ekran.AddComponent<ItemsControllScript>();
-			items.livingControll = nagrade.dnevnaKontrola;
-			items.kitchenControll = nagrade.kuhinjaKontrola;
-			items.bathroomControll = nagrade.kupatiloKontrola;
-			items.bedroomControll = nagrade.spavacaKontrola;
-			items.characterControll = nagrade.dressKontrola;
-			GameObject Stavka(string ime)
-			{
-				var el = Scene.Add<ElementsToUnlockInterface>(ime, ekran.transform);
-				el.icons = Scene.Many("Ikona", 31, el.transform);
-				return el.gameObject;
-			}
-			items.levelUpItem0 = Stavka("Item0");
-			items.levelUpItem1 = Stavka("Item1");
-			items.levelUpItem2 = Stavka("Item2");
-		});
-		GameObject thanks = Protok.dijalozi.dijaloziSvi[28];
-		Ekran<ThanksDijalog>(thanks, "ThanksDugme", s =>
-		{
-			s.podesavanjeEkran = Scene.Add<PodesavanjeDijaloga2>("PodesavanjeEkran", thanks.transform).gameObject;
-			s.clips = new[] { new AnimationClip() };
-		});
-		return items;
+		foreach (var kategorija in Protok.kontrolaNagrada.dnevnaKontrola.catArray.Take(2)) kategorija.elements[0].unlockAtLvl = level;
+		return Protok.fullscreenEkrani.ekraniFullScreen[2].GetComponent<ItemsControllScript>();
 	}
 
 	// Job 11: points past the threshold level the pet up; the level-up screen pays its coins and shows the
@@ -91,8 +25,7 @@ public class ProgressTests
 	{
 		Launch.Returning();
 		Player.Log.Clear();
-		Misije(5);
-		var items = LevelUpEkran(2);
+		var items = Otkljucaj(2);
 		GameObject ekran = items.gameObject, thanks = Protok.dijalozi.dijaloziSvi[28];
 
 		Protok.lvlKontroler.PovecajPoene(150);
@@ -143,7 +76,7 @@ public class ProgressTests
 		Player.Run(3f);
 		Assert.Equal(Konstante.maksimalniLevel + 1, Konstante.level);
 		Assert.True(Protok.fullscreenEkrani.ekraniFullScreen[12].activeSelf);
-		Assert.DoesNotContain(Player.Log, l => l.Contains("LevelKontroler"));
+		Assert.DoesNotContain(Player.Log, l => l.Contains("LevelKontroler") || l.StartsWith("Error:"));
 	}
 
 	[Fact]
@@ -154,8 +87,7 @@ public class ProgressTests
 		Application.LoadLevel(2);
 		Player.Run(2f);
 		Player.Log.Clear();
-		Misije(5);
-		var items = LevelUpEkran(5);
+		var items = Otkljucaj(5);
 
 		Protok.lvlKontroler.PovecajPoene(500);
 		Player.Run(3f);
@@ -182,15 +114,8 @@ public class ProgressTests
 		Launch.Returning();
 		Player.Log.Clear();
 		GameObject ekran = Protok.fullscreenEkrani.ekraniFullScreen[3];
-		var info = Ekran<LevelInfoEkran>(ekran, "IzaberiImeDugme xDugmeLevelInfo");
-		GameObject dugme = null;
-		Player.Build(() =>
-		{
-			dugme = Scene.Obj("LevelDugme", Protok.hudEkrani.sobe2D[0].transform);
-			dugme.AddComponent<BoxCollider>();
-			dugme.transform.position = Hud.transform.position + new Vector3(0f, 2f, 5f);
-		});
-		Player.Tap(Hud, dugme);
+		var info = ekran.GetComponent<LevelInfoEkran>();
+		Player.Tap(Hud, GameObject.Find("LevelDugme"));
 		Assert.True(ekran.activeSelf);
 		Assert.Equal("Bobbie", info.ime_karaktera_tekst.text);
 		Assert.Equal("Date of birth: " + PlayerPrefs.GetString("datumRodjenja"), info.textRodjenjePande.text);
@@ -219,59 +144,6 @@ public class ProgressTests
 		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error:"));
 	}
 
-	static KontrolaDnevnihNagrada.Karta Karta(KontrolaDnevnihNagrada.TipKarte tip) => new KontrolaDnevnihNagrada.Karta { imeKarte = tip.ToString(), tipKarte = tip };
-
-	/// <summary>The daily rewards as scene 2 holds them: day 0 deals 100 coins, 3 diamonds, the living room's
-	/// item 0/1 and 3 drinks of kind 2, day 1 deals 200 coins; the day slider, the chests, the living room's
-	/// reward button, and screen 23 with its buttons and the card prefab.</summary>
-	static DialyRewardEkran DnevneNagrade()
-	{
-		var nagrade = Protok.kontrolaNagrada;
-		var karte = new[] { Karta(KontrolaDnevnihNagrada.TipKarte.Novcic), Karta(KontrolaDnevnihNagrada.TipKarte.Dijmanat), Karta(KontrolaDnevnihNagrada.TipKarte.Item), Karta(KontrolaDnevnihNagrada.TipKarte.Hrana) };
-		karte[0].brojNovcica = 100;
-		karte[1].brojDijamanta = 3;
-		karte[2].itemi = new[] { new KontrolaDnevnihNagrada.Items { kojaSoba = KontrolaDnevnihNagrada.Soba.dnevna, brojItema = 1, ikonicaItemi = 2 } };
-		karte[3].hrane = new KontrolaDnevnihNagrada.TipoviHrane { kojaHrana = KontrolaDnevnihNagrada.TipHrane.Drinks, redBrojHrane = 2, kolicinaHrane = 3, ikonicaHrana = 1 };
-		nagrade.spisakNagrada.Add(new KontrolaDnevnihNagrada.Nagrade { kojiDan = "Dan0", sveKarte = karte });
-		var dan1 = Karta(KontrolaDnevnihNagrada.TipKarte.Novcic);
-		dan1.brojNovcica = 200;
-		nagrade.spisakNagrada.Add(new KontrolaDnevnihNagrada.Nagrade { kojiDan = "Dan1", sveKarte = new[] { dan1 } });
-		nagrade.KljuceviZaHrane = new[] { "brojHranaDrinks", "brojHranaFast", "brojHranaFruits", "brojHranaMeals", "brojHranaSweet", "brojHranaVeggies" };
-		var kategorija = new DecorDnevna.Category { elements = new DecorDnevna.ElementList() };
-		kategorija.elements.Add(new DecorDnevna.Element());
-		kategorija.elements.Add(new DecorDnevna.Element());
-		nagrade.dnevnaKontrola.catArray = new[] { kategorija };
-		Player.Build(() =>
-		{
-			var karta = new GameObject("CardsWrap");
-			var podesi = karta.AddComponent<PodesiKartu>();
-			Scene.Obj("Animacija", Scene.Obj("Okvir", Scene.Obj("Karta", karta.transform).transform).transform).AddComponent<Animator>();
-			podesi.ikoniceHrane = Scene.Many("Hrana", 4, karta.transform);
-			podesi.ikoniceItemi = Scene.Many("Item", 4, karta.transform);
-			Player.Prefabs["Karte/CardsWrap"] = karta;
-			Inspektor.Roots.Add(karta);
-			Inspektor.FillScene();
-			nagrade.slajder = Scene.Obj("Slajder", nagrade.transform).transform;
-			for (int i = 0; i < 3; i++) Scene.Many("Stanje", 5, Scene.Add<DugmeZadatak>("Dan" + i, nagrade.slajder).transform);
-			nagrade.DugmeNagrade = Scene.Obj("DnevnaNagradaDugme", Protok.hudEkrani.sobe2D[0].transform, false);
-			nagrade.DugmeNagrade.AddComponent<Animator>();
-			nagrade.DugmeNagrade.AddComponent<BoxCollider>();
-			nagrade.DugmeNagrade.transform.position = Hud.transform.position + new Vector3(2f, 2f, 5f);
-		});
-		GameObject ekran = Protok.fullscreenEkrani.ekraniFullScreen[23];
-		return Ekran<DialyRewardEkran>(ekran, "ClaimDugme CloseDugmeDnevneNagrade", s =>
-		{
-			s.rectScroll = new GameObject("Scroll", typeof(RectTransform)).AddComponent<ScrollRect>();
-			s.rectScroll.transform.SetParent(ekran.transform);
-			s.rectScroll.content = (RectTransform)new GameObject("Sadrzaj", typeof(RectTransform)).transform;
-			s.rectScroll.content.SetParent(s.rectScroll.transform);
-			s.animatorHolder = Scene.Obj("Kovcezi", ekran.transform).transform;
-			nagrade.kovcezi = Scene.Many("Kovceg", 3, s.animatorHolder);
-			foreach (var kovceg in nagrade.kovcezi) Scene.Obj("Animacija", kovceg.transform).AddComponent<Animator>();
-			s.holderKarte = nagrade.holderKarte = Scene.Obj("HolderKarte", ekran.transform).transform;
-		});
-	}
-
 	/// <summary>The player comes back to the game hours after the last daily claim.</summary>
 	static void Vrati(double sati)
 	{
@@ -288,7 +160,7 @@ public class ProgressTests
 	{
 		Launch.Returning();
 		Player.Log.Clear();
-		var ekran = DnevneNagrade();
+		var ekran = Protok.fullscreenEkrani.ekraniFullScreen[23].GetComponent<DialyRewardEkran>();
 		var nagrade = Protok.kontrolaNagrada;
 		Vrati(25);
 		Assert.Equal(0, PlayerPrefs.GetInt("kojiDanUsao"));
@@ -331,7 +203,6 @@ public class ProgressTests
 	{
 		Launch.Returning();
 		Player.Log.Clear();
-		DnevneNagrade();
 		var nagrade = Protok.kontrolaNagrada;
 		Vrati(23);
 		Assert.False(nagrade.DugmeNagrade.activeSelf);
@@ -363,38 +234,9 @@ public class ProgressTests
 	public void ACompletedMissionIsCollectedOnceAndTheNextOneComes()
 	{
 		Launch.Returning();
-		Misije(5);
-		Application.LoadLevel(2);
-		Player.Run(2f);
 		Player.Log.Clear();
-		Hud.transform.position = new Vector3(1000f, 0f, 0f);
 		var misije = Protok.kontrolaMisija;
-		GameObject ekran = Protok.fullscreenEkrani.ekraniFullScreen[20], stomak = null, misijeDugme = null;
-		Player.Build(() =>
-		{
-			var dugme = new GameObject("DugmeMisije", typeof(RectTransform));
-			var podesi = dugme.AddComponent<PodesiDugmeZaMisije>();
-			dugme.AddComponent<PodesiGrafikuDugmeta>();
-			dugme.AddComponent<Animator>();
-			podesi.grafikaNijeUzetaNagrada = Scene.Obj("SpremnaNagrada", dugme.transform, false);
-			podesi.collectDugme = Scene.Obj("CollectDugme", podesi.grafikaNijeUzetaNagrada.transform);
-			podesi.collectDugme.AddComponent<BoxCollider>();
-			Player.Prefabs["Misije/DugmeMisije"] = dugme;
-			Inspektor.Roots.Add(dugme);
-			Inspektor.FillScene();
-			stomak = Scene.Obj("StomakKol", GameObject.Find("Model").transform);
-			stomak.AddComponent<BoxCollider>();
-			stomak.transform.position = new Vector3(0f, -0.5f, 3f);
-			misijeDugme = Scene.Obj("MisijeDugme", Protok.hudEkrani.sobe2D[0].transform);
-			misijeDugme.AddComponent<BoxCollider>();
-			misijeDugme.transform.position = Hud.transform.position + new Vector3(3f, 3f, 5f);
-			misije.brojNeSakupljenihMisija = new[] { Scene.Obj("MisijeZnak", misijeDugme.transform, false) };
-		});
-		Ekran<MisijaEkran>(ekran, "xDugmeMisije", s =>
-		{
-			misije.sliderHolder = Scene.Obj("Misije", ekran.transform).transform;
-			misije.sliderHolder.position = Hud.transform.position + new Vector3(0f, 0f, 5f);
-		});
+		GameObject stomak = GameObject.Find("StomakKol"), misijeDugme = GameObject.Find("MisijeDugme");
 
 		var kamera = GameObject.Find("Main Camera").GetComponent<Camera>();
 		Vector3 tacka = kamera.WorldToScreenPoint(stomak.transform.position);
