@@ -920,6 +920,7 @@ public class Pudla : MonoBehaviour {
             // The body is frozen and its collider disabled so that nothing else triggers while the
             // revive choice is shown.
             this.GetComponent<Rigidbody2D>().isKinematic = true;
+            this.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
             this.gameObject.GetComponent<BoxCollider2D>().enabled = false;
             this.GetComponent<Rigidbody2D>().gravityScale = 0;
             Mrtav = true;

@@ -1,98 +1,49 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
-// Jobs 20-24: the mini-games screen, Flappy, WatchOut, Jumping and Catch the Cake.
+// Jobs 20-24: the mini-games screen, Flappy, WatchOut, Jumping and Catch the Cake, from the start.
 public class MiniGames1Tests
 {
 	static T Nadji<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
-	/// <summary>An object with a box collider (a button or a body) at a local position.</summary>
-	static GameObject Kol(string name, Transform parent, float x, float y, float z = 0f)
-	{
-		var go = Scene.Obj(name, parent);
-		go.AddComponent<BoxCollider>();
-		go.transform.localPosition = new Vector3(x, y, z);
-		return go;
-	}
-
 	static List<string> Fejlovi() => Player.Log.FindAll(l => l.StartsWith("Error:"));
-
-	static AudioSource[] Zvuci(Transform parent, int n)
-	{
-		var z = new AudioSource[n];
-		for (int i = 0; i < n; i++) z[i] = Scene.Add<AudioSource>("Zvuk" + i, parent);
-		return z;
-	}
-
-	// The MiniGames/Box prefab: a tile with its icon (0/0), download badge (0/2) and two labels (0/3, 0/4).
-	static GameObject Kutija()
-	{
-		var box = new GameObject("Box");
-		box.AddComponent<BoxCollider>();
-		var ik = new GameObject("Ikonica");
-		ik.transform.parent = box.transform;
-		for (int i = 0; i < 5; i++)
-		{
-			var d = new GameObject("Deo" + i);
-			d.transform.parent = ik.transform;
-			if (i == 0) d.AddComponent<MeshRenderer>();
-			if (i > 2) d.AddComponent<TextMesh>();
-		}
-		return box;
-	}
-
-	// Scene 2's parts for the mini-games screen: MiniGamesEkran on screen 4 with its tile holder and
-	// labels, and the living room's MiniGamesDugme.
-	static void MiniIgreUSceni()
-	{
-		var ekran = Nadji<KontrolaFullScreenEkrana>("KontrolaFullScreenEkrana").ekraniFullScreen[4];
-		var m = ekran.AddComponent<MiniGamesEkran>();
-		m.sliderHolderKretanje = Scene.Obj("SliderKretanje", ekran.transform).transform;
-		m.sliderHolder = Scene.Obj("SliderHolder", m.sliderHolderKretanje).transform;
-		m.sliderHolder.localPosition = new Vector3(0f, 0f, 10f);
-		m.sliderHolder.localScale = new Vector3(0.07f, 0.07f, 1f);
-		m.sliderHolder.gameObject.AddComponent<MiniIgreLokalizacija>().xml = Nadji<xmlParserText>("xmlParserText");
-		m.HudCamera = Nadji<Camera>("HudKamera");
-		m.kontrolaProtoka = Nadji<KontrolaProtokaKrozEkrane>("KontrolaProtokaKrozEkrane");
-		m.kojiZvuk = Nadji<KontrolaZvuka>("KontrolaZvuka");
-		Kol("MiniGamesDugme", Nadji<KontrolaEkranaHUD>("KontrolaEkranaHUD").sobe2D[0].transform, 3f, -3f, 5f);
-	}
-
-	/// <summary>A returning player, with the mission list (scene 0's AchCounter) that the games report to.</summary>
-	static void Povratnik()
-	{
-		Launch.Returning();
-		var ach = Nadji<AchCounter>("AchCounter");
-		for (int i = ach.spisakZadataka.Length; i <= 100; i++) ach.spisakZadataka.Add(new AchCounter.Zadaci());
-	}
-
-	/// <summary>A returning player's living room, with the mini-games screen in scene 2.</summary>
-	static Camera DnevnaSaMiniIgrama()
-	{
-		Povratnik();
-		Player.Prefabs["MiniGames/Box"] = Kutija();
-		var s2 = Player.Scenes[2];
-		Player.Scenes[2] = () => { s2(); MiniIgreUSceni(); };
-		Player.Build(MiniIgreUSceni);
-		return Nadji<Camera>("HudKamera");
-	}
 
 	static bool MiniIgreOtvorene() => Application.loadedLevel == 2 && GameObject.Find("4MiniGamesEkran") != null;
 
+	/// <summary>A returning player's living room with the mini-games screen open; the HUD camera.</summary>
+	static Camera MiniIgre()
+	{
+		Launch.Returning();
+		Camera hud = Nadji<Camera>("HudKamera");
+		Player.Tap(hud, GameObject.Find("MiniGamesDugme"));
+		Player.Run(0.2f);
+		return hud;
+	}
+
+	/// <summary>Runs frame by frame until the scene changes (at most 2 s); the scene loaded.</summary>
+	static int CekajScenu()
+	{
+		int scena = Application.loadedLevel;
+		for (int i = 0; i < 120 && Application.loadedLevel == scena; i++) Player.Step();
+		return Application.loadedLevel;
+	}
+
+	/// <summary>Loads scene n as its tile would, after the start.</summary>
+	static void Ucitaj(int n)
+	{
+		Application.LoadLevel(n);
+		Player.Step();
+	}
+
 	// Job 20: the living room's button opens the mini-games screen; each built-in tile loads its game's
-	// scene, whose loader brings the player back to the screen; a store tile opens through Komunikacija;
-	// a tired pet gets the too-tired dialog instead of a game.
+	// scene, and the in-between loader brings the player back to the screen; a store tile opens through
+	// Komunikacija; a tired pet gets the too-tired dialog instead of a game.
 	[Fact]
 	public void MiniGamesScreenLoadsEachTilesSceneAndTheLoaderComesBack()
 	{
-		Camera hud = DnevnaSaMiniIgrama();
-		var ucitane = new List<int>();
-		int[] sceneIgara = { 4, 12, 10, 9, 8, 5, 3, 7, 6, 11, 14 };
-		foreach (int s in sceneIgara)
-			Player.Scenes[s] = () => { ucitane.Add(Application.loadedLevel); Scene.Add<LoaderMiniIgre>("Loader"); Inspektor.FillScene(); };
-
+		Launch.Returning();
+		Camera hud = Nadji<Camera>("HudKamera");
 		Player.Log.Clear();
 		Player.Tap(hud, GameObject.Find("MiniGamesDugme"));
 		Player.Run(0.2f);
@@ -102,13 +53,17 @@ public class MiniGames1Tests
 		Assert.Equal("Igra6", plocice.GetChild(6).name);
 		Assert.False(string.IsNullOrEmpty(plocice.GetChild(6).GetChild(0).GetChild(3).GetComponent<TextMesh>().text));
 
+		int[] sceneIgara = { 4, 12, 10, 9, 8, 5, 3, 7, 6, 11, 14 };
 		for (int n = 0; n < sceneIgara.Length; n++)
 		{
+			Vector3 ekran = hud.WorldToScreenPoint(GameObject.Find("Igra" + n).transform.position);
+			Assert.True(ekran.x > 0f && ekran.x < Screen.width && ekran.y > 0f && ekran.y < Screen.height, "tile " + n + " on the screen");
 			Player.Tap(hud, GameObject.Find("Igra" + n));
+			Assert.Equal(sceneIgara[n], CekajScenu());
+			Application.LoadLevel(1);   // what the game's loader (LoaderMiniIgre) loads
 			Player.Run(1f);
 			Assert.True(MiniIgreOtvorene(), "back from tile " + n);
 		}
-		Assert.Equal(sceneIgara, ucitane.ToArray());
 
 		Player.Tap(hud, GameObject.Find("Igra11"));
 		Player.Run(0.2f);
@@ -131,65 +86,42 @@ public class MiniGames1Tests
 		Player.Release(s); Player.Step();
 	}
 
-	static Camera Kamera()
+	/// <summary>The player flies the bird for the given time: a tap whenever it sinks below the gap of the next
+	/// pole it has not passed.</summary>
+	static void Leti(Kontrola k, float sekunde)
 	{
-		var kam = Scene.Add<Camera>("Main Camera");
-		kam.tag = "MainCamera";
-		kam.orthographic = true;
-		kam.transform.position = new Vector3(0f, 0f, -10f);
-		return kam;
+		Transform ptica = k.Ptica.transform;
+		var telo = k.Ptica.GetComponent<Rigidbody>();
+		for (int koraci = Mathf.RoundToInt(sekunde * 60f); koraci > 0; )
+		{
+			float x = float.MaxValue, cilj = 0f;
+			foreach (GameObject b in k.Bandere)
+				if (b.transform.position.x + 1f > ptica.position.x && b.transform.position.x < x) { x = b.transform.position.x; cilj = b.transform.position.y; }
+			if (ptica.position.y < cilj - 0.5f && telo.velocity.y < 4f) { Dodir(); koraci -= 2; }
+			else { Player.Step(); koraci--; }
+		}
 	}
 
-	// Scene 3, Flappy: the controller Kontrola with the bird, the poles, the HUD with its pause button,
-	// the pause menu (PauseScript), the revive screen and the end screen (KrajIgrice) with its loader.
-	static void Flappy()
+	/// <summary>No more taps: runs until the bird hits the ground or a pole (at most 3 s), then 1.1 s more.</summary>
+	static void Padni(Kontrola k)
 	{
-		Kamera();
-		var k = Scene.Add<Kontrola>("Kontrola");
-		Transform t = k.transform;
-		k.Ptica = Kol("Ptica", t, 0f, 0f);
-		k.Ptica.AddComponent<Rigidbody>().isKinematic = true;
-		k.MajmunCol = k.Ptica.GetComponent<BoxCollider>();
-		k.MajmunSlika = Scene.Obj("MajmunSlika", k.Ptica.transform);
-		k.MajmunSlika.AddComponent<KriviSe>();
-		k.Bandere = Scene.Many("Bandera", 10, t);
-		k.Bombone = Scene.Many("Bombona", 10, t);
-		k.HUD = Scene.Obj("HUD", t);
-		Kol("PauzaDugme", k.HUD.transform, 4f, 4f);
-		var loader = Scene.Obj("Loader", null, false);
-		loader.AddComponent<LoaderMiniIgre>();
-		k.PauzaMeni = Scene.Obj("PauzaMeni", t, false);
-		var pauza = k.PauzaMeni.AddComponent<PauseScript>();
-		pauza.HUD = k.HUD;
-		pauza.loader = loader;
-		Kol("ResumeDugme", k.PauzaMeni.transform, -4f, 3f);
-		k.KrajEkran = Scene.Obj("KrajEkran", t, false);
-		var kraj = k.KrajEkran.AddComponent<KrajIgrice>();
-		kraj.loader = loader;
-		kraj.brojKoina = k.coinsWon = Scene.Add<TextMesh>("coinsWon", k.KrajEkran.transform);
-		Kol("QuitDugme", k.KrajEkran.transform, -4f, 3f);
-		k.revievEkran = Scene.Obj("revievEkran", t, false);
-		k.revievEkran.AddComponent<ReviveEkranFlappy>();
-		k.revievEkran.AddComponent<KontrolaPozadinskogZvuka>().pozadinskaMuz = pauza.pozZvuk = k.pozadinskaMuzika = Scene.Add<AudioSource>("Muzika", t);
-		Kol("YesDugme", k.revievEkran.transform, -4f, 3f);
-		Inspektor.FillScene();
+		for (int i = 0; i < 180 && k.MajmunCol.enabled; i++) Player.Step();
+		Player.Run(1.1f);
 	}
 
 	// Job 21: Flappy from its tile. A tap starts the run, a tap flaps, the score rises on its timer
-	// (first point after 4.75 s, then one every 1.75 s) and stands still while paused; the crash ends the
-	// run with HighScoreFlappy and the score added to the coins, and Quit goes back to the mini games.
+	// (first point after 4.75 s, then one every 1.75 s) and stands still while paused; the bird's fall to
+	// the ground ends the run (gap mended: SudarPtice) with HighScoreFlappy and the score added to the
+	// coins, the score stops, and Quit goes back to the mini games.
 	[Fact]
 	public void FlappyScoresOnItsTimerAndTheEndSavesHighScoreAndCoins()
 	{
-		Camera hud = DnevnaSaMiniIgrama();
-		Player.Scenes[3] = Flappy;
-		Player.Tap(hud, GameObject.Find("MiniGamesDugme"));
-		Player.Run(0.2f);
+		Camera hud = MiniIgre();
 		int koini = PlayerPrefs.GetInt("brojKoina");
 		Player.Log.Clear();
 		Player.Tap(hud, GameObject.Find("Igra6"));
-		Player.Run(0.5f);
-		Assert.Equal(3, Application.loadedLevel);
+		Assert.Equal(3, CekajScenu());
+		Player.Step();
 		var k = Nadji<Kontrola>("Kontrola");
 		var ptica = k.Ptica.GetComponent<Rigidbody>();
 
@@ -198,7 +130,7 @@ public class MiniGames1Tests
 		Assert.True(ptica.velocity.y < 0f);
 		Dodir();
 		Assert.True(ptica.velocity.y > 0f);
-		Player.Run(4.25f);
+		Leti(k, 4.25f);
 		Assert.Equal("1", k.Broj.text);
 
 		Player.Tap(Camera.main, GameObject.Find("PauzaDugme"));
@@ -207,12 +139,12 @@ public class MiniGames1Tests
 		Assert.Equal("1", k.Broj.text);
 		Player.Tap(Camera.main, GameObject.Find("ResumeDugme"));
 		Assert.False(k.PauzaMeni.activeSelf);
-		Player.Run(1.8f);
+		Leti(k, 1.8f);
 		Assert.Equal("2", k.Broj.text);
 
-		k.SendMessage("KrajIgre");
-		Player.Run(1.1f);
+		Padni(k);
 		Assert.True(k.KrajEkran.activeSelf);
+		Assert.Equal("2", k.Broj.text);
 		Assert.Equal(2, PlayerPrefs.GetInt("HighScoreFlappy"));
 		Assert.Equal(koini + 2, PlayerPrefs.GetInt("brojKoina"));
 		Player.Tap(Camera.main, GameObject.Find("QuitDugme"));
@@ -227,18 +159,15 @@ public class MiniGames1Tests
 	[Fact]
 	public void FlappyReviveVideoDoublesTheCoins()
 	{
-		Povratnik();
-		Player.Scenes[3] = Flappy;
-		SceneManager.LoadScene(3);
-		Player.Step();
+		Launch.Returning();
+		Ucitaj(3);
 		Player.Log.Clear();
 		var k = Nadji<Kontrola>("Kontrola");
 		GameObject.Find("Komunikacija").SendMessage("ProverioVideoReklame", "ima");
 		int koini = PlayerPrefs.GetInt("brojKoina");
 		Dodir();
-		Player.Run(5f);
-		k.SendMessage("KrajIgre");
-		Player.Run(1.1f);
+		Leti(k, 5f);
+		Padni(k);
 		Assert.True(k.revievEkran.activeSelf);
 		Assert.False(k.KrajEkran.activeSelf);
 		Player.Tap(Camera.main, GameObject.Find("YesDugme"));
@@ -251,70 +180,6 @@ public class MiniGames1Tests
 		Assert.Empty(Fejlovi());
 	}
 
-	static TextMesh[] Tekstovi(Transform parent, int n)
-	{
-		var t = new TextMesh[n];
-		for (int i = 0; i < n; i++)
-		{
-			t[i] = Scene.Add<TextMesh>("Tekst" + i, parent);
-			t[i].gameObject.AddComponent<MeshRenderer>();
-		}
-		return t;
-	}
-
-	/// <summary>A trigger body: a trigger box with a kinematic rigidbody.</summary>
-	static GameObject Okidac(string name, Transform parent, float x, float y)
-	{
-		var go = Kol(name, parent, x, y);
-		go.GetComponent<BoxCollider>().isTrigger = true;
-		go.AddComponent<Rigidbody>().isKinematic = true;
-		return go;
-	}
-
-	// Scene 7, WatchOut: the tutorial (ObjasnjenjeWatch) that switches on Kontrola (KontrolaWatchOut); the
-	// two sides Levo and Desno, each with a big figure and a small one (TriggerMali hit by a "Veliki"),
-	// whose jump ends with the Hop event (ZavrshioSkok); SkriptaOpet at the edges; the effect, coin and
-	// stars; the revive and end screens; the texts (XMLWatchOut).
-	static void WatchOut()
-	{
-		Kamera();
-		var k = Scene.Obj("Kontrola", null, false).AddComponent<KontrolaWatchOut>();
-		var obj = Scene.Add<ObjasnjenjeWatch>("Objasnjenje");
-		obj.Kontrola = k.gameObject;
-		k.Levo = Scene.Obj("Levo").transform;
-		k.Desno = Scene.Obj("Desno").transform;
-		k.Delovi = new GameObject[4];
-		string[] imena = { "LevoVeliki", "LevoMali", "DesnoVeliki", "DesnoMali" };
-		for (int i = 0; i < 4; i++)
-		{
-			var deo = k.Delovi[i] = Scene.Obj(imena[i], i < 2 ? k.Levo : k.Desno, i == 0 || i == 3);
-			deo.AddComponent<Animation>();
-			deo.AddComponent<ZavrshioSkok>();
-			if (i == 0 || i == 2) deo.AddComponent<BoxCollider>();
-			else Okidac("Mali", deo.transform, 0f, 0f).AddComponent<TriggerMali>();
-		}
-		k.Levo.position = new Vector3(-8f, 1f, 0f);
-		k.Desno.position = new Vector3(8f, 1f, 0f);
-		k.Levo1 = k.Delovi[0]; k.Levo2 = k.Delovi[1]; k.Desno1 = k.Delovi[2]; k.Desno2 = k.Delovi[3];
-		Okidac("OpetLevo", null, -11f, 1f).AddComponent<SkriptaOpet>();
-		Okidac("OpetDesno", null, 11f, 1f).AddComponent<SkriptaOpet>();
-		Scene.Obj("Efekat", Scene.Add<PustiEfekat>("PustiEfekat").transform, false);
-		k.novcic = Scene.Obj("Novcic", null, false);
-		Scene.Obj("Zvezda", k.novcic.transform);
-		k.zvezdice = new GameObject("HolderZaZvezdiceWatchOut");
-		k.zvezdice.AddComponent<KretanjeZvezdica>();
-		Player.Prefabs["WatchOut/Zvezdice"] = k.zvezdice;
-		k.HUD = Scene.Obj("HUD");
-		k.PauzaEkran = Scene.Obj("PauzaEkran", null, false);
-		k.revievEkran = Scene.Obj("revievEkran", null, false);
-		k.revievEkran.AddComponent<ReviveEkranWatchOut>();
-		Kol("NoDugme", k.revievEkran.transform, 0f, 3f);
-		k.KrajEkran = Scene.Obj("KrajEkran", null, false);
-		k.KrajEkran.AddComponent<KrajIgrice>();
-		Scene.Add<XMLWatchOut>("XML").Tekstovi = Tekstovi(null, 11);
-		Inspektor.FillScene();
-	}
-
 	// Job 22: WatchOut. After the tutorial's taps the sides run at each other; a tap on the small
 	// figure's side makes it jump, and a jump that lets them pass scores 2; the next round, without a
 	// jump, the big figure hits the small one: with a video ready the revive screen shows, and its No
@@ -322,10 +187,8 @@ public class MiniGames1Tests
 	[Fact]
 	public void WatchOutScoresAPassedJumpAndAHitEndsTheRun()
 	{
-		Povratnik();
-		Player.Scenes[7] = WatchOut;
-		SceneManager.LoadScene(7);
-		Player.Step();
+		Launch.Returning();
+		Ucitaj(7);
 		Player.Log.Clear();
 		int koini = PlayerPrefs.GetInt("brojKoina");
 		var k = Nadji<ObjasnjenjeWatch>("Objasnjenje").Kontrola.GetComponent<KontrolaWatchOut>();
@@ -356,49 +219,29 @@ public class MiniGames1Tests
 		Assert.Empty(Fejlovi());
 	}
 
-	static GameObject Deo2D(string name, Transform parent, float x, float y, float w = 1f, float h = 1f)
+	/// <summary>One frame of the player's tilt: toward the highest platform the pet can still land on, or
+	/// into the monster when it is above and within reach.</summary>
+	static void Nagni(Pudla pas)
 	{
-		var go = Scene.Obj(name, parent);
-		var kol = go.AddComponent<BoxCollider2D>();
-		kol.isTrigger = true;
-		kol.size = new Vector2(w, h);
-		go.transform.localPosition = new Vector3(x, y, 0f);
-		return go;
+		var rb = pas.GetComponent<Rigidbody2D>();
+		Transform cudoviste = GameObject.Find("Monster").transform;
+		float y = pas.transform.position.y, vrh = y + (rb.velocity.y > 0f ? rb.velocity.y * rb.velocity.y / 40f : 0f);
+		float cx = pas.transform.position.x, najvisa = float.MinValue;
+		if (cudoviste.position.y > y && cudoviste.position.y < vrh + 0.9f) cx = cudoviste.position.x;
+		else foreach (Transform pl in pas.Kontrola.transform)
+			if (pl.position.y < vrh - 0.7f && pl.position.y > najvisa) { najvisa = pl.position.y; cx = pl.position.x; }
+		Player.Acceleration = new Vector3(Mathf.Clamp((cx - pas.transform.position.x) * 6f, -1f, 1f), 0f, 0f);
+		Player.Step();
 	}
 
-	// Scene 8, Jumping: the pet kobeGlavni (Pudla) with its two sprites and its magnet area, the HUD's
-	// pause button (HudSkripta), the platforms under KontrolaPlatformi (x, y pairs), a monster at
-	// (0, cudoviste) and, with sitnice, a coin, a magnet and two bones (SveKoske) over the start.
-	static System.Action Skakanje(bool sitnice, float cudoviste, params float[] platforme) => () =>
+	/// <summary>A returning player in Jumping, played upright, with the platforms' placement seeded.</summary>
+	static Pudla Skakanje()
 	{
-		Kamera();
-		var pas = Scene.Add<Pudla>("kobeGlavni");
-		pas.gameObject.AddComponent<Rigidbody2D>();
-		pas.gameObject.AddComponent<BoxCollider2D>();
-		pas.ManjaPudla = Scene.Obj("ManjaPudla", pas.transform);
-		pas.ManjaPudla.AddComponent<Animator>();
-		Scene.Obj("Senka", pas.transform);
-		pas.MagnetColl = Deo2D("MagnetColl", pas.transform, 0f, 0f, 5f, 5f);
-		pas.MagnetColl.SetActive(false);
-		pas.transform.position = new Vector3(0f, 1f, 0f);
-		pas.Zvuci = Zvuci(pas.transform, 8);
-		pas.HUD = Scene.Obj("HUD");
-		pas.HUD.AddComponent<HudSkripta>();
-		Kol("PauzaDugme", pas.HUD.transform, 2f, 4f);
-		pas.Kontrola = Scene.Add<KontrolaPlatformi>("Platforme");
-		for (int i = 0; i < platforme.Length; i += 2)
-			Deo2D("PlatformaDete", Scene.Obj("Platforma", pas.Kontrola.transform).transform, 0f, 0f, 1.2f, 0.3f).transform.parent.position = new Vector3(platforme[i], platforme[i + 1], 0f);
-		Deo2D("Monster", Scene.Obj("Cudoviste").transform, 0f, cudoviste);
-		if (sitnice)
-		{
-			Transform t = Scene.Obj("Pocetak").transform;
-			Deo2D("CoinJedan", t, 0f, 2.2f);
-			Deo2D("Magnet", t, 0f, 3.5f);
-			Deo2D("Koska", t, 0f, 5f).AddComponent<SveKoske>();
-			Deo2D("Koska", t, 2f, 4f).AddComponent<SveKoske>();
-		}
-		Inspektor.FillScene();
-	};
+		Player.ScreenSize(720, 1280);   // Jumping is played upright
+		Random.InitState(8);
+		Ucitaj(8);
+		return Nadji<Pudla>("kobeGlavni");
+	}
 
 	// Job 23: Jumping. Tilting toward the next platform, the pet bounces up through a coin, a magnet and
 	// two bones (the far one flies to it), climbs past the first platforms onto the ones KontrolaPlatformi
@@ -407,17 +250,10 @@ public class MiniGames1Tests
 	[Fact]
 	public void JumpingClimbsOnThePlacedPlatformsAndDiesOnTheMonster()
 	{
-		Povratnik();
-		Player.ScreenSize(720, 1280);   // Jumping is played upright
-		Random.InitState(8);
-		Player.Scenes[8] = Skakanje(true, 35f, 0f, 0f, 0f, 2.5f, 1.5f, 5f, -1.5f, 7.5f, 1f, 10f, -1f, 12.5f, 1.5f, 15f);
-		SceneManager.LoadScene(8);
-		Player.Step();
+		Launch.Returning();
+		var pas = Skakanje();
 		Player.Log.Clear();
 		int koini = PlayerPrefs.GetInt("brojKoina");
-		var pas = Nadji<Pudla>("kobeGlavni");
-		var rb = pas.GetComponent<Rigidbody2D>();
-		Transform platforme = pas.Kontrola.transform, cudoviste = GameObject.Find("Monster").transform;
 		float najvise = 0f;
 		for (int i = 0; i < 3600 && !Pudla.Mrtav; i++)
 		{
@@ -431,15 +267,8 @@ public class MiniGames1Tests
 				pas.Odpauziraj();
 				Assert.Equal(1f, Time.timeScale);
 			}
-			// The player tilts toward the highest platform the pet can still land on, or into the monster.
-			float y = pas.transform.position.y, vrh = y + (rb.velocity.y > 0f ? rb.velocity.y * rb.velocity.y / 40f : 0f);
-			float cx = pas.transform.position.x, najvisa = float.MinValue;
-			if (cudoviste.position.y > y && cudoviste.position.y < vrh + 0.9f) cx = cudoviste.position.x;
-			else foreach (Transform pl in platforme)
-				if (pl.position.y < vrh - 0.7f && pl.position.y > najvisa) { najvisa = pl.position.y; cx = pl.position.x; }
-			Player.Acceleration = new Vector3(Mathf.Clamp((cx - pas.transform.position.x) * 6f, -1f, 1f), 0f, 0f);
-			Player.Step();
-			najvise = Mathf.Max(najvise, y);
+			najvise = Mathf.Max(najvise, pas.transform.position.y);
+			Nagni(pas);
 		}
 		Assert.True(pas.GameOverEkran.activeSelf);
 		Assert.True(najvise > 30f);
@@ -450,104 +279,39 @@ public class MiniGames1Tests
 		Assert.Empty(Fejlovi());
 	}
 
-	// Slip mended: Pudla's monster checks read the chosen pet (OdabranaPudla). Pet 2 bumps into a monster
-	// unharmed; another pet dies on it, here with a video ready, so the revive offer shows and the
-	// scene's No button (PotvrdioSmrt) ends the run.
+	// Slip mended: Pudla's monster checks read the chosen pet (OdabranaPudla). Pet 2 climbs through the
+	// monster unharmed; another pet dies on it, here with a video ready, so the revive offer shows, the
+	// dead pet stays where it died with its score (slip mended: PoginuoSiSkroz stops the body), and the
+	// scene's No button (PotvrdioSmrt) ends the run with that score.
 	[Fact]
 	public void JumpingPetTwoIsSafeFromMonsters()
 	{
-		Povratnik();
-		Player.ScreenSize(720, 1280);
-		Player.Scenes[8] = Skakanje(false, 3f, 0f, 0f);
+		Launch.Returning();
 		PlayerPrefs.SetInt("OdabranaPudla", 2);
-		SceneManager.LoadScene(8);
-		Player.Run(2f);
-		var pas = Nadji<Pudla>("kobeGlavni");
+		var pas = Skakanje();
+		Player.Log.Clear();
+		for (int i = 0; i < 3600 && pas.transform.position.y < 38f && !Pudla.Mrtav; i++) Nagni(pas);
+		Assert.True(pas.transform.position.y >= 38f);
 		Assert.False(Pudla.Mrtav);
 		Assert.False(pas.revievEkran.activeSelf || pas.GameOverEkran.activeSelf);
 
 		PlayerPrefs.SetInt("OdabranaPudla", 0);
 		GameObject.Find("Komunikacija").SendMessage("ProverioVideoReklame", "ima");
-		SceneManager.LoadScene(8);
-		Player.Run(2f);
-		pas = Nadji<Pudla>("kobeGlavni");
+		pas = Skakanje();
+		for (int i = 0; i < 3600 && !Pudla.Mrtav; i++) Nagni(pas);
 		Assert.True(Pudla.Mrtav);
 		Assert.True(pas.revievEkran.activeSelf);
+		float poeni = Pudla.PoeniBroj;
+		Vector3 gde = pas.transform.position;
+		Player.Run(3f);
+		Assert.Equal(gde, pas.transform.position);
+		Assert.Equal(poeni, Pudla.PoeniBroj);
 		pas.PotvrdioSmrt();
 		Assert.True(pas.GameOverEkran.activeSelf);
+		Assert.Equal(poeni.ToString(), pas.ScoreText.text);
 		Assert.True(PlayerPrefs.GetInt("PoeniBroj") >= 20);
 		Assert.Equal((int)Pudla.PoeniBroj, PlayerPrefs.GetInt("PoeniBroj"));
-	}
-
-	static GameObject Zid(string name, float x, float y, float w, float h)
-	{
-		var go = Deo2D(name, null, x, y, w, h);
-		go.GetComponent<BoxCollider2D>().isTrigger = false;
-		return go;
-	}
-
-	static GameObject Metak(string put)
-	{
-		var metak = new GameObject("Banana");
-		metak.AddComponent<KretanjeBanana>();
-		metak.AddComponent<BoxCollider2D>().isTrigger = true;
-		metak.AddComponent<Rigidbody2D>().isKinematic = true;
-		return Player.Prefabs[put] = metak;
-	}
-
-	// Scene 9, Catch the Cake: EkraniMajmuni (kontrolaEkrana) with its screens 0 tutorial, 1 end
-	// (KrajIgreEkran), 2 pause, 3 GamePlay (kontrolaMajmuni) and 4 revive; the launcher sfera, the two
-	// monkeys and the walls (GranicaLevo, GranicaDesno, and the top), the shot prefabs, sounds and texts.
-	static void CatchTheCake()
-	{
-		Kamera();
-		var e = Scene.Add<kontrolaEkrana>("EkraniMajmuni");
-		e.pustiZvuk = Scene.Add<kontrolaZvukaMajmuni>("Zvuci");
-		e.pustiZvuk.Zvuci = Zvuci(e.pustiZvuk.transform, 9);
-		e.ekraniSvi = new[] { Scene.Obj("TutorijalEkran", null, false), Scene.Obj("KrajEkran", null, false),
-			Scene.Obj("PauzaEkran", null, false), Scene.Obj("GamePlay", null, false), Scene.Obj("ReviveEkran", null, false) };
-		e.ekraniSvi[0].AddComponent<TutorijalEkran>();
-		Kol("xDugmeTutEkran", e.ekraniSvi[0].transform, 2f, 4f);
-		var kraj = e.ekraniSvi[1].AddComponent<KrajIgreEkran>();
-		kraj.loader = Scene.Obj("Loader", null, false);
-		kraj.loader.AddComponent<LoaderMiniIgre>();
-		Kol("QuitDugme", e.ekraniSvi[1].transform, 2f, 4f);
-		e.ekraniSvi[2].AddComponent<PauzaEkranMajmuni>();
-		Kol("ResumeDugme1", e.ekraniSvi[2].transform, 2f, 4f);
-		e.ekraniSvi[4].AddComponent<ReviveEkranMajmuni>();
-		Kol("NoDugme", e.ekraniSvi[4].transform, 2f, 4f);
-		var k = e.glavnaKontrola = e.ekraniSvi[3].AddComponent<kontrolaMajmuni>();
-		k.Hud = Scene.Obj("Hud");
-		Kol("PauzaDugme", k.Hud.transform, -2f, 5f);
-		k.sfera = Scene.Obj("Sfera");
-		k.sfera.transform.position = new Vector3(0f, -3f, 0f);
-		k.sfera.AddComponent<Animation>();
-		k.pozNisana = Scene.Obj("Nisan").transform;
-		k.pozNisana.position = new Vector3(0f, -2.5f, 0f);
-		k.MajmuniAnimacija = Scene.Obj("MajmuniAnimacija");
-		k.MajmuniAnimacija.AddComponent<Animation>();
-		k.brojMetkovatxt = Tekstovi(null, 1)[0];
-		k.metakPrefab = Metak("Majmuni/Banana");
-		k.metakSmanjivanjePrefab = Metak("Majmuni/BananaSmanji");
-		k.bombaPrefab = Metak("Majmuni/Bomba");
-		k.MajmunDole = Zid("MajmunDole", 0f, 2f, 1.6f, 0.35f);
-		k.MajmunGore = Zid("MajmunGore", 0f, 4f, 1.6f, 0.35f);
-		foreach (var m in new[] { k.MajmunDole, k.MajmunGore })
-		{
-			m.AddComponent<Animation>();
-			m.AddComponent<Rigidbody2D>().isKinematic = true;
-		}
-		var dole = k.MajmunDole.AddComponent<kretanjeMajmunaDole>();
-		dole.majmun = k.MajmunDole;
-		dole.kolMajmun = k.MajmunDole.GetComponent<BoxCollider2D>();
-		var gore = k.MajmunGore.AddComponent<kretanjeMajmunaGore>();
-		gore.majmun = k.MajmunGore;
-		gore.kolMajmun = k.MajmunGore.GetComponent<BoxCollider2D>();
-		Zid("KolGranicaLevo", -2.5f, 0f, 0.5f, 20f).AddComponent<GranicaLevo>();
-		Zid("KolGranicaDesno", 2.5f, 0f, 0.5f, 20f).AddComponent<GranicaDesno>();
-		Zid("KolGranicaGore", 0f, 7f, 10f, 0.5f);
-		Scene.Add<xmlParserMajmuni>("Tekstovi").Tekstovi = Tekstovi(null, 10);
-		Inspektor.FillScene();
+		Assert.Empty(Fejlovi());
 	}
 
 	/// <summary>Waits for the launcher to turn to the angle, then taps to shoot.</summary>
@@ -564,10 +328,9 @@ public class MiniGames1Tests
 	[Fact]
 	public void CatchTheCakeHitScoresAndAMissEndsTheRun()
 	{
-		Povratnik();
+		Launch.Returning();
 		Random.InitState(9);
-		Player.Scenes[9] = CatchTheCake;
-		SceneManager.LoadScene(9);
+		Application.LoadLevel(9);
 		Player.Run(0.1f);
 		Player.Log.Clear();
 		int koini = PlayerPrefs.GetInt("brojKoina");
@@ -599,10 +362,10 @@ public class MiniGames1Tests
 	[Fact]
 	public void CatchTheCakeMissWithAVideoOffersTheReviveScreen()
 	{
-		Povratnik();
-		Player.Scenes[9] = CatchTheCake;
-		SceneManager.LoadScene(9);
+		Launch.Returning();
+		Application.LoadLevel(9);
 		Player.Run(0.1f);
+		Player.Log.Clear();
 		GameObject.Find("Komunikacija").SendMessage("ProverioVideoReklame", "ima");
 		Player.Tap(Camera.main, GameObject.Find("xDugmeTutEkran"));
 		PucajPod(Nadji<kontrolaMajmuni>("GamePlay"), 30f);
@@ -612,5 +375,6 @@ public class MiniGames1Tests
 		Player.Run(2.1f);
 		Assert.NotNull(GameObject.Find("KrajEkran"));
 		Assert.Equal(1, PlayerPrefs.GetInt("ScoreMajmuni"));
+		Assert.Empty(Fejlovi());
 	}
 }
