@@ -10,9 +10,9 @@ public static partial class Scene
 
 	static void Dekor(KontrolaProtokaKrozEkrane protok)
 	{
-		GameObject[] hud = GameObject.Find("KontrolaEkranaHUD").GetComponent<KontrolaEkranaHUD>().sobe2D;
-		GameObject[] dijalozi = GameObject.Find("KontrolaDijaloga").GetComponent<KontrolaDijaloga>().dijaloziSvi;
-		GameObject[] ekrani = GameObject.Find("KontrolaFullScreenEkrana").GetComponent<KontrolaFullScreenEkrana>().ekraniFullScreen;
+		GameObject[] hud = protok.hudEkrani.sobe2D;
+		GameObject[] dijalozi = protok.dijalozi.dijaloziSvi;
+		GameObject[] ekrani = protok.fullscreenEkrani.ekraniFullScreen;
 		Transform koini = GameObject.Find("CoinsKontroler").transform;
 		// Dress-up: seven categories; the pet is the rooms' shared model.
 		var dressUp = (DressUpSoba)EkranDekora(typeof(DressUpSoba), hud[6], 7, protok.transform, koini);
@@ -37,8 +37,6 @@ public static partial class Scene
 		zakljucan.podesavanjeEkran = Add<PodesavanjeDijaloga2>("podesavanjeEkran", dijalozi[4].transform).gameObject;
 		(zakljucan.decorDnevna, zakljucan.decorKuhinja, zakljucan.decorKupatilo, zakljucan.decorSpavaca, zakljucan.decorDressUp) = (hud[7], hud[8], hud[9], hud[10], hud[6]);
 		Dugmad(dijalozi[4].transform, "UnlockDugme", "xDugmeLockedUntil");
-		dijalozi[3].AddComponent<NotEnoughCoinsDijalog>();
-		Dugmad(dijalozi[3].transform, "xDugmeNotEnough", "GoDugme");
 		// The buy-full-game screen (15) shows a room set: wall 3, floor 5, tablecloth 15.
 		var karta = Add<RoomSetCard>("RoomSetCard", ekrani[15].transform);
 		karta.item1.redniBroj = 3;

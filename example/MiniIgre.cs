@@ -32,7 +32,7 @@ public static partial class Scene
 	static void MiniIgre(KontrolaProtokaKrozEkrane protok)
 	{
 		// protok's links to its controllers are filled by the inspector afterwards; the screens' controller is found.
-		GameObject ekran = GameObject.Find("KontrolaFullScreenEkrana").GetComponent<KontrolaFullScreenEkrana>().ekraniFullScreen[4];
+		GameObject ekran = protok.fullscreenEkrani.ekraniFullScreen[4];
 		var igre = ekran.AddComponent<MiniGamesEkran>();
 		igre.sliderHolderKretanje = Obj("SliderKretanje", ekran.transform).transform;
 		igre.sliderHolderKretanje.position = new Vector3(HudX, 0f, 0f);

@@ -18,9 +18,9 @@ public static partial class Scene
 
 	static void Nega(KontrolaProtokaKrozEkrane protok)
 	{
-		// protok's links are the inspector's, filled after the parts: the controllers are found by name.
+		// The controllers the inspector links to the flow control later are found by name.
 		T Deo<T>() where T : Component => GameObject.Find(typeof(T).Name).GetComponent<T>();
-		GameObject[] sobe = Deo<KontrolaEkrana3D>().sobe3D, hud = Deo<KontrolaEkranaHUD>().sobe2D, dijalozi = Deo<KontrolaDijaloga>().dijaloziSvi;
+		GameObject[] sobe = protok.ekrani3d.sobe3D, hud = protok.hudEkrani.sobe2D, dijalozi = protok.dijalozi.dijaloziSvi;
 		var spavaca = hud[3].GetComponent<SpavacaSoba>();
 		// The pet's one material, trimmed and painted in the salon, set up by the teeth room.
 		var koza = Deo<KontrolaEnergija>().avatarMat = new Material();

@@ -25,11 +25,10 @@ public static partial class Scene
 
 	static void Prodavnice(KontrolaProtokaKrozEkrane protok)
 	{
-		// The flow control's fields are linked later (Inspektor.FillScene): its parts are found by name.
+		// The controllers the inspector links to the flow control later are found by name.
 		Transform t = protok.transform;
-		GameObject[] e = PoImenu(t, "KontrolaFullScreenEkrana").GetComponent<KontrolaFullScreenEkrana>().ekraniFullScreen;
-		GameObject[] d = PoImenu(t, "KontrolaDijaloga").GetComponent<KontrolaDijaloga>().dijaloziSvi;
-		Transform[] hud = Array.ConvertAll(PoImenu(t, "KontrolaEkranaHUD").GetComponent<KontrolaEkranaHUD>().sobe2D, s => s.transform);
+		GameObject[] e = protok.fullscreenEkrani.ekraniFullScreen, d = protok.dijalozi.dijaloziSvi;
+		Transform[] hud = Array.ConvertAll(protok.hudEkrani.sobe2D, s => s.transform);
 		// Script T on a screen or dialog slot, with its buttons and, where it sizes a dialog frame, the frame.
 		var skripte = new List<MonoBehaviour>();
 		T Slot<T>(GameObject slot, string dugmad) where T : MonoBehaviour

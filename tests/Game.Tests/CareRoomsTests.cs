@@ -28,7 +28,7 @@ public class CareRoomsTests
 	static Vector3 Ekran(Camera c, float x, float y, float z) { Vector3 p = c.WorldToScreenPoint(new Vector3(x, y, z)); return new Vector3(p.x, p.y, 0f); }
 	static void Drzi(Vector3 ekran, int frejmova = 1) { Player.Press(ekran); for (int i = 0; i < frejmova; i++) Player.Step(); }
 	static void Pusti(Vector3 ekran) { Player.Release(ekran); Player.Step(); }
-	static void NemaGresaka(string osim = "") => Assert.Equal("", string.Join("\n", Player.Log.FindAll(l => l.StartsWith("Error") && (osim == "" || !l.Contains(osim)))));
+	static void NemaGresaka() => Assert.Equal("", string.Join("\n", Player.Log.FindAll(l => l.StartsWith("Error"))));
 
 	// Job 5: the toilet visit, the bath (soap foam, shower, +7 coins once), brushing the teeth
 	// (paste, brush, +10 coins) and the teeth room's decor button.
@@ -156,7 +156,7 @@ public class CareRoomsTests
 		Player.Run(1f);
 		Assert.Equal(3, Konstante.kojaSoba);
 		Assert.False(Dijalog(2).gameObject.activeSelf);
-		NemaGresaka("MiniGamesEkran");   // the mini-games screen the dialog names is job 20's part
+		NemaGresaka();
 	}
 
 	static SalonSoba salon;
