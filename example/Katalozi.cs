@@ -11,7 +11,8 @@ public static partial class Scene
 	static void Set(object o, string polje, object v) => o.GetType().GetField(polje).SetValue(o, v);
 
 	/// <summary>A decor room's catalogue: the named categories, four elements in each: 0 chosen (named by
-	/// Items entry 526), 1 colourable for 50 coins, 2 from level 3 for 40, 3 premium.</summary>
+	/// Items entry 526), 1 colourable for 50 coins, 2 from level 3 for 40, 3 premium. The living room's two
+	/// consoles have one more element for each level from 2 on, so that every level-up shows two new items.</summary>
 	static void Katalog(MonoBehaviour logika, string kategorije)
 	{
 		Type tip = logika.GetType(), kat = tip.GetNestedType("Category"), el = tip.GetNestedType("Element"), lista = tip.GetNestedType("ElementList");
@@ -21,11 +22,12 @@ public static partial class Scene
 		{
 			object k = Activator.CreateInstance(kat), elementi = Activator.CreateInstance(lista);
 			Set(k, "categoryType", Enum.Parse(kat.GetNestedType("Type"), tipovi[c]));
-			for (int e = 0; e < 4; e++)
+			int broj = logika is DecorDnevna && c < 2 ? Konstante.maksimalniLevel + 3 : 4;
+			for (int e = 0; e < broj; e++)
 			{
 				object x = Activator.CreateInstance(el);
 				Set(x, "active", e == 0); Set(x, "colorable", e == 1); Set(x, "premium", e == 3);
-				Set(x, "unlockAtLvl", e == 2 ? 3 : 1); Set(x, "price", e == 1 ? 50 : e == 2 ? 40 : 0); Set(x, "localizationIndex", e == 0 ? 526 : 0);
+				Set(x, "unlockAtLvl", e == 2 ? 3 : e > 3 ? e - 2 : 1); Set(x, "price", e == 1 ? 50 : e == 0 || e == 3 ? 0 : 40); Set(x, "localizationIndex", e == 0 || e > 3 ? 526 : 0);
 				Set(x, "Object1", Obj("Predmet" + c + e, logika.transform)); Set(x, "mat", new Material());
 				Set(x, "materialElements", Activator.CreateInstance(el.GetField("materialElements").FieldType));
 				lista.GetMethod("Add").Invoke(elementi, new[] { x });

@@ -9,14 +9,7 @@ public class ProgressTests
 	static KontrolaProtokaKrozEkrane Protok => GameObject.Find("KontrolaProtokaKrozEkrane").GetComponent<KontrolaProtokaKrozEkrane>();
 	static Camera Hud => GameObject.Find("HudKamera").GetComponent<Camera>();
 
-	/// <summary>The test's input: two of the living room's items (element 0 of its first two categories, named
-	/// "Coloring Book") unlock at the given level, as the start's unlock only at levels 1 and 3. Gives the level-up
-	/// screen's item control.</summary>
-	static ItemsControllScript Otkljucaj(int level)
-	{
-		foreach (var kategorija in Protok.kontrolaNagrada.dnevnaKontrola.catArray.Take(2)) kategorija.elements[0].unlockAtLvl = level;
-		return Protok.fullscreenEkrani.ekraniFullScreen[2].GetComponent<ItemsControllScript>();
-	}
+	static ItemsControllScript Otkljucaj() => Protok.fullscreenEkrani.ekraniFullScreen[2].GetComponent<ItemsControllScript>();
 
 	// Job 11: points past the threshold level the pet up; the level-up screen pays its coins and shows the
 	// unlocked items; the first level-up's tap opens the thanks dialog with the 500-coin bonus.
@@ -25,7 +18,7 @@ public class ProgressTests
 	{
 		Launch.Returning();
 		Player.Log.Clear();
-		var items = Otkljucaj(2);
+		var items = Otkljucaj();
 		GameObject ekran = items.gameObject, thanks = Protok.dijalozi.dijaloziSvi[28];
 
 		Protok.lvlKontroler.PovecajPoene(150);
@@ -87,7 +80,7 @@ public class ProgressTests
 		Application.LoadLevel(2);
 		Player.Run(2f);
 		Player.Log.Clear();
-		var items = Otkljucaj(5);
+		var items = Otkljucaj();
 
 		Protok.lvlKontroler.PovecajPoene(500);
 		Player.Run(3f);

@@ -99,8 +99,6 @@ public class ShopsTests
 		string folder = Launch.Returning();
 		var level = GameObject.Find("LevelKontroler").GetComponent<LevelKontroler>();
 		Konstante.level = 4;
-		// Input: two of the living room's items unlock at level 5 (the start's unlock at level 3), for the level-up screen.
-		foreach (var kategorija in protok.kontrolaNagrada.dnevnaKontrola.catArray.Take(2)) kategorija.elements[0].unlockAtLvl = 5;
 		int greske = Greske();
 		level.PovecajPoene(500);
 		Player.Run(3f);
