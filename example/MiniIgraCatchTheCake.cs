@@ -53,7 +53,7 @@ public static partial class Scene
 		ZidIgrice("KolGranicaLevo", -2.5f, 0f, 0.5f, 20f).AddComponent<GranicaLevo>();
 		ZidIgrice("KolGranicaDesno", 2.5f, 0f, 0.5f, 20f).AddComponent<GranicaDesno>();
 		ZidIgrice("KolGranicaGore", 0f, 7f, 10f, 0.5f);
-		Add<xmlParserMajmuni>("Tekstovi").Tekstovi = TekstoviIgrice(null, 10);
+		Add<xmlParserMajmuni>("xmlParserMajmuni").Tekstovi = TekstoviIgrice(null, 10);
 		Inspektor.FillScene();
 	}
 

@@ -47,7 +47,7 @@ public static partial class Scene
 		k.KrajEkran = Obj("KrajEkran", null, false);
 		k.KrajEkran.AddComponent<KrajIgrice>().loader = loader;
 		DugmadIgrice(k.KrajEkran.transform, 3f, "QuitDugme", "RestartDugme");
-		Add<XMLWatchOut>("XML").Tekstovi = TekstoviIgrice(null, 11);
+		Add<XMLWatchOut>("XMLWatchOut").Tekstovi = TekstoviIgrice(null, 11);
 		Inspektor.FillScene();
 	}
 

@@ -195,8 +195,8 @@ public class MiniGames2Tests
 		PlayerPrefs.SetString("jezik", "Francuski");
 		var tabela = new XmlDocument();
 		tabela.LoadXml(Resources.Load<TextAsset>("Lokalizacija/MiniIgrice/Francuski").text);
-		// Each parser in the scene that holds it: Smash, Tap the Color, Snake.
-		var parseri = new (int scena, System.Type tip)[] { (10, typeof(XMLMini)), (14, typeof(XMLMiniTapTheColor)), (6, typeof(xmlSnake)) };
+		// Each parser in the scene that holds it: Smash, Tap the Color, Snake, WatchOut, Catch the Cake.
+		var parseri = new (int scena, System.Type tip)[] { (10, typeof(XMLMini)), (14, typeof(XMLMiniTapTheColor)), (6, typeof(xmlSnake)), (7, typeof(XMLWatchOut)), (9, typeof(xmlParserMajmuni)) };
 		foreach (var (scena, tip) in parseri)
 		{
 			Ucitaj(scena);

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // Jobs 17 (notifications), 18 (photos and sharing), 19 (tutorial).
@@ -105,16 +104,12 @@ public class PhotosTutorialTests
 	public void FirstLaunchWalksTheTutorialThroughTheRoomsToTheBonus()
 	{
 		Assert.True(Launch.Start(Launch.NewFolder()));
-		// The mission list is scene 0's data (entry 0: the tutorial's own mission, 5 diamonds); with it in
-		// place the main scene loads again, as on the launch, and the tutorial starts over.
-		Application.LoadLevel(2);
-		Player.Run(2f);
 		var tut = TutorijalGlavnaScena.tutorijalGlavnaSkripta;
 		var protok = GameObject.Find("KontrolaProtokaKrozEkrane").GetComponent<KontrolaProtokaKrozEkrane>();
 		Action<int, int, int, int> stanje = (ruka, blok2D, blok3D, bubble) => Assert.Equal((ruka, blok2D, blok3D, bubble),
 			(Array.FindIndex(tut.rukeTutorijal, o => o.activeSelf), Array.FindIndex(tut.blokeri2D, o => o.activeSelf),
 			Array.FindIndex(tut.blokeri3D, o => o.activeSelf), Array.FindIndex(protok.kontrolaBubbles.bubbles, o => o.activeSelf)));
-		var kamera = Sobe(protok);
+		var kamera = Camera.main;
 		Action<string> tapni3D = ime => Player.Tap(kamera, GameObject.Find(ime));
 		stanje(0, 0, 1, 0);
 
@@ -141,11 +136,12 @@ public class PhotosTutorialTests
 		// Dress-up: the boys' costumes, buy, close (back to the bathroom); then to the bedroom.
 		Tapni("DressUpDugme");
 		stanje(6, 5, 0, -1);
-		Tapni("KostimiBoysDugme");
+		var dressUp = protok.hudEkrani.sobe2D[6].GetComponent<DressUpSoba>();
+		Player.Tap(HudKamera(), dressUp.btn3_KostimiBoys.gameObject);
 		stanje(7, 6, 0, -1);
-		Tapni("SelectDugme");
+		Player.Tap(HudKamera(), dressUp.btnSelect.gameObject);
 		stanje(8, 7, 0, 6);
-		Tapni("ExitDressUpDugme");
+		Player.Tap(HudKamera(), dressUp.btnExit.gameObject);
 		stanje(9, 8, 0, 7);
 		Tapni("SpavacaSobaDugme");
 		stanje(10, 0, -1, -1);
@@ -173,7 +169,7 @@ public class PhotosTutorialTests
 		Assert.Equal(2, PlayerPrefs.GetInt("TrenutniLevel"));
 		Player.Run(4f);
 		int koini = Konstante.brojKoina;
-		Tapni("LevelUpDugme");
+		Tapni("DaljeDugme");
 		stanje(-1, -1, 0, -1);
 		Assert.Equal(koini + 500, Konstante.brojKoina);
 		Player.Key(KeyCode.Escape);   // ignored during the tutorial
@@ -196,24 +192,7 @@ public class PhotosTutorialTests
 		Assert.False(TutorijalGlavnaScena.tutorijalAktivan);
 		Assert.False(protok.Tutorijal.activeSelf);
 		Assert.True(protok.fullscreenEkrani.ekraniFullScreen[4].activeSelf);
-		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error") && (l.Contains("Tutorijal") || l.Contains("ThanksDijalog")));
-	}
-
-	// The script on a scene slot, with what the inspector holds in its empty arrays: seven objects each.
-	static T Skripta<T>(GameObject slot) where T : MonoBehaviour
-	{
-		var c = slot.GetComponent<T>() ?? slot.AddComponent<T>();
-		foreach (var f in typeof(T).GetFields())
-		{
-			Type e = f.FieldType.GetElementType();
-			if (e == null || !typeof(UnityEngine.Object).IsAssignableFrom(e) || ((Array)f.GetValue(c)).Length > 0) continue;
-			var niz = Array.CreateInstance(e, 7);
-			for (int i = 0; i < 7; i++)
-				niz.SetValue(e == typeof(AnimationClip) ? new AnimationClip() : e == typeof(GameObject) ? Scene.Obj(f.Name + i, slot.transform, false)
-					: e == typeof(Transform) ? Scene.Obj(f.Name + i, slot.transform).transform : Scene.Obj(f.Name + i, slot.transform).AddComponent(e), i);
-			f.SetValue(c, niz);
-		}
-		return c;
+		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error"));
 	}
 
 	// Drags an object from its place to another on the HUD.
@@ -225,113 +204,7 @@ public class PhotosTutorialTests
 		Player.Release(new Vector3(ka.x, ka.y, 0f)); Player.Step();
 	}
 
-	// The rooms and screens the tutorial passes through, with the objects their scripts look for.
-	static Camera Sobe(KontrolaProtokaKrozEkrane p)
-	{
-		var kamera = GameObject.Find("Main Camera").GetComponent<Camera>();
-		kamera.transform.position = new Vector3(0f, 0.3f, -3f);
-		HudKamera();
-		GameObject[] sobe = p.ekrani3d.sobe3D, hud = p.hudEkrani.sobe2D, ekrani = p.fullscreenEkrani.ekraniFullScreen, dijalozi = p.dijalozi.dijaloziSvi;
-		var model = hud[0].GetComponent<DnevnaSoba>().Model;
-		Func<string, GameObject, Vector3, GameObject> objekat3D = (ime, soba, poz) =>
-		{
-			var o = Scene.Obj(ime, soba.transform);
-			o.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 0.3f);
-			o.transform.position = poz;
-			return o;
-		};
-		Dodaj(() =>
-		{
-			var kupatilo = Skripta<KupatiloSoba>(hud[2]);
-			kupatilo.Model = model;
-			kupatilo.OptionsDugme = Scene.Dugme("OptionsDugme", hud[2].transform);
-			kupatilo.OptionsDugme2 = Scene.Dugme("OptionsDugme2", hud[2].transform);
-			objekat3D("Vrata", sobe[2], new Vector3(-1f, 0.3f, 0.5f));
-			Dugme("DressUpDugme", hud[2], 4);
-			Dugme("SpavacaSobaDugme", hud[2], 5);
-
-			var dressUp = Skripta<DressUpSoba>(hud[6]);
-			dressUp.Model = model;
-			dressUp.btn3_KostimiBoys = Dugme("KostimiBoysDugme", hud[6], 6).transform;
-			dressUp.btnSelect = Dugme("SelectDugme", hud[6], 7).transform;
-			dressUp.btnExit = Dugme("ExitDressUpDugme", hud[6], 8).transform;
-			dressUp.ControlFlow = p.transform;
-			dressUp.ControlCoins = GameObject.Find("CoinsKontroler").transform;
-			dressUp.logicScript = Scene.Add<DressCharacter>("DressCharacter", sobe[6].transform);
-			dressUp.logicScript.catArray = Enumerable.Range(0, 7).Select(c => new DressCharacter.Category { elements = new DressCharacter.ElementList() }).ToArray();
-			foreach (var k in dressUp.logicScript.catArray)
-				for (int e = 0; e < 2; e++) k.elements.Add(new DressCharacter.Element { unlocked = true, bought = e == 0, active = e == 0, current = e == 0, price = 10, Object1 = Scene.Obj("Element", sobe[6].transform, false), partsOfCostumes = new GameObject[0] });
-
-			objekat3D("PLANES_Lampe", sobe[3], new Vector3(1f, 0.5f, 0.5f));
-			Dugme("ShopDugme", dijalozi[25], 9);
-			Skripta<SleepTajmerBezDijamanata>(dijalozi[25]);
-			Dugme("DijamantDugme", dijalozi[24], 10);
-			Skripta<SleepTajmerNormal>(dijalozi[24]).pravoVremeDoKraja = Scene.Add<TextMesh>("PravoVreme", dijalozi[24].transform).gameObject;
-			var shop = Skripta<ShopZaDijmanteEkran>(ekrani[6]);
-			shop.rectScroll = Scene.Add<ScrollRect>("rectScroll", ekrani[6].transform);
-			shop.rectScroll.content = (RectTransform)new GameObject("content", typeof(RectTransform)).transform;
-			shop.levoShop = Scene.Add<SveLevoZaShop>("levoShop", ekrani[6].transform).gameObject;
-			shop.sharePonude = Skripta<SharePonude>(dijalozi[27]);
-			shop.followPonude = Skripta<FollowPonude>(dijalozi[26]);
-			Dugme("FreeDiamondsDugme", ekrani[6], 11);
-			Dugme("xDugmeShop", ekrani[6], 12);
-
-			ekrani[2].name = "2LevelUpEkran";
-			var n = p.kontrolaNagrada;
-			n.dnevnaKontrola.catArray = new[] { new DecorDnevna.Category { elements = new DecorDnevna.ElementList() } };
-			for (int i = 0; i < 2; i++) n.dnevnaKontrola.catArray[0].elements.Add(new DecorDnevna.Element { unlockAtLvl = 2, localizationIndex = 526 });
-			var items = Skripta<LevelUpEkran>(ekrani[2]).itemsControll = ekrani[2].AddComponent<ItemsControllScript>();
-			(items.livingControll, items.kitchenControll, items.bathroomControll, items.bedroomControll, items.characterControll) = (n.dnevnaKontrola, n.kuhinjaKontrola, n.kupatiloKontrola, n.spavacaKontrola, n.dressKontrola);
-			var item = new GameObject[3];
-			for (int i = 0; i < 3; i++) (item[i] = Scene.Obj("Item" + i, ekrani[2].transform)).AddComponent<ElementsToUnlockInterface>().icons = Scene.Many("Ikona", 31, item[i].transform);
-			(items.levelUpItem0, items.levelUpItem1, items.levelUpItem2) = (item[0], item[1], item[2]);
-			Dugme("LevelUpDugme", ekrani[2], 13);
-			Skripta<ThanksDijalog>(dijalozi[28]).podesavanjeEkran = Scene.Add<PodesavanjeDijaloga2>("PodesavanjeEkran", dijalozi[28].transform).gameObject;
-			Dugme("ThanksDugme", dijalozi[28], 14);
-			Skripta<MisijaEkran>(ekrani[20]);
-			Dugme("xDugmeMisije", ekrani[20], 16);
-			p.kontrolaMisija.sliderHolder = Scene.Obj("Misije", ekrani[20].transform).transform;
-			var misija = new GameObject("DugmeMisije", typeof(RectTransform));
-			misija.AddComponent<Animator>();
-			var podesi = misija.AddComponent<PodesiDugmeZaMisije>();
-			podesi.collectDugme = Dugme("CollectDugme", misija, 15);
-			Player.Prefabs["Misije/DugmeMisije"] = misija;
-			Inspektor.Roots.Add(misija);
-			Skripta<MiniGamesEkran>(ekrani[4]);
-			var kutija = new GameObject("Box");
-			Scene.Obj("Deo0", Scene.Obj("Ikonica", kutija.transform).transform).AddComponent<MeshRenderer>();
-			Player.Prefabs["MiniGames/Box"] = kutija;
-		});
-		var tajmer = hud[3].GetComponent<SpavacaSoba>().kontrolaTajmeraSpavanje;
-		tajmer.sleepDijalogImasDijamante = dijalozi[24];
-		dijalozi[24].GetComponent<SleepTajmerNormal>().kontrolaTajmera = tajmer;
-		return kamera;
-	}
-
-	// The HUD camera looks at the HUD from far behind the 3D rooms, as the scene keeps them apart.
-	static Camera HudKamera()
-	{
-		var kamera = GameObject.Find("HudKamera").GetComponent<Camera>();
-		return kamera;
-	}
-
-	// A HUD button at place n of a grid in front of the HUD camera.
-	static GameObject Dugme(string name, GameObject parent, int n)
-	{
-		return Scene.Taster(name, parent.transform);
-	}
+	static Camera HudKamera() => GameObject.Find("HudKamera").GetComponent<Camera>();
 
 	static void Tapni(string name) => Player.Tap(HudKamera(), GameObject.Find(name));
-
-	// Adds objects to the running scene as its scene asset holds them; the inspector fills the rest.
-	static void Dodaj(Action build)
-	{
-		Player.Build(() =>
-		{
-			build();
-			foreach (string root in new[] { "KontrolaProtokaKrozEkrane", "Main Camera", "HudKamera", "CoinsKontroler" })
-				Inspektor.Roots.Add(GameObject.Find(root));
-			Inspektor.FillScene();
-		});
-	}
 }

@@ -16,6 +16,7 @@ public class StartTests
 		Assert.Equal(1, PlayerPrefs.GetInt("TrenutniLevel"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Sesija"));
 		Assert.True(TutorijalGlavnaScena.tutorijalAktivan);
+		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error"));
 		Launch.Quit();
 
 		Assert.True(Launch.Start(folder));
@@ -25,5 +26,6 @@ public class StartTests
 		Assert.Equal(1, PlayerPrefs.GetInt("TrenutniLevel"));
 		Assert.False(TutorijalGlavnaScena.tutorijalAktivan);
 		Assert.Contains(Player.NativeCalls, c => c.StartsWith("OnemoguciResume"));
+		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error"));
 	}
 }
