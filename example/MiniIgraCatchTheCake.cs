@@ -8,15 +8,15 @@ public static partial class Scene
 	/// the walls (GranicaLevo, GranicaDesno, and the top), the shot templates, sounds and texts.</summary>
 	static void CatchTheCake()
 	{
-		KameraIgrice();
+		KameraZaIgru();
 		var e = Add<kontrolaEkrana>("EkraniMajmuni");
 		e.pustiZvuk = Add<kontrolaZvukaMajmuni>("Zvuci");
-		e.pustiZvuk.Zvuci = ZvuciIgrice(e.pustiZvuk.transform, 9);
+		e.pustiZvuk.Zvuci = ZvuciZaIgru(e.pustiZvuk.transform, 9);
 		e.ekraniSvi = new[] { Obj("TutorijalEkran", null, false), Obj("KrajEkran", null, false),
 			Obj("PauzaEkran", null, false), Obj("GamePlay", null, false), Obj("ReviveEkran", null, false) };
 		e.ekraniSvi[0].AddComponent<TutorijalEkran>();
 		Kol("xDugmeTutEkran", e.ekraniSvi[0].transform, 2f, 4f, 0f, 1f);
-		var loader = LoaderIgrice();
+		var loader = LoaderZaIgru();
 		e.ekraniSvi[1].AddComponent<KrajIgreEkran>().loader = loader;
 		DugmadIgrice(e.ekraniSvi[1].transform, 4f, "QuitDugme", "RestartDugme");
 		e.ekraniSvi[2].AddComponent<PauzaEkranMajmuni>().Loader = loader;
@@ -33,7 +33,7 @@ public static partial class Scene
 		k.pozNisana.position = new Vector3(0f, -2.5f, 0f);
 		k.MajmuniAnimacija = Obj("MajmuniAnimacija");
 		k.MajmuniAnimacija.AddComponent<Animation>();
-		k.brojMetkovatxt = TekstoviIgrice(null, 1)[0];
+		k.brojMetkovatxt = NatpisiZaIgru(null, 1)[0];
 		k.metakPrefab = Player.Prefabs["Majmuni/Banana"];
 		k.metakSmanjivanjePrefab = Player.Prefabs["Majmuni/BananaSmanji"];
 		k.bombaPrefab = Player.Prefabs["Majmuni/Bomba"];
@@ -53,7 +53,7 @@ public static partial class Scene
 		ZidIgrice("KolGranicaLevo", -2.5f, 0f, 0.5f, 20f).AddComponent<GranicaLevo>();
 		ZidIgrice("KolGranicaDesno", 2.5f, 0f, 0.5f, 20f).AddComponent<GranicaDesno>();
 		ZidIgrice("KolGranicaGore", 0f, 7f, 10f, 0.5f);
-		Add<xmlParserMajmuni>("xmlParserMajmuni").Tekstovi = TekstoviIgrice(null, 10);
+		Add<xmlParserMajmuni>("xmlParserMajmuni").Tekstovi = NatpisiZaIgru(null, 10);
 		Inspektor.FillScene();
 	}
 

@@ -9,7 +9,7 @@ public static partial class Scene
 	/// screen (KrajIgrice) with the loader back to scene 2.</summary>
 	static void Flappy()
 	{
-		KameraIgrice();
+		KameraZaIgru();
 		var k = Add<Kontrola>("Kontrola");
 		Transform t = k.transform;
 		k.Ptica = Kol("Ptica", t, 0f, 0f, 0f, 0.6f);
@@ -31,7 +31,7 @@ public static partial class Scene
 		k.Bombone = Many("Bombona", 10, t);
 		k.HUD = Obj("HUD", t);
 		Kol("PauzaDugme", k.HUD.transform, -7f, 4f, 0f, 1f);   // behind the bird's start, out of its way
-		var loader = LoaderIgrice();
+		var loader = LoaderZaIgru();
 		var muzika = k.pozadinskaMuzika = Add<AudioSource>("Muzika", t);
 		k.PauzaMeni = Obj("PauzaMeni", t, false);
 		var pauza = k.PauzaMeni.AddComponent<PauseScript>();

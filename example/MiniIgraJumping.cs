@@ -8,7 +8,7 @@ public static partial class Scene
 	/// bones (SveKoske) over the start, the monster at 35, and the end screen (KrajIgrice) with the loader.</summary>
 	static void Jumping()
 	{
-		KameraIgrice();
+		KameraZaIgru();
 		var pas = Add<Pudla>("kobeGlavni");
 		pas.gameObject.AddComponent<Rigidbody2D>();
 		pas.gameObject.AddComponent<BoxCollider2D>();
@@ -18,7 +18,7 @@ public static partial class Scene
 		pas.MagnetColl = Deo2DIgrice("MagnetColl", pas.transform, 0f, 0f, 5f, 5f);
 		pas.MagnetColl.SetActive(false);
 		pas.transform.position = new Vector3(0f, 1f, 0f);
-		pas.Zvuci = ZvuciIgrice(pas.transform, 8);
+		pas.Zvuci = ZvuciZaIgru(pas.transform, 8);
 		pas.HUD = Obj("HUD");
 		pas.HUD.AddComponent<HudSkripta>();
 		Kol("PauzaDugme", pas.HUD.transform, 2f, 4f, 0f, 1f);
@@ -34,7 +34,7 @@ public static partial class Scene
 		Deo2DIgrice("Koska", pocetak, 2f, 4f).AddComponent<SveKoske>();
 		pas.GameOverEkran = Obj("GameOverEkran", null, false);
 		var kraj = pas.GameOverEkran.AddComponent<KrajIgrice>();
-		kraj.loader = LoaderIgrice();
+		kraj.loader = LoaderZaIgru();
 		kraj.brojKoina = pas.brojCoinaFinal = Add<TextMesh>("brojCoinaFinal", pas.GameOverEkran.transform);
 		DugmadIgrice(pas.GameOverEkran.transform, 3f, "QuitDugme", "RestartDugme");
 		Inspektor.FillScene();

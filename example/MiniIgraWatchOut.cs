@@ -9,7 +9,7 @@ public static partial class Scene
 	/// with its pause button, the pause menu, the revive and end screens with the loader; the texts.</summary>
 	static void WatchOut()
 	{
-		KameraIgrice();
+		KameraZaIgru();
 		var k = Obj("Kontrola", null, false).AddComponent<KontrolaWatchOut>();
 		Add<ObjasnjenjeWatch>("Objasnjenje").Kontrola = k.gameObject;
 		k.Levo = Obj("Levo").transform;
@@ -35,7 +35,7 @@ public static partial class Scene
 		k.zvezdice = Player.Prefabs["WatchOut/Zvezdice"];
 		k.HUD = Obj("HUD");
 		Kol("PauzaDugme", k.HUD.transform, -7f, 4f, 0f, 1f);
-		var loader = LoaderIgrice();
+		var loader = LoaderZaIgru();
 		k.PauzaEkran = Obj("PauzaEkran", null, false);
 		var pauza = k.PauzaEkran.AddComponent<PauseScript>();
 		pauza.HUD = k.HUD;
@@ -47,7 +47,7 @@ public static partial class Scene
 		k.KrajEkran = Obj("KrajEkran", null, false);
 		k.KrajEkran.AddComponent<KrajIgrice>().loader = loader;
 		DugmadIgrice(k.KrajEkran.transform, 3f, "QuitDugme", "RestartDugme");
-		Add<XMLWatchOut>("XMLWatchOut").Tekstovi = TekstoviIgrice(null, 11);
+		Add<XMLWatchOut>("XMLWatchOut").Tekstovi = NatpisiZaIgru(null, 11);
 		Inspektor.FillScene();
 	}
 

@@ -46,47 +46,11 @@ public static partial class Scene
 		Dugmad(ekran.transform, "xMiniDugme", "CoinsHolderDugme");
 	}
 
-	/// <summary>A mini game's camera: orthographic, tagged MainCamera, looking at the scene from z -10.</summary>
-	static Camera KameraIgrice()
-	{
-		var kamera = Add<Camera>("Main Camera");
-		kamera.tag = "MainCamera";
-		kamera.orthographic = true;
-		kamera.transform.position = new Vector3(0f, 0f, -10f);
-		return kamera;
-	}
-
 	/// <summary>A row of a mini game's buttons (unit boxes) at height y, 1.5 apart around x 0, on the screen
 	/// whether the game is played upright or not.</summary>
 	static void DugmadIgrice(Transform parent, float y, params string[] names)
 	{
 		for (int i = 0; i < names.Length; i++) Kol(names[i], parent, 1.5f * (i - (names.Length - 1) / 2f), y, 0f, 1f);
-	}
-
-	/// <summary>A mini game's loader back to scene 2, switched on by its end screen.</summary>
-	static GameObject LoaderIgrice()
-	{
-		var loader = Obj("Loader", null, false);
-		loader.AddComponent<LoaderMiniIgre>();
-		return loader;
-	}
-
-	static AudioSource[] ZvuciIgrice(Transform parent, int n)
-	{
-		var zvuci = new AudioSource[n];
-		for (int i = 0; i < n; i++) zvuci[i] = Add<AudioSource>("Zvuk" + i, parent);
-		return zvuci;
-	}
-
-	static TextMesh[] TekstoviIgrice(Transform parent, int n)
-	{
-		var tekstovi = new TextMesh[n];
-		for (int i = 0; i < n; i++)
-		{
-			tekstovi[i] = Add<TextMesh>("Tekst" + i, parent);
-			tekstovi[i].gameObject.AddComponent<MeshRenderer>();
-		}
-		return tekstovi;
 	}
 
 	/// <summary>A 2D trigger box of w by h at a local position.</summary>
