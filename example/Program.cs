@@ -1,4 +1,4 @@
-// The start: plays the engine's host part. It builds scenes 0, 1 and 2 with the objects their
+// The start: plays the engine's host part. It builds every scene the game needs with the objects their
 // scripts look for (what the Unity scenes and the inspector would hold), runs the game from scene 0
 // until the living room shows, and prints what the player would see.
 using System;

@@ -1,5 +1,7 @@
-// The host's scenes: what the Unity scenes 0, 1 and 2 and the inspector would hold, built as plain
-// objects for the game's scripts. Fields the inspector would set are filled by Inspektor.
+// The host's scenes: what the Unity scenes and the inspector would hold, built as plain objects for the
+// game's scripts. Scenes 0, 1 and the core of scene 2 are here; each part of the game adds its rooms,
+// screens, dialogs, prefabs and mini-game scenes from its own file. Fields the inspector would set are
+// filled by Inspektor.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
