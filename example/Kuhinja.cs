@@ -70,10 +70,6 @@ public static partial class Scene
 		// The single fridges go round from screen to screen (Drinks 21 .. Veggies 26 by their arrows); 21-24 are
 		// now the fridge above and the shops, so Sweets and Veggies hold the two screens after the last.
 		var ekrani = full.ekraniFullScreen;
-		Array.Resize(ref ekrani, 27);
-		ekrani[25] = Obj("Ekran25", full.transform, false);
-		ekrani[26] = Obj("Ekran26", full.transform, false);
-		full.ekraniFullScreen = ekrani;
 		Frizider(ekrani[25].AddComponent<Frizider5Sweets>(), "Sweets");
 		Frizider(ekrani[26].AddComponent<Frizider6Veggies>(), "Veggies");
 	}

@@ -18,14 +18,12 @@ public static partial class Scene
 
 	static void Nega(KontrolaProtokaKrozEkrane protok)
 	{
-		// The controllers the inspector links to the flow control later are found by name.
-		T Deo<T>() where T : Component => GameObject.Find(typeof(T).Name).GetComponent<T>();
 		GameObject[] sobe = protok.ekrani3d.sobe3D, hud = protok.hudEkrani.sobe2D, dijalozi = protok.dijalozi.dijaloziSvi;
 		var spavaca = hud[3].GetComponent<SpavacaSoba>();
 		// The pet's one material, trimmed and painted in the salon, set up by the teeth room.
-		var koza = Deo<KontrolaEnergija>().avatarMat = new Material();
+		var koza = GameObject.Find("KontrolaEnergija").GetComponent<KontrolaEnergija>().avatarMat = new Material();
 		// The salon's tool loop (62) leaves taps free, so the maze the tweezers open can be played.
-		Deo<KontrolaAnimacija>().niz_animacija[62].blokirajKlik = false;
+		protok.animacije.niz_animacija[62].blokirajKlik = false;
 		NegaKupatilo(sobe, hud, spavaca.Model, koza);
 		NegaZubi(sobe[4].transform, hud[4].transform, koza);
 		NegaSpavaca(sobe[3].transform, hud[3].transform, dijalozi);

@@ -25,8 +25,6 @@ public static partial class Scene
 
 	static void Prodavnice(KontrolaProtokaKrozEkrane protok)
 	{
-		// The controllers the inspector links to the flow control later are found by name.
-		Transform t = protok.transform;
 		GameObject[] e = protok.fullscreenEkrani.ekraniFullScreen, d = protok.dijalozi.dijaloziSvi;
 		Transform[] hud = Array.ConvertAll(protok.hudEkrani.sobe2D, s => s.transform);
 		// Script T on a screen or dialog slot, with its buttons and, where it sizes a dialog frame, the frame.
@@ -81,7 +79,7 @@ public static partial class Scene
 
 		// Daily rewards: the reward tables, the calendar's days on screen 23's scroll, its three chests, the cards'
 		// holder and the living room's reward button.
-		var nagrade = PoImenu(t, "KontrolaDnevnihNagrada").GetComponent<KontrolaDnevnihNagrada>();
+		var nagrade = protok.kontrolaNagrada;
 		TabelaNagrada(nagrade);
 		var dnevne = e[23].GetComponent<DialyRewardEkran>();
 		skripte.Add(dnevne);
@@ -98,7 +96,7 @@ public static partial class Scene
 
 		// Missions: screen 20, the buttons' place in front of the HUD camera (UI units, 1/50 of a world unit), and
 		// the mark of uncollected missions on the living room's and the bedroom's MisijeDugme.
-		var misije = PoImenu(t, "KontrolaZadatakaMisija").GetComponent<KontrolaZadataka>();
+		var misije = protok.kontrolaMisija;
 		Slot<MisijaEkran>(e[20], "CloseDugme xDugmeMisije ClickReklama");
 		misije.sliderHolder = Obj("Misije", e[20].transform).transform;
 		misije.sliderHolder.position = new Vector3(HudX - 2f, 1.5f, 5f);

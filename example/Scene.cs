@@ -9,7 +9,7 @@ using UnityEngine;
 
 public static partial class Scene
 {
-	public const int Rooms = 13, Screens = 25, Dialogs = 34;
+	public const int Rooms = 13, Screens = 27, Dialogs = 34;
 
 	public static void Register()
 	{
@@ -126,8 +126,8 @@ public static partial class Scene
 		foreach (var zvuk in zvuci.sviZvuci) zvuk.clip.clip = new AudioClip();
 		Add<LevelKontroler>("LevelKontroler", t);
 		Add<CoinsKontroler>("CoinsKontroler");
-		Add<KontrolaDnevnihNagrada>("KontrolaDnevnihNagrada", t);
-		Add<KontrolaZadataka>("KontrolaZadatakaMisija", t);
+		var nagrade = Add<KontrolaDnevnihNagrada>("KontrolaDnevnihNagrada", t);
+		var misije = Add<KontrolaZadataka>("KontrolaZadatakaMisija", t);
 		Add<xmlParserText>("xmlParserText", t);
 		var energija = Add<KontrolaEnergija>("KontrolaEnergija", t);
 		Add<KontrolaNotifikacija>("KontrolaNotifikacija", t);
@@ -138,8 +138,9 @@ public static partial class Scene
 		tutorijal.rukeTutorijal = Many("Ruka", 20, protok.Tutorijal.transform);
 		tutorijal.blokeri2D = Many("Bloker2D", 17, protok.Tutorijal.transform);
 		tutorijal.blokeri3D = Many("Bloker3D", 4, protok.Tutorijal.transform);
-		// The parts below reach the rooms, screens and dialogs through the flow control.
+		// The parts below reach the rooms, screens, dialogs and controllers through the flow control.
 		(protok.ekrani3d, protok.hudEkrani, protok.fullscreenEkrani, protok.dijalozi) = (ekrani3d, hud, full, dijalozi);
+		(protok.animacije, protok.kontrolaNagrada, protok.kontrolaMisija) = (animacije, nagrade, misije);
 		Kuhinja(protok);
 		Nega(protok);
 		Dekor(protok);
