@@ -28,7 +28,6 @@ public class CareRoomsTests
 	static Vector3 Ekran(Camera c, float x, float y, float z) { Vector3 p = c.WorldToScreenPoint(new Vector3(x, y, z)); return new Vector3(p.x, p.y, 0f); }
 	static void Drzi(Vector3 ekran, int frejmova = 1) { Player.Press(ekran); for (int i = 0; i < frejmova; i++) Player.Step(); }
 	static void Pusti(Vector3 ekran) { Player.Release(ekran); Player.Step(); }
-	static void NemaGresaka() => Assert.Equal("", string.Join("\n", Player.Log.FindAll(l => l.StartsWith("Error"))));
 
 	// Job 5: the toilet visit, the bath (soap foam, shower, +7 coins once), brushing the teeth
 	// (paste, brush, +10 coins) and the teeth room's decor button.
@@ -99,7 +98,7 @@ public class CareRoomsTests
 		Player.Tap(hud, GameObject.Find("DecorDugme"));
 		Assert.True(Hud(9).gameObject.activeSelf);
 		Assert.True(Soba(2).gameObject.activeSelf);
-		NemaGresaka();
+		Launch.NoErrors();
 	}
 
 	// Job 6: the lamp puts the tired pet to sleep and starts the timer; waking costs one diamond per
@@ -136,7 +135,7 @@ public class CareRoomsTests
 		Assert.False(Konstante.spavaAvatar);
 		Assert.Equal("ne", PlayerPrefs.GetString("OstavljenDaSpava"));
 		Assert.False(Dijalog(24).gameObject.activeSelf);
-		NemaGresaka();
+		Launch.NoErrors();
 	}
 
 	// Leaving the bedroom keeps the potions; the ToTired dialog shows their count and leads to the bedroom.
@@ -156,7 +155,7 @@ public class CareRoomsTests
 		Player.Run(1f);
 		Assert.Equal(3, Konstante.kojaSoba);
 		Assert.False(Dijalog(2).gameObject.activeSelf);
-		NemaGresaka();
+		Launch.NoErrors();
 	}
 
 	static SalonSoba salon;
@@ -218,7 +217,7 @@ public class CareRoomsTests
 		Player.Tap(hud, GameObject.Find("CloseDugme"));
 		Assert.Equal(0, Konstante.kojaSoba);
 		Assert.False(Konstante.aktivanModZaSalon);
-		NemaGresaka();
+		Launch.NoErrors();
 	}
 
 	// Paint the player cannot pay for opens the coin shop; paint bought and left unused is still
@@ -245,7 +244,7 @@ public class CareRoomsTests
 		Player.Step();
 		Tapni("CetkicaKol");
 		Assert.Equal(5, PlayerPrefs.GetInt("glavnatekstura"));
-		NemaGresaka();
+		Launch.NoErrors();
 	}
 
 	// The magnifier opens the ticks game and the tweezers the maze; each pays 15 coins.
@@ -281,6 +280,6 @@ public class CareRoomsTests
 		Pusti(Ekran(hud, x - 1.5f, 0.5f, 3.5f));
 		Assert.Equal(koini + 30, Konstante.brojKoina);
 		Assert.Equal(50, energije.VratiEnergijuKrpelja());
-		NemaGresaka();
+		Launch.NoErrors();
 	}
 }

@@ -21,7 +21,6 @@ public class DecorTests
 	static T F<T>(object o, string polje) => (T)o.GetType().GetField(polje).GetValue(o);
 	static void Tap(object ekran, string dugme) => Player.Tap(hud, F<Transform>(ekran, dugme).gameObject);
 	static bool Stanje(object ekran, int k) => F<Transform>(ekran, "btnSelect").GetChild(k).gameObject.activeSelf;
-	static void BezGresaka() => Assert.DoesNotContain(Player.Log.Skip(pocetak), l => l.StartsWith("Error"));
 
 	static void Scena()
 	{
@@ -116,7 +115,7 @@ public class DecorTests
 			Assert.Equal(new[] { false, true, dosta, false }, PlayerPrefsX.GetBoolArray(kupljeno + "5", false, 4));
 		}
 		Assert.Equal(1300 - 4 * 50 - 1040, Konstante.brojKoina);
-		BezGresaka();
+		Launch.NoErrors(pocetak);
 	}
 
 	[Fact]
@@ -135,7 +134,7 @@ public class DecorTests
 		Assert.True(konzole[0].Object1.activeSelf);
 		Assert.False(konzole[1].Object1.activeSelf);
 		Assert.Equal(Scene.Paleta[5], konzole[1].mat.color);
-		BezGresaka();
+		Launch.NoErrors(pocetak);
 	}
 
 	static bool Vidi(DressUpSoba s, int c, int e) => s.logicScript.catArray[c].elements[e].partsOfCostumes.All(p => p.activeSelf);
@@ -205,7 +204,7 @@ public class DecorTests
 		Assert.True(Vidi(s, 5, 1));
 		Tap(s, "btnExit");
 		Assert.True(protok.hudEkrani.sobe2D[0].activeSelf);
-		BezGresaka();
+		Launch.NoErrors(pocetak);
 
 		// Funny costume 1 worn reopens as the costume view, named and selected, in the session and
 		// after a relaunch; then the hats open on a hat and the arrow goes on to the next.
@@ -232,7 +231,7 @@ public class DecorTests
 		Tap(s, "btnRight");
 		Assert.Equal(1, s.logicScript.getCurrentElementIndex(0));
 		Assert.True(s.logicScript.catArray[0].elements[1].Object1.activeSelf);
-		BezGresaka();
+		Launch.NoErrors(pocetak);
 	}
 
 	[Fact]
@@ -247,6 +246,6 @@ public class DecorTests
 		Assert.Equal(3, s.logicScript.getCurrentCategoryIndex());
 		Assert.Equal(0, s.logicScript.getCurrentElementIndex(3));
 		Assert.False(Vidi(s, 3, 1));
-		BezGresaka();
+		Launch.NoErrors(pocetak);
 	}
 }

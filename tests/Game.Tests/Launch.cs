@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using UnityEngine;
@@ -53,6 +54,9 @@ public static class Launch
 		Assert.True(Start(folder));
 		return folder;
 	}
+
+	/// <summary>Asserts that nothing logged an error from log line from on; the errors are shown when there are some.</summary>
+	public static void NoErrors(int from = 0) => Assert.Equal("", string.Join("\n", Player.Log.Skip(from).Where(l => l.StartsWith("Error"))));
 
 	/// <summary>Leaves the game the way the host does when the player quits.</summary>
 	public static void Quit()

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -7,7 +6,6 @@ public class MiniGames1Tests
 {
 	static T Nadji<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
-	static List<string> Fejlovi() => Player.Log.FindAll(l => l.StartsWith("Error:"));
 
 	static bool MiniIgreOtvorene() => Application.loadedLevel == 2 && GameObject.Find("4MiniGamesEkran") != null;
 
@@ -75,7 +73,7 @@ public class MiniGames1Tests
 		Assert.Equal(2, Application.loadedLevel);
 		Assert.True(Konstante.toTiredIzMiniGames);
 		Assert.True(GameObject.Find("2ToTiredDialog") != null);
-		Assert.Empty(Fejlovi());
+		Launch.NoErrors();
 	}
 
 	/// <summary>A tap on an empty spot of the screen.</summary>
@@ -151,7 +149,7 @@ public class MiniGames1Tests
 		Player.Run(1f);
 		Assert.True(MiniIgreOtvorene());
 		Assert.Equal(koini + 2, Konstante.brojKoina);
-		Assert.Empty(Fejlovi());
+		Launch.NoErrors();
 	}
 
 	// Flappy with a video ready: the crash offers the revive screen; the watched video ends the run and
@@ -177,7 +175,7 @@ public class MiniGames1Tests
 		Assert.True(k.KrajEkran.activeSelf);
 		Assert.Equal("2", k.coinsWon.text);
 		Assert.Equal(koini + 2, PlayerPrefs.GetInt("brojKoina"));
-		Assert.Empty(Fejlovi());
+		Launch.NoErrors();
 	}
 
 	// Job 22: WatchOut. After the tutorial's taps the sides run at each other; a tap on the small
@@ -216,7 +214,7 @@ public class MiniGames1Tests
 		Assert.True(k.KrajEkran.activeSelf);
 		Assert.Equal(2, PlayerPrefs.GetInt("HighScoreWatch"));
 		Assert.Equal(koini + 2, PlayerPrefs.GetInt("brojKoina"));
-		Assert.Empty(Fejlovi());
+		Launch.NoErrors();
 	}
 
 	/// <summary>One frame of the player's tilt: toward the highest platform the pet can still land on, or
@@ -276,7 +274,7 @@ public class MiniGames1Tests
 		Assert.Equal((int)Pudla.PoeniBroj, PlayerPrefs.GetInt("PoeniBroj"));
 		Assert.Equal(koini + 1, PlayerPrefs.GetInt("brojKoina"));
 		Assert.Equal(2, SveKoske.BrojKoske);
-		Assert.Empty(Fejlovi());
+		Launch.NoErrors();
 	}
 
 	// Slip mended: Pudla's monster checks read the chosen pet (OdabranaPudla). Pet 2 climbs through the
@@ -311,7 +309,7 @@ public class MiniGames1Tests
 		Assert.Equal(poeni.ToString(), pas.ScoreText.text);
 		Assert.True(PlayerPrefs.GetInt("PoeniBroj") >= 20);
 		Assert.Equal((int)Pudla.PoeniBroj, PlayerPrefs.GetInt("PoeniBroj"));
-		Assert.Empty(Fejlovi());
+		Launch.NoErrors();
 	}
 
 	/// <summary>Waits for the launcher to turn to the angle, then taps to shoot.</summary>
@@ -352,7 +350,7 @@ public class MiniGames1Tests
 		Assert.NotNull(GameObject.Find("KrajEkran"));
 		Assert.Equal(2, PlayerPrefs.GetInt("ScoreMajmuni"));
 		Assert.Equal(koini + 2, PlayerPrefs.GetInt("brojKoina"));
-		Assert.Empty(Fejlovi());
+		Launch.NoErrors();
 		Player.Tap(Camera.main, GameObject.Find("QuitDugme"));
 		Player.Run(1f);
 		Assert.Equal(2, Application.loadedLevel);
@@ -375,6 +373,6 @@ public class MiniGames1Tests
 		Player.Run(2.1f);
 		Assert.NotNull(GameObject.Find("KrajEkran"));
 		Assert.Equal(1, PlayerPrefs.GetInt("ScoreMajmuni"));
-		Assert.Empty(Fejlovi());
+		Launch.NoErrors();
 	}
 }

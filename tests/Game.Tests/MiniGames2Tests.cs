@@ -9,7 +9,6 @@ public class MiniGames2Tests
 {
 	static T Nadji<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
-	static List<string> Fejlovi() => Player.Log.FindAll(l => l.StartsWith("Error:"));
 
 	/// <summary>Loads mini-game scene n from where the player is, as the mini-games tile does, and runs
 	/// its first frames.</summary>
@@ -63,7 +62,7 @@ public class MiniGames2Tests
 		Assert.Equal(2, PlayerPrefs.GetInt("Score"));
 		Assert.Equal(koini + 1, PlayerPrefs.GetInt("brojKoina"));
 		Assert.Equal("1", k.BrojSakupljenihNovcicaTXT.text);
-		Assert.Empty(Fejlovi());
+		Launch.NoErrors();
 	}
 
 	// Smash with a video ready: hitting the zombie that must pass ends the run on the revive screen; the
@@ -100,7 +99,7 @@ public class MiniGames2Tests
 		k = Nadji<glavnaKontrola>("GlavnaKontrola");
 		Assert.True(k.gameplayEkran.activeSelf);
 		Assert.False(k.pocetniEkran.activeSelf);
-		Assert.Empty(Fejlovi());
+		Launch.NoErrors();
 	}
 
 	// Job 26: Tap the Color. Taps on the tiles unlike the first flip them to its state and colour; the
@@ -136,7 +135,7 @@ public class MiniGames2Tests
 		Assert.Equal(skor, PlayerPrefs.GetInt("scoreTapTheColor"));
 		Assert.Equal(koini + 3, PlayerPrefs.GetInt("brojKoina"));
 		Assert.Equal(skor.ToString(), k.scoreKrajTXT.text);
-		Assert.Empty(Fejlovi());
+		Launch.NoErrors();
 	}
 
 	// Job 27: Snake. The run starts; the pause dialog stops time and hides the HUD, Resume runs it on;
@@ -183,7 +182,7 @@ public class MiniGames2Tests
 		Assert.Equal(7, PlayerPrefs.GetInt("highscoreZmija"));
 		Assert.Equal(koini + 6, PlayerPrefs.GetInt("brojKoina"));
 		Assert.Equal("6", p.brojOsvojenihCoina.text);
-		Assert.Empty(Fejlovi());
+		Launch.NoErrors();
 	}
 
 	// Job 28: each mini game's labels take the text and scale of their MiniIgrice entries in the chosen
@@ -209,7 +208,7 @@ public class MiniGames2Tests
 				Assert.Equal(unos.InnerText, tekstovi[i].text);
 				Assert.Equal(float.Parse(unos.Attributes[0].Value), tekstovi[i].transform.localScale.x);
 			}
-			Assert.Empty(Fejlovi());
+			Launch.NoErrors();
 		}
 
 		PlayerPrefs.SetString("jezik", "Klingonski");

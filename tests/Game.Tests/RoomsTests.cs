@@ -19,9 +19,6 @@ public class RoomsTests
 
 	static KuhinjaSoba Kuhinja() => Protok().hudEkrani.sobe2D[1].GetComponent<KuhinjaSoba>();
 
-	// Nothing that a test opened logged an error.
-	static void BezGresaka() => Assert.Equal("", string.Join("\n", Player.Log.FindAll(l => l.StartsWith("Error"))));
-
 	// Drags the food on the kitchen plate to a point of the HUD and lets it go there.
 	static void Prevuci(Transform hrana, Vector3 cilj)
 	{
@@ -79,7 +76,7 @@ public class RoomsTests
 		Player.Tap(Hud(), NaHudu(1, "prazanTanjirDugme"));
 		Player.Key(KeyCode.Escape);
 		Assert.Equal("soba 1 hud 1 ekran  dijalog ", Prikaz());
-		BezGresaka();
+		Launch.NoErrors();
 	}
 
 	// Job 3: the needs load with their defaults, fall while the game is closed and every second, set
@@ -106,7 +103,7 @@ public class RoomsTests
 		Assert.True(Konstante.gladanJe);
 		Assert.Equal("9 %", energija.kuhinjaDugme.energijaText.text);
 		Assert.Equal(0.09f, energija.kuhinjaDugme.progressFillImage.fillAmount, 3);
-		BezGresaka();
+		Launch.NoErrors();
 	}
 
 	// Job 3: a tap on the head, the belly or an eye plays its reaction; holding and stroking the belly
@@ -151,7 +148,7 @@ public class RoomsTests
 		Player.Step();
 		Player.Tap(Camera.main, GameObject.Find("Kanvasi"));
 		Assert.Equal(13, Application.loadedLevel);
-		BezGresaka();
+		Launch.NoErrors();
 	}
 
 	// Job 4: food bought in the fridge (screen 21) costs its price, falls into the basket and is
@@ -182,7 +179,7 @@ public class RoomsTests
 		Assert.Equal((Math.Min(100, gladan + 15), kupatilo - 2), (energija.VratiEnergijuKuhinja(), energija.VratiEnergijuKupatilo()));
 		Assert.Equal("0,0,0,0,0,0,0,0", PlayerPrefs.GetString("brojHranaFast"));
 		Assert.Equal(33, Protok().animacije.avatarAnimator.GetInteger("BrojAnimacije"));
-		BezGresaka();
+		Launch.NoErrors();
 	}
 
 	// Job 4 rules: without enough coins nothing is bought and dialog 3 opens; a single-fridge screen
@@ -217,7 +214,7 @@ public class RoomsTests
 		Player.Tap(Hud(), Dete(povrce.transform, "xDugme"));
 		Assert.Equal("0,0,1,0,0,0,0,0", PlayerPrefs.GetString("brojHranaVeggies"));
 		Assert.Equal("HranaVeggies2", kuhinja.kontrolaHrane.slotZaHranu.GetChild(0).name);
-		BezGresaka();
+		Launch.NoErrors();
 	}
 
 	// Job 4 rules: food let go away from the mouth, or offered to a full pet, goes back on the plate
@@ -245,6 +242,6 @@ public class RoomsTests
 		Prevuci(hrana, kuhinja.pozicijaUsta.position);
 		Assert.Equal((100, naTanjiru, true), (energija.VratiEnergijuKuhinja(), hrana.position, hrana.gameObject.activeSelf));
 		Assert.Equal("0,0,0,0,0,0,0,1", PlayerPrefs.GetString("brojHranaMeals"));
-		BezGresaka();
+		Launch.NoErrors();
 	}
 }

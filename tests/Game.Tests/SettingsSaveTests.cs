@@ -22,7 +22,6 @@ public class SettingsSaveTests
 	static TextMesh Natpis(GameObject ekran) => ekran.GetComponent<xmlParser>().texts[0].textTransform.GetComponent<TextMesh>();
 
 	/// <summary>No error was logged since the log held od lines.</summary>
-	static void BezGresaka(int od) => Assert.DoesNotContain(Player.Log.Skip(od), l => l.StartsWith("Error"));
 
 	[Fact]
 	public void SettingsTurnSoundAndNotificationsOffAndChangeTheLanguage()
@@ -59,7 +58,7 @@ public class SettingsSaveTests
 		Assert.Equal("Balloon Popper", natpisSettings.text);
 		// with notifications off, opening the settings cancels the scheduled ones
 		Assert.True(Player.NativeCalls.Count(c => c.StartsWith("BrisiSveNotifikacije")) > otkazano);
-		BezGresaka(log);
+		Launch.NoErrors(log);
 	}
 
 	[Fact]
@@ -83,7 +82,7 @@ public class SettingsSaveTests
 		Assert.True(Player.Quit);
 		Assert.True(PlayerPrefs.GetFloat("ukupnoVremeUApplikaciji") > 0f);
 		Assert.Contains(Player.NativeCalls, c => c.StartsWith("NotifikacijaStandardna"));
-		BezGresaka(log);
+		Launch.NoErrors(log);
 	}
 
 	static void DoDnevneSobe()
@@ -125,7 +124,7 @@ public class SettingsSaveTests
 		Assert.Equal(1, Konstante.level);
 		Assert.Equal(100, Konstante.brojKoina);
 		Assert.Equal(100, PlayerPrefs.GetInt("brojKoina"));
-		BezGresaka(log);
+		Launch.NoErrors(log);
 	}
 
 	[Fact]
@@ -144,7 +143,7 @@ public class SettingsSaveTests
 		Assert.False(save.OverWriteDijalog.activeSelf);
 		Assert.Equal("500", save.brojKoina[0].text);
 		Assert.Equal(1, PlayerPrefs.GetInt("brojSacuvanihProgresa"));
-		BezGresaka(log);
+		Launch.NoErrors(log);
 	}
 
 	[Fact]
@@ -169,7 +168,7 @@ public class SettingsSaveTests
 		Tap("LoadDugme");
 		DoDnevneSobe();
 		Assert.Equal(100, Konstante.brojKoina);
-		BezGresaka(log);
+		Launch.NoErrors(log);
 	}
 
 	[Fact]
@@ -177,7 +176,7 @@ public class SettingsSaveTests
 	{
 		string folder = Launch.NewFolder();
 		Assert.True(Launch.Start(folder));
-		BezGresaka(0);
+		Launch.NoErrors(0);
 		var kom = GameObject.Find("Komunikacija").GetComponent<Komunikacija>();
 		Assert.False(Social.localUser.authenticated);
 		kom.ScoreZaJump(7);
@@ -207,6 +206,6 @@ public class SettingsSaveTests
 		Launch.Quit();
 		Assert.True(Launch.Start(folder));
 		Assert.False(Social.localUser.authenticated);
-		BezGresaka(0);
+		Launch.NoErrors(0);
 	}
 }
