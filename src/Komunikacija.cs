@@ -716,7 +716,8 @@ public class Komunikacija : MonoBehaviour {
 
     public void RazneFunkcije(string arg)
     {
-        Konstante.moguNotifikacije = false;
+        if (arg != "UcitajReklameMiniIgre")
+            Konstante.moguNotifikacije = false;
         if (arg == "NemaNetToast")
         {
             ProveriNet();

@@ -7,14 +7,13 @@ using Xunit;
 // Jobs 17 (notifications), 18 (photos and sharing), 19 (tutorial).
 public class PhotosTutorialTests
 {
-	// Job 17: going to the background schedules the soonest need and the fixed reminders with their
-	// texts from the Notifikacije table; with notifications off none, and the launch cancels the old.
+	// Job 17: the first time the game goes to the background after a launch it schedules the soonest need
+	// and the fixed reminders with their texts from the Notifikacije table; with notifications off none,
+	// and the launch cancels the old.
 	[Fact]
 	public void LeavingTheGameSchedulesTheNeedAndTheFixedReminders()
 	{
 		string folder = Launch.Returning();
-		Player.Pause(true);   // nothing yet: the launch's native ad call clears Konstante.moguNotifikacije
-		Player.Pause(false);  // until the game comes back
 		Player.NativeCalls.Clear();
 		Player.Pause(true);
 		var zakazane = Player.NativeCalls.Where(c => c.StartsWith("NotifikacijaStandardna(")).ToList();
@@ -28,8 +27,6 @@ public class PhotosTutorialTests
 		Launch.Quit();
 		Assert.True(Launch.Start(folder));
 		Assert.Contains("BrisiSveNotifikacije(sss)", Player.NativeCalls);
-		Player.Pause(true);
-		Player.Pause(false);
 		Player.Pause(true);
 		Assert.DoesNotContain(Player.NativeCalls, c => c.StartsWith("NotifikacijaStandardna"));
 		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error"));

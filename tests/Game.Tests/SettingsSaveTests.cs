@@ -72,8 +72,6 @@ public class SettingsSaveTests
 		Assert.Equal(new[] { "https://www.facebook.com/policy.php" }, Player.OpenedUrls);
 
 		Protok.UpaliPrethodnuSobu();
-		Player.Pause(true);   // the first background after the start schedules nothing (job 17's report)
-		Player.Pause(false);
 		Player.Key(KeyCode.Escape);
 		Assert.True(Dijalozi[23].activeSelf);
 		Player.Run(2f);
