@@ -3,9 +3,10 @@ using UnityEngine;
 
 public static partial class Scene
 {
-	/// <summary>Scene 9: EkraniMajmuni (kontrolaEkrana) with its screens 0 tutorial, 1 end (KrajIgreEkran) and 2 pause
-	/// (both with the loader), 3 GamePlay (kontrolaMajmuni) and 4 revive; the launcher sfera, the two monkeys and
-	/// the walls (GranicaLevo, GranicaDesno, and the top), the shot templates, sounds and texts.</summary>
+	/// <summary>Scene 9: EkraniMajmuni (kontrolaEkrana) with its screens 0 tutorial, 1 end (KrajIgreEkran,
+	/// leaderboard 1) and 2 pause (both with the loader), 3 GamePlay (kontrolaMajmuni) and 4 revive; the launcher
+	/// sfera, the two monkeys and the walls (GranicaLevo, GranicaDesno, and the top), the shot templates, sounds
+	/// and texts.</summary>
 	static void CatchTheCake()
 	{
 		KameraZaIgru();
@@ -17,10 +18,13 @@ public static partial class Scene
 		e.ekraniSvi[0].AddComponent<TutorijalEkran>();
 		Kol("xDugmeTutEkran", e.ekraniSvi[0].transform, 2f, 4f, 0f, 1f);
 		var loader = LoaderZaIgru();
-		e.ekraniSvi[1].AddComponent<KrajIgreEkran>().loader = loader;
-		DugmadIgrice(e.ekraniSvi[1].transform, 4f, "QuitDugme", "RestartDugme");
+		var kraj = e.ekraniSvi[1].AddComponent<KrajIgreEkran>();
+		kraj.loader = loader;
+		kraj.KojaIgrica = 1;
+		DugmadIgrice(e.ekraniSvi[1].transform, 4f, "QuitDugme", "RestartDugme", "LeaderboardDugme", "DoubleCoinsDugme");
 		e.ekraniSvi[2].AddComponent<PauzaEkranMajmuni>().Loader = loader;
-		DugmadIgrice(e.ekraniSvi[2].transform, 4f, "ResumeDugme1", "RestartDugme", "ExitDugme");
+		DugmadIgrice(e.ekraniSvi[2].transform, 4f, "ResumeDugme1", "RestartDugme", "ExitDugme", "SoundOnOffDugme");
+		PauzaIgrice(e.ekraniSvi[2]);
 		e.ekraniSvi[4].AddComponent<ReviveEkranMajmuni>();
 		DugmadIgrice(e.ekraniSvi[4].transform, 4f, "YesDugme", "NoDugme");
 		var k = e.glavnaKontrola = e.ekraniSvi[3].AddComponent<kontrolaMajmuni>();

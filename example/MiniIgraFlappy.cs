@@ -6,7 +6,7 @@ public static partial class Scene
 	/// <summary>Scene 3: the controller Kontrola with the bird Ptica (its collider MajmunCol ends the run on a
 	/// pole or the ground), ten poles Bandera0..9 3.5 apart from x 9 (a gap of 3 around the pole's height),
 	/// the ground, the HUD with its pause button, the pause menu (PauseScript), the revive screen and the end
-	/// screen (KrajIgrice) with the loader back to scene 2.</summary>
+	/// screen (KrajIgrice, leaderboard 3) with the loader back to scene 2.</summary>
 	static void Flappy()
 	{
 		KameraZaIgru();
@@ -38,13 +38,15 @@ public static partial class Scene
 		pauza.HUD = k.HUD;
 		pauza.loader = loader;
 		pauza.pozZvuk = muzika;
-		DugmadIgrice(k.PauzaMeni.transform, 3f, "ResumeDugme", "RestartDugme", "ExitDugme");
+		DugmadIgrice(k.PauzaMeni.transform, 3f, "ResumeDugme", "RestartDugme", "ExitDugme", "HowToDugme", "SoundOnOffDugme");
+		PauzaIgrice(k.PauzaMeni);
 		k.KrajEkran = Obj("KrajEkran", t, false);
 		var kraj = k.KrajEkran.AddComponent<KrajIgrice>();
 		kraj.loader = loader;
 		kraj.pozadinskiZvuk = muzika;
+		kraj.KojaIgrica = 3;
 		kraj.brojKoina = k.coinsWon = Add<TextMesh>("coinsWon", k.KrajEkran.transform);
-		DugmadIgrice(k.KrajEkran.transform, 3f, "QuitDugme", "RestartDugme");
+		DugmadIgrice(k.KrajEkran.transform, 3f, "QuitDugme", "RestartDugme", "LeaderboardDugme", "DoubleCoinsDugme");
 		k.revievEkran = Obj("revievEkran", t, false);
 		k.revievEkran.AddComponent<ReviveEkranFlappy>();
 		k.revievEkran.AddComponent<KontrolaPozadinskogZvuka>().pozadinskaMuz = muzika;

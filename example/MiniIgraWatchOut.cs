@@ -6,7 +6,8 @@ public static partial class Scene
 	/// <summary>Scene 7: the tutorial (ObjasnjenjeWatch) that switches on Kontrola (KontrolaWatchOut); the two
 	/// sides Levo and Desno, each with a big figure and a small one (TriggerMali hit by a "Veliki"), whose jump
 	/// ends with the Hop event (ZavrshioSkok); SkriptaOpet at the edges; the effect, coin and stars; the HUD
-	/// with its pause button, the pause menu, the revive and end screens with the loader; the texts.</summary>
+	/// with its pause button, the pause menu, the revive and end screens (leaderboard 5, its coin number) with the
+	/// loader; the texts.</summary>
 	static void WatchOut()
 	{
 		KameraZaIgru();
@@ -40,13 +41,17 @@ public static partial class Scene
 		var pauza = k.PauzaEkran.AddComponent<PauseScript>();
 		pauza.HUD = k.HUD;
 		pauza.loader = loader;
-		DugmadIgrice(k.PauzaEkran.transform, 3f, "ResumeDugme", "RestartDugme", "ExitDugme");
+		DugmadIgrice(k.PauzaEkran.transform, 3f, "ResumeDugme", "RestartDugme", "ExitDugme", "HowToDugme", "SoundOnOffDugme");
+		PauzaIgrice(k.PauzaEkran);
 		k.revievEkran = Obj("revievEkran", null, false);
 		k.revievEkran.AddComponent<ReviveEkranWatchOut>();
 		DugmadIgrice(k.revievEkran.transform, 3f, "YesDugme", "NoDugme");
 		k.KrajEkran = Obj("KrajEkran", null, false);
-		k.KrajEkran.AddComponent<KrajIgrice>().loader = loader;
-		DugmadIgrice(k.KrajEkran.transform, 3f, "QuitDugme", "RestartDugme");
+		var kraj = k.KrajEkran.AddComponent<KrajIgrice>();
+		kraj.loader = loader;
+		kraj.KojaIgrica = 5;
+		kraj.brojKoina = k.BrojkaCoinsFinal = Add<TextMesh>("BrojkaCoinsFinal", k.KrajEkran.transform);
+		DugmadIgrice(k.KrajEkran.transform, 3f, "QuitDugme", "RestartDugme", "LeaderboardDugme", "DoubleCoinsDugme");
 		Add<XMLWatchOut>("XMLWatchOut").Tekstovi = NatpisiZaIgru(null, 11);
 		Inspektor.FillScene();
 	}

@@ -53,6 +53,18 @@ public static partial class Scene
 		for (int i = 0; i < names.Length; i++) Kol(names[i], parent, 1.5f * (i - (names.Length - 1) / 2f), y, 0f, 1f);
 	}
 
+	/// <summary>A mini game's pause screen: its SoundOnOffDugme carries MiniGamesSoundButton with its off label; where
+	/// PauseScript runs, the main group and the how-to group that HowToDugme switches between are the screen's own.</summary>
+	static void PauzaIgrice(GameObject pauza)
+	{
+		GameObject zvuk = PoImenu(pauza.transform, "SoundOnOffDugme");
+		zvuk.AddComponent<MiniGamesSoundButton>().SoundOFFLabel = Obj("SoundOFFLabel", zvuk.transform, false);
+		var skripta = pauza.GetComponent<PauseScript>();
+		if (skripta == null) return;
+		skripta.sveMaster = Obj("sveMaster", pauza.transform);
+		skripta.sveMasterTut = Obj("sveMasterTut", pauza.transform, false);
+	}
+
 	/// <summary>A 2D trigger box of w by h at a local position.</summary>
 	static GameObject Deo2DIgrice(string name, Transform parent, float x, float y, float w = 1f, float h = 1f)
 	{

@@ -33,6 +33,8 @@ public static partial class Scene
 		kraj.loader = p.loader;
 		Kol("RestartDugme", kraj.transform, -1.3f, -3f, 0f, 0.8f);
 		Kol("QuitDugme", kraj.transform, 1.3f, -3f, 0f, 0.8f);
+		Kol("LeaderboardDugme", kraj.transform, -1.3f, -4.2f, 0f, 0.8f);
+		Kol("DoubleCoinsDugme", kraj.transform, 1.3f, -4.2f, 0f, 0.8f);
 		p.dijalozi = Add<KontrolaDijalogaZmija>("Dijalozi", t);
 		var pauza = Obj("PauzaDijalog", p.dijalozi.transform, false);
 		p.dijalozi.dijaloziSvi = new[] { pauza };
@@ -42,6 +44,8 @@ public static partial class Scene
 		Kol("ResumeDugme1", pauza.transform, -1.3f, -2f, 0f, 0.8f);
 		Kol("RestartDugme", pauza.transform, 0f, -2f, 0f, 0.8f);
 		Kol("ExitDugme", pauza.transform, 1.3f, -2f, 0f, 0.8f);
+		Kol("SoundOnOffDugme", pauza.transform, 0f, -3.2f, 0f, 0.8f);
+		PauzaIgrice(pauza);
 		var zvuci = Add<ZvuciSveZmija>("ZvuciSveZmija");
 		zvuci.zvuciSvi = ZvuciZaIgru(zvuci.transform, 2);
 		var xml = Add<xmlSnake>("xmlSnake");
@@ -50,8 +54,9 @@ public static partial class Scene
 	}
 
 	// Scene 10, Smash: GlavnaKontrola with its sounds (the music plays on awake), the start screen, the play
-	// screen with the hearts, the pause button and the zombies (child n is Zombi...n: 5 pays a coin, 6 is
-	// one that must pass), the pause, revive and end screens, the texts (XMLMini) and the loader.
+	// screen with the hearts, the pause button and the zombies (child n is Zombi...n: the ones the controller
+	// names pay 1, 2 or 3 coins, 6 is one that must pass), the pause, revive and end screens, the texts (XMLMini)
+	// and the loader.
 	static void ScenaSmash()
 	{
 		KameraZaIgru();
@@ -68,8 +73,11 @@ public static partial class Scene
 		Kol("StartDugme", k.pocetniEkran.transform, 0f, -3f, 0f, 0.8f);
 		k.gameplayEkran = Obj("GameplayEkran", t);
 		k.holderZombija = Obj("HolderZombija", k.gameplayEkran.transform).transform;
-		for (int i = 0; i < 7; i++)
-			Kol((i == 6 ? "ZombiPropus" : "ZombiObican") + i, k.holderZombija, (i % 3 - 1) * 1.5f, 2f - i / 3 * 1.5f, 0f, 1f).AddComponent<kretanjeZombija>();
+		for (int i = 0; i < 81; i++)
+		{
+			string vrsta = i == 6 ? "ZombiPropus" : i == 16 || i == 44 ? "ZombiCikCak" : "ZombiObican";
+			Kol(vrsta + i, k.holderZombija, (i % 9 - 4) * 0.6f, 3.3f - i / 9 * 0.55f, 0f, 0.5f).AddComponent<kretanjeZombija>();
+		}
 		k.srca = new GameObject[5];
 		for (int i = 0; i < 5; i++)
 		{
@@ -81,10 +89,14 @@ public static partial class Scene
 		k.pauzaEkran = Obj("PauzaEkran", t, false);
 		Kol("ResumeDugme", k.pauzaEkran.transform, -1.3f, -3f, 0f, 0.8f);
 		Kol("QuitDugme", k.pauzaEkran.transform, 1.3f, -3f, 0f, 0.8f);
+		Kol("SoundOnOffDugme", k.pauzaEkran.transform, 0f, -3f, 0f, 0.8f);
+		PauzaIgrice(k.pauzaEkran);
 		k.krajEkran = Obj("KrajEkran", t, false);
 		k.krajEkran.AddComponent<SmashKrajEkranDoubleCoins>().brojKoina = k.BrojSakupljenihNovcicaTXT = Add<TextMesh>("BrojNovcica", k.krajEkran.transform);
 		Kol("RestartDugme", k.krajEkran.transform, -1.3f, -4f, 0f, 0.8f);
 		Kol("QuitDugme", k.krajEkran.transform, 1.3f, -4f, 0f, 0.8f);
+		Kol("LeaderboardDugme", k.krajEkran.transform, -1.3f, -2.8f, 0f, 0.8f);
+		Kol("DoubleCoinsDugme", k.krajEkran.transform, 1.3f, -2.8f, 0f, 0.8f);
 		k.revievEkran = Obj("RevievEkran", t, false);
 		k.revievEkran.AddComponent<ReviveEkranSmash>();
 		Kol("YesDugme", k.revievEkran.transform, -1.3f, -2f, 0f, 0.8f);
@@ -138,6 +150,9 @@ public static partial class Scene
 		Kol("ResumeDugme", pauza.transform, -1.5f, -3.5f, 0f, 0.8f);
 		Kol("RestartDugme", pauza.transform, 0f, -3.5f, 0f, 0.8f);
 		Kol("ExitDugme", pauza.transform, 1.5f, -3.5f, 0f, 0.8f);
+		Kol("HowToDugme", pauza.transform, 3f, -3.5f, 0f, 0.8f);
+		Kol("SoundOnOffDugme", pauza.transform, 4.5f, -3.5f, 0f, 0.8f);
+		PauzaIgrice(k.pauzaObjekat);
 		k.krajIgreEkran = Obj("KrajIgreEkran", null, false);
 		var kraj = k.krajIgreEkran.AddComponent<KrajIgrice>();
 		kraj.KojaIgrica = 8;
@@ -148,6 +163,8 @@ public static partial class Scene
 		k.highScoreKrajTXT = Add<TextMesh>("HighScoreKraj", kraj.transform);
 		Kol("RestartDugme", kraj.transform, -1.5f, -4.5f, 0f, 0.8f);
 		Kol("QuitDugme", kraj.transform, 1.5f, -4.5f, 0f, 0.8f);
+		Kol("LeaderboardDugme", kraj.transform, 3f, -4.5f, 0f, 0.8f);
+		Kol("DoubleCoinsDugme", kraj.transform, 4.5f, -4.5f, 0f, 0.8f);
 		k.revievEkran = Obj("RevievEkran", null, false);
 		var xml = Add<XMLMiniTapTheColor>("XMLMiniTapTheColor");
 		xml.Tekstovi = NatpisiZaIgru(xml.transform, 9);

@@ -57,9 +57,10 @@ public static partial class Scene
 		Slot<EmailSubscription>(e[19], "xDugmeSubscribe NameDugme EmailDugme SendDugme");
 		Slot<SubscribeDijalog>(d[20], "xDugmeSubscribeDijalog OKDugme");
 		var share = Slot<SharePonude>(d[27], "xDugmeSharePonude");
-		Ponude(share, share.sorter, "FaceBookShareDugme InstagramShareDugme ShareTwitterDugme", "ImaFacebook ImaInstagram ImaTwitter");
+		Ponude(share, share.sorter, "FaceBookShareDugme InstagramShareDugme ShareTwitterDugme DefaultShareDugme InviteDugme", "ImaFacebook ImaInstagram ImaTwitter DefaultShare GoogleInvite");
 		var follow = Slot<FollowPonude>(d[26], "xDugmeFollowPonude");
-		Ponude(follow, follow.sorter, "LikeCompanyDugme", "ImaFacebook");
+		Ponude(follow, follow.sorter, "LikeCompanyDugme LikePageDugme FollowTwitterDugme FollowVKDugme FollowViberDugme FollowYouTubeDugme SubscribeDugme",
+			"ImaFacebook ImaFacebook ImaTwitter ImaVK ImaViber ImaYoutube DefaultShare");
 		// The share buttons' row, laid out by the installed apps.
 		PrazniNizovi(Add<SrediDugmice>("DugmiciDole", share.transform), 5);
 

@@ -32,7 +32,7 @@ public static partial class Scene
 		return Application.loadedLevel == 2 && soba != null && hud != null && Konstante.kojaSoba == 0;
 	}
 
-	// Scene 0: the start. Komunikacija, Google Play, the mission counter, the save control and the loader.
+	// Scene 0: the start. Komunikacija, Google Play, the mission counter with its banner, the save control and the loader.
 	static void Scene0()
 	{
 		var kom = Add<Komunikacija>("Komunikacija");
@@ -41,7 +41,9 @@ public static partial class Scene
 		kom.loader = Obj("Loader", null, false);
 		kom.loader.AddComponent<LoaderMiniIgre>();
 		Add<GPlaySkripta>("GooglePlay").kom = kom;
-		Misije(Add<AchCounter>("AchCounter"));
+		var ach = Add<AchCounter>("AchCounter");
+		Misije(ach);
+		Add<Animator>("MisijeNotifikacija", ach.transform);   // the mission-done banner, kept into scene 2 with its counter
 		Add<SaveLoadControll>("SaveGame");
 		Inspektor.FillScene();
 	}

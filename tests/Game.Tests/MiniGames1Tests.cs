@@ -108,9 +108,10 @@ public class MiniGames1Tests
 	}
 
 	// Job 21: Flappy from its tile. A tap starts the run, a tap flaps, the score rises on its timer
-	// (first point after 4.75 s, then one every 1.75 s) and stands still while paused; the bird's fall to
-	// the ground ends the run (gap mended: SudarPtice) with HighScoreFlappy and the score added to the
-	// coins, the score stops, and Quit goes back to the mini games.
+	// (first point after 4.75 s, then one every 1.75 s) and stands still while paused, where the sound
+	// button mutes; the bird's fall to the ground ends the run (gap mended: SudarPtice) with
+	// HighScoreFlappy and the score added to the coins, the score stops, and Quit goes back to the mini
+	// games.
 	[Fact]
 	public void FlappyScoresOnItsTimerAndTheEndSavesHighScoreAndCoins()
 	{
@@ -133,6 +134,9 @@ public class MiniGames1Tests
 
 		Player.Tap(Camera.main, GameObject.Find("PauzaDugme"));
 		Assert.True(k.PauzaMeni.activeSelf);
+		Player.Tap(Camera.main, GameObject.Find("SoundOnOffDugme"));
+		Assert.Equal(2, PlayerPrefs.GetInt("MuzikaOn"));
+		Assert.True(GameObject.Find("SoundOFFLabel") != null);
 		Player.Run(3f);
 		Assert.Equal("1", k.Broj.text);
 		Player.Tap(Camera.main, GameObject.Find("ResumeDugme"));
@@ -180,8 +184,9 @@ public class MiniGames1Tests
 
 	// Job 22: WatchOut. After the tutorial's taps the sides run at each other; a tap on the small
 	// figure's side makes it jump, and a jump that lets them pass scores 2; the next round, without a
-	// jump, the big figure hits the small one: with a video ready the revive screen shows, and its No
-	// ends the run with the coins and HighScoreWatch.
+	// jump, the big figure hits the small one: with a video ready the revive screen shows, and the watched
+	// video ends the run with HighScoreWatch and the coins doubled on the end screen, whose buttons open
+	// WatchOut's leaderboard and ask for the double-coins purchase.
 	[Fact]
 	public void WatchOutScoresAPassedJumpAndAHitEndsTheRun()
 	{
@@ -209,11 +214,17 @@ public class MiniGames1Tests
 		GameObject.Find("Komunikacija").SendMessage("ProverioVideoReklame", "ima");
 		Player.Run(3f);
 		Assert.True(k.revievEkran.activeSelf);
-		Player.Tap(Camera.main, GameObject.Find("NoDugme"));
-		Player.Run(0.6f);
+		Player.Tap(Camera.main, GameObject.Find("YesDugme"));
+		GameObject.Find("Komunikacija").SendMessage("OdgledaoVideoReklame", "minigames");
+		Player.Run(1f);
 		Assert.True(k.KrajEkran.activeSelf);
 		Assert.Equal(2, PlayerPrefs.GetInt("HighScoreWatch"));
-		Assert.Equal(koini + 2, PlayerPrefs.GetInt("brojKoina"));
+		Assert.Equal("4", k.BrojkaCoinsFinal.text);
+		Assert.Equal(koini + 4, PlayerPrefs.GetInt("brojKoina"));
+		Player.Tap(Camera.main, GameObject.Find("LeaderboardDugme"));
+		Player.Tap(Camera.main, GameObject.Find("DoubleCoinsDugme"));
+		Assert.Contains("leaderboard:LEADERBOARD_ID_6", GooglePlayGames.PlayGamesPlatform.ShownUI);
+		Assert.Contains("KupiConsumableInApp(DoubleCoins)", Player.NativeCalls);
 		Launch.NoErrors();
 	}
 
@@ -244,7 +255,8 @@ public class MiniGames1Tests
 	// Job 23: Jumping. Tilting toward the next platform, the pet bounces up through a coin, a magnet and
 	// two bones (the far one flies to it), climbs past the first platforms onto the ones KontrolaPlatformi
 	// places above as it passes each 5 units, pauses and resumes (HudSkripta, Odpauziraj), and dies on
-	// the monster: the coin and the best PoeniBroj are saved.
+	// the monster: the coin and the best PoeniBroj are saved. The next run, tilted away from the
+	// platforms, falls into the trigger below the view and ends as a missed platform.
 	[Fact]
 	public void JumpingClimbsOnThePlacedPlatformsAndDiesOnTheMonster()
 	{
@@ -274,6 +286,12 @@ public class MiniGames1Tests
 		Assert.Equal((int)Pudla.PoeniBroj, PlayerPrefs.GetInt("PoeniBroj"));
 		Assert.Equal(koini + 1, PlayerPrefs.GetInt("brojKoina"));
 		Assert.Equal(2, SveKoske.BrojKoske);
+
+		pas = Skakanje();
+		Player.Acceleration = new Vector3(1f, 0f, 0f);
+		Player.Run(2f);
+		Assert.True(pas.GameOverEkran.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("MissedPlatform"));
 		Launch.NoErrors();
 	}
 

@@ -21,8 +21,8 @@ public class MiniGames2Tests
 	}
 
 	// Job 25: Smash. Touches hit the zombies (a hit one leaves and cannot be hit again, nothing is hit
-	// while paused), a coin zombie pays after half a second, pause freezes time and the music; five
-	// misses take the hearts and end the run with Score and the coins saved.
+	// while paused), a coin zombie pays after half a second (1 or 2 coins by its name), pause freezes
+	// time and the music; five misses take the hearts and end the run with Score and the coins saved.
 	[Fact]
 	public void SmashTouchesHitTheZombiesAndFiveMissesEndTheRun()
 	{
@@ -45,6 +45,9 @@ public class MiniGames2Tests
 		Player.Run(0.6f);
 		Assert.False(novcic.activeSelf);
 		Assert.Equal("1", k.brojCoinaTXT.text);
+		Player.Tap(kam, GameObject.Find("ZombiObican31"));
+		Player.Run(0.6f);
+		Assert.Equal("3", k.brojCoinaTXT.text);
 
 		Player.Tap(kam, GameObject.Find("PauzaDugme"));
 		Assert.Equal(0f, Time.timeScale);
@@ -53,15 +56,15 @@ public class MiniGames2Tests
 		Player.Tap(kam, GameObject.Find("ResumeDugme"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(muzika.isPlaying);
-		Assert.Equal("2", k.brojUbistvaTXT.text);
+		Assert.Equal("3", k.brojUbistvaTXT.text);
 
 		for (int i = 0; i < 5; i++) k.SendMessage("PodesiBrojPromasaja");   // the zombies' escape event
 		Player.Run(1f);
 		Assert.All(k.srca, s => Assert.False(s.activeSelf));
 		Assert.True(k.krajEkran.activeSelf);
-		Assert.Equal(2, PlayerPrefs.GetInt("Score"));
-		Assert.Equal(koini + 1, PlayerPrefs.GetInt("brojKoina"));
-		Assert.Equal("1", k.BrojSakupljenihNovcicaTXT.text);
+		Assert.Equal(3, PlayerPrefs.GetInt("Score"));
+		Assert.Equal(koini + 3, PlayerPrefs.GetInt("brojKoina"));
+		Assert.Equal("3", k.BrojSakupljenihNovcicaTXT.text);
 		Launch.NoErrors();
 	}
 

@@ -221,7 +221,7 @@ public class ProgressTests
 	}
 
 	// Job 13: a swipe on the pet completes its mission (the list's entry 1): it is marked, its Google Play
-	// achievement unlocks, and the missions screen shows its collect button; collecting pays its diamonds
+	// achievement unlocks, the banner drops, and the missions screen shows its collect button; collecting pays its diamonds
 	// once and brings the next mission.
 	[Fact]
 	public void ACompletedMissionIsCollectedOnceAndTheNextOneComes()
@@ -238,6 +238,7 @@ public class ProgressTests
 		Player.Release(new Vector3(tacka.x + 60f, tacka.y, 0f));
 		Player.Step();
 		Assert.Equal("ispunjen", PlayerPrefs.GetString("zadatak1"));
+		Assert.True(GameObject.Find("MisijeNotifikacija").GetComponent<Animator>().GetTrigger("spustiAnim"));
 		Assert.True(misije.brojNeSakupljenihMisija[0].activeSelf);
 		Assert.Contains("ACHIEVEMENT_ID_2", GooglePlayGames.PlayGamesPlatform.UnlockedAchievements);
 

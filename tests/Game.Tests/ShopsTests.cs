@@ -129,6 +129,9 @@ public class ShopsTests
 		Assert.Equal(greske, Greske());
 	}
 
+	// The offers of the installed app and the two always there (default share, Google invite) pay once each,
+	// the invite when the native side reports it; with none left the dialog gives way to the shop, whose share
+	// group hides. The follow offers: Facebook's two and the subscribe offer, in diamonds.
 	[Fact]
 	public void ShareAndFollowOffersShowWhereTheAppIsInstalledAndPayOnce()
 	{
@@ -137,7 +140,7 @@ public class ShopsTests
 		int greske = Greske(), koini = Konstante.brojKoina, dijamanti = Konstante.brojDijamanata;
 		protok.UpaliShopZaCoins();
 		var shop = Ekran(22).GetComponent<ShopZaCoinsEkran>();
-		Assert.Equal("50", shop.brojKoinaSherovi[0].text);
+		Assert.Equal("150", shop.brojKoinaSherovi[0].text);
 		Tap("SheroviDugme");
 		Assert.True(GameObject.Find("FaceBookShareDugme").activeSelf);
 		Assert.Null(GameObject.Find("ShareTwitterDugme"));
@@ -151,11 +154,21 @@ public class ShopsTests
 		Assert.Contains("RazneFunkcije(ShareSlikeFB, Engleski)", Player.NativeCalls);
 		Player.Pause(true);
 		Player.Pause(false);
+		Assert.Null(GameObject.Find("FaceBookShareDugme"));
+		Tap("DefaultShareDugme");
+		Assert.Contains("RazneFunkcije(DefaultShareSlike, Engleski)", Player.NativeCalls);
+		Tap("InviteDugme");
+		Assert.Contains("RazneFunkcije(CallGoogleInvite, Engleski)", Player.NativeCalls);
+		Assert.Equal(koini + 100, Konstante.brojKoina);
+		Komunikacija.SendMessage("UspesanGoogleInvite", "");
+		Assert.Equal(koini + 150, Konstante.brojKoina);
 		Assert.False(Dijalog(27).activeSelf || shop.sherovi.activeSelf);
 		Assert.True(Ekran(22).activeSelf);
 
 		protok.UpaliShopZaDijamante();
 		Tap("LajkoviiDugme");
+		Assert.True(GameObject.Find("LikePageDugme").activeSelf && GameObject.Find("SubscribeDugme").activeSelf);
+		Assert.Null(GameObject.Find("FollowTwitterDugme"));
 		Tap("LikeCompanyDugme");
 		Assert.Equal(dijamanti + 5, Konstante.brojDijamanata);
 		Assert.True(PlayerPrefs.HasKey("ponuda0"));
