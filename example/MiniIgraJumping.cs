@@ -4,9 +4,10 @@ using UnityEngine;
 public static partial class Scene
 {
 	/// <summary>Scene 8: the pet kobeGlavni (Pudla) with its two sprites and its magnet area, the HUD's pause
-	/// button (HudSkripta), seven platforms under KontrolaPlatformi climbing to 15, a coin, a magnet and two
-	/// bones (SveKoske) over the start, the monster at 35, the special platforms and boosts from 40, the fall's
-	/// trigger KrajIgre below the view, and the end screen (KrajIgrice) with the loader.</summary>
+	/// button (HudSkripta), the pause screen with its sound button, seven platforms under KontrolaPlatformi
+	/// climbing to 15, a coin, a magnet and two bones (SveKoske) over the start, the monster at 35, the special
+	/// platforms and boosts from 40, the fall's trigger KrajIgre below the view, and the end screen (KrajIgrice)
+	/// with the loader.</summary>
 	static void Jumping()
 	{
 		KameraZaIgru();
@@ -23,6 +24,9 @@ public static partial class Scene
 		pas.HUD = Obj("HUD");
 		pas.HUD.AddComponent<HudSkripta>();
 		Kol("PauzaDugme", pas.HUD.transform, 2f, 4f, 0f, 1f);
+		pas.PauzaEkran = Obj("PauzaEkran", null, false);
+		Obj("SoundOnOffDugme", pas.PauzaEkran.transform);
+		PauzaIgrice(pas.PauzaEkran);
 		pas.Kontrola = Add<KontrolaPlatformi>("Platforme");
 		float[] platforme = { 0f, 0f, 0f, 2.5f, 1.5f, 5f, -1.5f, 7.5f, 1f, 10f, -1f, 12.5f, 1.5f, 15f };
 		for (int i = 0; i < platforme.Length; i += 2)

@@ -55,8 +55,9 @@ public static partial class Scene
 
 	// Scene 10, Smash: GlavnaKontrola with its sounds (the music plays on awake), the start screen, the play
 	// screen with the hearts, the pause button and the zombies (child n is Zombi...n: the ones the controller
-	// names pay 1, 2 or 3 coins, 6 is one that must pass), the pause, revive and end screens, the texts (XMLMini)
-	// and the loader.
+	// names pay 1, 2 or 3 coins, 6 is one that must pass; queued above the view in three lanes, behind the
+	// buttons, they come down one after another in index order), the pause, revive and end screens, the texts
+	// (XMLMini) and the loader.
 	static void ScenaSmash()
 	{
 		KameraZaIgru();
@@ -76,7 +77,7 @@ public static partial class Scene
 		for (int i = 0; i < 81; i++)
 		{
 			string vrsta = i == 6 ? "ZombiPropus" : i == 16 || i == 44 ? "ZombiCikCak" : "ZombiObican";
-			Kol(vrsta + i, k.holderZombija, (i % 9 - 4) * 0.6f, 3.3f - i / 9 * 0.55f, 0f, 0.5f).AddComponent<kretanjeZombija>();
+			Kol(vrsta + i, k.holderZombija, i % 3 - 1f, 5.5f + i * 0.8f, 1f, 0.5f).AddComponent<kretanjeZombija>();
 		}
 		k.srca = new GameObject[5];
 		for (int i = 0; i < 5; i++)

@@ -1018,9 +1018,8 @@ public class DressCharacter : MonoBehaviour {
 			PlayerPrefs.SetInt("costumeSelected", 1);
 			PlayerPrefs.SetInt("categoryCostume", categoryIndex);
 
-			// Choosing a costume resets every other non-eye category to element 0. The loop stops
-			// one before the last category, so the last one is not reset here.
-			for (int i = 0; i < catArray.Length - 1; i++)
+			// Choosing a costume resets every other non-eye category to element 0.
+			for (int i = 0; i < catArray.Length; i++)
 			{
 				if (i != categoryIndex && catArray[i].categoryType != Category.Type.EyeColor)
 				{

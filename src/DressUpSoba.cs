@@ -96,6 +96,7 @@ public class DressUpSoba : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("costumeSelected", 0) == 1) {
 			ActivateArrows ();
 			Debug.Log ("costume selected");
+			aktivanIndeks = logicScript.getCurrentCategoryIndex ();
 			MarkCostumesButton ();
 		} else {
 			ActivateArrows ();
@@ -286,7 +287,7 @@ public class DressUpSoba : MonoBehaviour {
 	void MarkCostumesButton(){
 		logicScript.ActivateCostumes ();
 		logicScript.DeactivateAllButCostumes ();
-		ButtonSetActive (0);
+		ButtonSetActive (aktivanIndeks);
 		SetElementText (logicScript.GetCurrentElementName ());
 		SetAppropriateSelectButton ();
 	}

@@ -117,8 +117,9 @@ public class KontrolaDnevnihNagrada : MonoBehaviour
         }
         else if(sati > 48)
         {
-            // The streak resets to -1 and all 30 claim and setup flags are cleared. The stored
-            // time is set to now, so the next reward needs another 24 hours.
+            // The streak resets to -1, all 30 claim and setup flags are cleared and the reward
+            // button is hidden. The stored time is set to now, so the next reward needs another
+            // 24 hours.
             int tempDay = -1;
             PlayerPrefs.SetInt("kojiDanUsao",tempDay);
             for(int i = 0; i < 30; i++)
@@ -128,6 +129,7 @@ public class KontrolaDnevnihNagrada : MonoBehaviour
             }
             PodesiSlajder(kojiDanUsao,true);
             SetujSadasnjeVreme();
+            DugmeNagrade.SetActive(false);
 
             Debug.Log("Proslo je 48 sati, Resetujem broj ulaza na :  " + PlayerPrefs.GetInt("kojiDanUsao", 0));
         }

@@ -935,6 +935,7 @@ public class Pudla : MonoBehaviour {
             PlayerPrefs.SetInt("brojKoina", b);
             int c = SveKoske.BrojKoske;
             this.GetComponent<Rigidbody2D>().isKinematic = true;
+            this.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
             Debug.Log("Poginuo");
             this.gameObject.GetComponent<BoxCollider2D>().enabled = false;
             this.GetComponent<Rigidbody2D>().gravityScale = 0;

@@ -206,26 +206,37 @@ public class DecorTests
 		Assert.True(protok.hudEkrani.sobe2D[0].activeSelf);
 		Launch.NoErrors(pocetak);
 
-		// Funny costume 1 worn reopens as the costume view, named and selected, in the session and
-		// after a relaunch; then the hats open on a hat and the arrow goes on to the next.
-		void Obucen()
-		{
-			Player.Tap(hud, GameObject.Find("DressUpDugme"));
-			Assert.Equal(4, s.logicScript.getCurrentCategoryIndex());
-			Assert.Equal(1, s.logicScript.getCurrentElementIndex(4));
-			Assert.True(Stanje(s, 0) && Vidi(s, 4, 1));
-			Assert.Equal(s.logicScript.GetElementName(4, 1), s.ElementName.text);
-		}
+		// Funny costume 1 worn reopens as the costume view, named and selected, on its own button. A save
+		// that wears animal costume 1 (bought in the full game) reopens on the animal costumes, whose arrows
+		// browse them; funny costume 1 chosen over it takes it off. The hats then open on a hat and the arrow
+		// goes on to the next.
 		Player.Tap(hud, GameObject.Find("DressUpDugme"));
 		Tap(s, "btn3_KostimiFunny");
 		Tap(s, "btnSelect");
 		Tap(s, "btnExit");
-		Obucen();
+		Player.Tap(hud, GameObject.Find("DressUpDugme"));
+		Assert.Equal(4, s.logicScript.getCurrentCategoryIndex());
+		Assert.Equal(1, s.logicScript.getCurrentElementIndex(4));
+		Assert.True(Stanje(s, 0) && Vidi(s, 4, 1) && s.activeButtons[4].activeSelf);
+		Assert.Equal(s.logicScript.GetElementName(4, 1), s.ElementName.text);
 		Launch.Quit();
+		PlayerPrefsX.SetBoolArray("boughtCharacter6", new[] { false, true });
+		PlayerPrefs.SetInt("categoryCostume", 6);
+		PlayerPrefs.SetInt("characterActive6", 1);
+		PlayerPrefs.SetInt("characterActive4", 0);
+		PlayerPrefs.Save();
 		Assert.True(Launch.Start(folder));
 		Scena();
 		s = protok.hudEkrani.sobe2D[6].GetComponent<DressUpSoba>();
-		Obucen();
+		Player.Tap(hud, GameObject.Find("DressUpDugme"));
+		Assert.True(Vidi(s, 6, 1) && s.activeButtons[6].activeSelf);
+		Tap(s, "btnRight");
+		Assert.Equal(6, s.logicScript.getCurrentCategoryIndex());
+		Tap(s, "btn3_KostimiFunny");
+		Tap(s, "btnSelect");
+		Assert.True(Vidi(s, 4, 1));
+		Assert.Equal(0, PlayerPrefs.GetInt("characterActive6"));
+		Assert.False(s.logicScript.catArray[6].elements[1].active);
 		Tap(s, "btn_Kape");
 		Assert.Equal(0, s.logicScript.getCurrentCategoryIndex());
 		Tap(s, "btnRight");

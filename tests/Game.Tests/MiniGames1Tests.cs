@@ -255,8 +255,9 @@ public class MiniGames1Tests
 	// Job 23: Jumping. Tilting toward the next platform, the pet bounces up through a coin, a magnet and
 	// two bones (the far one flies to it), climbs past the first platforms onto the ones KontrolaPlatformi
 	// places above as it passes each 5 units, pauses and resumes (HudSkripta, Odpauziraj), and dies on
-	// the monster: the coin and the best PoeniBroj are saved. The next run, tilted away from the
-	// platforms, falls into the trigger below the view and ends as a missed platform.
+	// the monster: the coin and the best PoeniBroj are saved; the pause screen's sound button mutes. The
+	// next run takes the magnet, is tilted away from the platforms, falls into the trigger below the view
+	// and ends once, as a missed platform.
 	[Fact]
 	public void JumpingClimbsOnThePlacedPlatformsAndDiesOnTheMonster()
 	{
@@ -274,6 +275,8 @@ public class MiniGames1Tests
 				Player.Run(1f);
 				Assert.True(pas.PauzaEkran.activeSelf);
 				Assert.Equal(gde, pas.transform.position);
+				GameObject.Find("SoundOnOffDugme").GetComponent<MiniGamesSoundButton>().SoundButtonClicked();
+				Assert.Equal(2, PlayerPrefs.GetInt("MuzikaOn"));
 				pas.Odpauziraj();
 				Assert.Equal(1f, Time.timeScale);
 			}
@@ -288,10 +291,15 @@ public class MiniGames1Tests
 		Assert.Equal(2, SveKoske.BrojKoske);
 
 		pas = Skakanje();
+		Player.Acceleration = Vector3.zero;
+		for (int i = 0; i < 300 && !pas.Magnet; i++) Player.Step();
 		Player.Acceleration = new Vector3(1f, 0f, 0f);
 		Player.Run(2f);
-		Assert.True(pas.GameOverEkran.activeSelf);
+		Assert.True(pas.GameOverEkran.activeSelf && pas.Magnet);
+		koini = PlayerPrefs.GetInt("brojKoina");
+		Player.Run(2f);
 		Assert.Equal(1, PlayerPrefs.GetInt("MissedPlatform"));
+		Assert.Equal(koini, PlayerPrefs.GetInt("brojKoina"));
 		Launch.NoErrors();
 	}
 

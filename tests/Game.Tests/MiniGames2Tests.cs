@@ -20,9 +20,18 @@ public class MiniGames2Tests
 		Player.Step();
 	}
 
-	// Job 25: Smash. Touches hit the zombies (a hit one leaves and cannot be hit again, nothing is hit
-	// while paused), a coin zombie pays after half a second (1 or 2 coins by its name), pause freezes
-	// time and the music; five misses take the hearts and end the run with Score and the coins saved.
+	/// <summary>Waits for the zombie to come into the view (at most 20 s), then taps it.</summary>
+	static void Udari(Camera kam, GameObject zombi)
+	{
+		for (int i = 0; i < 1200 && kam.WorldToScreenPoint(zombi.transform.position).y > Screen.height * 0.95f; i++) Player.Step();
+		Player.Tap(kam, zombi);
+	}
+
+	// Job 25: Smash. The zombies come down one after another; touches hit them as they come (a hit one
+	// leaves and cannot be hit again, nothing is hit while paused), a coin zombie pays after half a second
+	// (1 or 2 coins by its index), pause freezes time, the music and the zombies. Each zombie left alone
+	// gets past the bottom and takes a heart, the one that must pass takes none, and the fifth miss ends
+	// the run with Score and the coins saved.
 	[Fact]
 	public void SmashTouchesHitTheZombiesAndFiveMissesEndTheRun()
 	{
@@ -32,39 +41,48 @@ public class MiniGames2Tests
 		var k = Nadji<glavnaKontrola>("GlavnaKontrola");
 		Camera kam = Camera.main;
 		AudioSource muzika = k.pustiZvuk.pozadinskaMuzika;
+		GameObject Zombi(int i) => k.holderZombija.GetChild(i).gameObject;
 		Assert.True(k.pocetniEkran.activeSelf);
 		Player.Tap(kam, GameObject.Find("StartDugme"));
 		Assert.True(k.gameplayEkran.activeSelf);
 
-		GameObject novcic = GameObject.Find("ZombiObican5");
+		GameObject novcic = Zombi(5);
+		Udari(kam, novcic);
 		Player.Tap(kam, novcic);
-		Player.Tap(kam, novcic);
-		Player.Tap(kam, GameObject.Find("ZombiObican1"));
+		Udari(kam, Zombi(1));
 		Assert.Equal("2", k.brojUbistvaTXT.text);
 		Assert.True(k.pustiZvuk.Zvuci[6].isPlaying && k.pustiZvuk.Zvuci[0].isPlaying);
 		Player.Run(0.6f);
 		Assert.False(novcic.activeSelf);
 		Assert.Equal("1", k.brojCoinaTXT.text);
-		Player.Tap(kam, GameObject.Find("ZombiObican31"));
-		Player.Run(0.6f);
-		Assert.Equal("3", k.brojCoinaTXT.text);
 
 		Player.Tap(kam, GameObject.Find("PauzaDugme"));
 		Assert.Equal(0f, Time.timeScale);
 		Assert.False(muzika.isPlaying);
-		Player.Tap(kam, GameObject.Find("ZombiObican2"));
+		Vector3 gde = Zombi(2).transform.position;
+		Player.Tap(kam, Zombi(2));
+		Player.Run(1f);
+		Assert.Equal(gde, Zombi(2).transform.position);
 		Player.Tap(kam, GameObject.Find("ResumeDugme"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(muzika.isPlaying);
-		Assert.Equal("3", k.brojUbistvaTXT.text);
+		Assert.Equal("2", k.brojUbistvaTXT.text);
 
-		for (int i = 0; i < 5; i++) k.SendMessage("PodesiBrojPromasaja");   // the zombies' escape event
+		// Zombies 0, 2, 3 and 4 get past, so does the one that must pass (6); 7 to 31 are hit as they come.
+		for (int i = 7; i <= 31; i++) Udari(kam, Zombi(i));
+		Player.Run(0.6f);
+		Assert.Equal("4", k.brojCoinaTXT.text);
+		Assert.False(Zombi(0).activeSelf || Zombi(6).activeSelf);
+		Assert.Equal(new[] { false, false, false, false, true }, System.Array.ConvertAll(k.srca, s => s.activeSelf));
+		Assert.False(k.krajEkran.activeSelf);
+
+		for (int i = 0; i < 600 && Zombi(32).activeSelf; i++) Player.Step();
 		Player.Run(1f);
 		Assert.All(k.srca, s => Assert.False(s.activeSelf));
 		Assert.True(k.krajEkran.activeSelf);
-		Assert.Equal(3, PlayerPrefs.GetInt("Score"));
-		Assert.Equal(koini + 3, PlayerPrefs.GetInt("brojKoina"));
-		Assert.Equal("3", k.BrojSakupljenihNovcicaTXT.text);
+		Assert.Equal(27, PlayerPrefs.GetInt("Score"));
+		Assert.Equal(koini + 4, PlayerPrefs.GetInt("brojKoina"));
+		Assert.Equal("4", k.BrojSakupljenihNovcicaTXT.text);
 		Launch.NoErrors();
 	}
 
@@ -81,9 +99,9 @@ public class MiniGames2Tests
 		var k = Nadji<glavnaKontrola>("GlavnaKontrola");
 		Camera kam = Camera.main;
 		Player.Tap(kam, GameObject.Find("StartDugme"));
-		Player.Tap(kam, GameObject.Find("ZombiObican5"));
+		Udari(kam, GameObject.Find("ZombiObican5"));
 		Player.Run(0.6f);
-		Player.Tap(kam, GameObject.Find("ZombiPropus6"));
+		Udari(kam, GameObject.Find("ZombiPropus6"));
 		Player.Run(0.7f);
 		Assert.True(k.revievEkran.activeSelf);
 		Assert.False(k.krajEkran.activeSelf);

@@ -190,7 +190,7 @@ public class ProgressTests
 	}
 
 	// Job 12: the next day is offered 24 to 48 hours after the last claim; sooner nothing is offered, an
-	// unclaimed day stays offered, and after 48 hours the streak starts again from day 0.
+	// unclaimed day stays offered, and after 48 hours the button goes and the streak starts again from day 0.
 	[Fact]
 	public void TheNextDayComesAfter24HoursAndTheStreakResetsAfter48()
 	{
@@ -214,6 +214,7 @@ public class ProgressTests
 		Assert.Equal(1, PlayerPrefs.GetInt("kojiDanUsao"));
 		Vrati(49);
 		Assert.Equal(-1, PlayerPrefs.GetInt("kojiDanUsao"));
+		Assert.False(nagrade.DugmeNagrade.activeSelf);
 		Assert.False(PlayerPrefs.HasKey("PokupioDnevnuNagradu0"));
 		Vrati(25);
 		Assert.Equal(0, PlayerPrefs.GetInt("kojiDanUsao"));
