@@ -4,10 +4,6 @@ using UnityEngine;
 
 public static partial class Scene
 {
-	static void RegistrujDekor()
-	{
-	}
-
 	static void Dekor(KontrolaProtokaKrozEkrane protok)
 	{
 		GameObject[] hud = protok.hudEkrani.sobe2D;
@@ -34,7 +30,7 @@ public static partial class Scene
 		}
 		// Locked until a level (dialog 4): sells the element early through the room that is open.
 		var zakljucan = dijalozi[4].AddComponent<LockedUntilLevelDijalog>();
-		zakljucan.podesavanjeEkran = Add<PodesavanjeDijaloga2>("podesavanjeEkran", dijalozi[4].transform).gameObject;
+		zakljucan.podesavanjeEkran = Okvir(dijalozi[4].transform, "podesavanjeEkran");
 		(zakljucan.decorDnevna, zakljucan.decorKuhinja, zakljucan.decorKupatilo, zakljucan.decorSpavaca, zakljucan.decorDressUp) = (hud[7], hud[8], hud[9], hud[10], hud[6]);
 		Dugmad(dijalozi[4].transform, "UnlockDugme", "xDugmeLockedUntil");
 		// The buy-full-game screen (15) shows a room set: wall 3, floor 5, tablecloth 15.

@@ -157,7 +157,7 @@ public static partial class Scene
 		farbe.ceneTXT = new TextMesh[12];
 		for (int i = 0; i < 12; i++) farbe.ceneTXT[i] = Add<TextMesh>("Cena" + i, d);
 		farbe.clips = new[] { new AnimationClip() };
-		farbe.podesavanjeEkran = Add<PodesavanjeDijaloga2>("PodesavanjeEkran", d).gameObject;
+		farbe.podesavanjeEkran = Okvir(d, "PodesavanjeEkran");
 		for (int i = 0; i < 6; i++) Taster("DugmeFarba" + i, d);
 		Taster("xDugmeFarbeDijalog", d);
 

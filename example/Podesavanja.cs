@@ -4,10 +4,6 @@ using UnityEngine;
 
 public static partial class Scene
 {
-	static void RegistrujPodesavanja()
-	{
-	}
-
 	static void Podesavanja(KontrolaProtokaKrozEkrane protok)
 	{
 		GameObject[] ekrani = protok.fullscreenEkrani.ekraniFullScreen, dijalozi = protok.dijalozi.dijaloziSvi;

@@ -33,7 +33,7 @@ public static partial class Scene
 		{
 			var s = slot.AddComponent<T>();
 			Dugmad(slot.transform, dugmad.Split(' '));
-			if (typeof(T).GetField("podesavanjeEkran") != null) Set(s, "podesavanjeEkran", Add<PodesavanjeDijaloga2>("podesavanjeEkran", slot.transform).gameObject);
+			if (typeof(T).GetField("podesavanjeEkran") != null) Set(s, "podesavanjeEkran", Okvir(slot.transform, "podesavanjeEkran"));
 			skripte.Add(s);
 			return s;
 		}

@@ -18,9 +18,7 @@ public static partial class Scene
 		Player.Scenes[2] = Scene2;
 		RegistrujKuhinju();
 		RegistrujNegu();
-		RegistrujDekor();
 		RegistrujProdavnice();
-		RegistrujPodesavanja();
 		RegistrujMiniIgre();
 		RegistrujMiniIgre2();
 	}

@@ -29,7 +29,7 @@ public class PhotosTutorialTests
 		Assert.Contains("BrisiSveNotifikacije(sss)", Player.NativeCalls);
 		Player.Pause(true);
 		Assert.DoesNotContain(Player.NativeCalls, c => c.StartsWith("NotifikacijaStandardna"));
-		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error"));
+		Launch.NoErrors();
 	}
 
 	// Job 18: the camera room shows the stand-in webcam, Done takes the photo and opens the share
@@ -92,7 +92,7 @@ public class PhotosTutorialTests
 		Assert.False(File.Exists(foto2));
 		Assert.False(ekran.activeSelf);   // no photo left: back to the living room
 		Assert.True(GameObject.Find("Soba3D0") != null);
-		Assert.DoesNotContain(Player.Log.Skip(log), l => l.StartsWith("Error"));
+		Launch.NoErrors(log);
 	}
 
 	// Job 19: the first launch walks the tutorial's 27 steps through the rooms, each step showing its
@@ -189,7 +189,7 @@ public class PhotosTutorialTests
 		Assert.False(TutorijalGlavnaScena.tutorijalAktivan);
 		Assert.False(protok.Tutorijal.activeSelf);
 		Assert.True(protok.fullscreenEkrani.ekraniFullScreen[4].activeSelf);
-		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error"));
+		Launch.NoErrors();
 	}
 
 	// Drags an object from its place to another on the HUD.

@@ -50,7 +50,7 @@ public class ProgressTests
 		Player.Run(1f);
 		Assert.False(thanks.activeSelf);
 		Assert.True(Scene.LivingRoomShown());
-		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error:"));
+		Launch.NoErrors();
 	}
 
 	// Job 11: every fifth level also pays 5 diamonds; a later level-up's tap goes back to the room, no bonus.
@@ -96,7 +96,7 @@ public class ProgressTests
 		Assert.False(Protok.dijalozi.dijaloziSvi[28].activeSelf);
 		Assert.True(Scene.LivingRoomShown());
 		Assert.Equal(180, Konstante.brojKoina);
-		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error:"));
+		Launch.NoErrors();
 	}
 
 	// Job 11: the pet's name is edited through the on-screen keyboard (1 to 13 characters are kept); the
@@ -134,7 +134,7 @@ public class ProgressTests
 		Player.Run(1f);
 		Assert.False(ekran.activeSelf);
 		Assert.True(Scene.LivingRoomShown());
-		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error:"));
+		Launch.NoErrors();
 	}
 
 	/// <summary>The player comes back to the game hours after the last daily claim.</summary>
@@ -186,7 +186,7 @@ public class ProgressTests
 		Player.Tap(Hud, GameObject.Find("CloseDugmeDnevneNagrade"));
 		Assert.True(Scene.LivingRoomShown());
 		Assert.Equal(200, Konstante.brojKoina);
-		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error:"));
+		Launch.NoErrors();
 	}
 
 	// Job 12: the next day is offered 24 to 48 hours after the last claim; sooner nothing is offered, an
@@ -218,7 +218,7 @@ public class ProgressTests
 		Assert.False(PlayerPrefs.HasKey("PokupioDnevnuNagradu0"));
 		Vrati(25);
 		Assert.Equal(0, PlayerPrefs.GetInt("kojiDanUsao"));
-		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error:"));
+		Launch.NoErrors();
 	}
 
 	// Job 13: a swipe on the pet completes its mission (the list's entry 1): it is marked, its Google Play
@@ -265,6 +265,6 @@ public class ProgressTests
 		Player.Step();
 		Assert.Equal("MisijaDugme0 MisijaDugme2 MisijaDugme3", string.Join(" ", misije.sliderHolder.Cast<Transform>().Select(t => t.name)));
 		Assert.Equal(4, Konstante.brojDijamanata);
-		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error:"));
+		Launch.NoErrors();
 	}
 }

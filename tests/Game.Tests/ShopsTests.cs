@@ -15,13 +15,12 @@ public class ShopsTests
 	static GameObject Dijalog(int i) => protok.dijalozi.dijaloziSvi[i];
 	static GameObject Komunikacija => GameObject.Find("Komunikacija");
 	static void Tap(string dugme) => Player.Tap(hud, GameObject.Find(dugme));
-	static int Greske() => Player.Log.Count(l => l.StartsWith("Error"));
 
 	[Fact]
 	public void CoinShopPaysPacksAndVideosOnlyOnTheNativeAnswerAndClosesBack()
 	{
 		Launch.Returning();
-		int greske = Greske(), koini = Konstante.brojKoina;
+		int log = Player.Log.Count, koini = Konstante.brojKoina;
 		protok.UpaliNotEnoughCoinsDijalog();
 		Tap("GoDugme");
 		Player.Run(1f);
@@ -49,14 +48,14 @@ public class ShopsTests
 		protok.UpaliShopZaCoins();
 		Tap("xDugmeShop");
 		Assert.True(Scene.LivingRoomShown());
-		Assert.Equal(greske, Greske());
+		Launch.NoErrors(log);
 	}
 
 	[Fact]
 	public void PremiumChestIsPaidInDiamondsAndDealsItsCardsWithTheirIcons()
 	{
 		Launch.Returning();
-		int greske = Greske();
+		int log = Player.Log.Count;
 		protok.UpaliShopZaPremium();
 		Tap("Paket0Dugme");
 		Tap("KupiDugme");
@@ -90,7 +89,7 @@ public class ShopsTests
 		Tap("ChestAnimDugme");
 		Player.Run(1f);
 		Assert.False(premium.DodatniEkran.activeSelf);
-		Assert.Equal(greske, Greske());
+		Launch.NoErrors(log);
 	}
 
 	[Fact]
@@ -99,20 +98,20 @@ public class ShopsTests
 		string folder = Launch.Returning();
 		var level = GameObject.Find("LevelKontroler").GetComponent<LevelKontroler>();
 		Konstante.level = 4;
-		int greske = Greske();
+		int log = Player.Log.Count;
 		level.PovecajPoene(500);
 		Player.Run(3f);
 		Assert.Equal(5, Konstante.level);
 		Assert.True(Konstante.prikaziSpecial && level.specialOfferDugme.activeSelf);
 		var kraj = DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("VremeGasenjaSpecialOffera")));
 		Assert.InRange((kraj - DateTime.Now).TotalHours, 23.9, 24);
-		Assert.Equal(greske, Greske());
+		Launch.NoErrors(log);
 		Launch.Quit();
 
 		Assert.True(Launch.Start(folder));
 		Assert.True(Dijalog(33).activeSelf);
 		level = GameObject.Find("LevelKontroler").GetComponent<LevelKontroler>();
-		greske = Greske();
+		log = Player.Log.Count;
 		int dijamanti = Konstante.brojDijamanata;
 		Tap("SpecialDijamantiDugme");
 		Player.Run(1.5f);
@@ -126,7 +125,7 @@ public class ShopsTests
 		Player.Pause(true);
 		Player.Pause(false);
 		Assert.False(Konstante.prikaziSpecial || level.specialOfferDugme.activeSelf);
-		Assert.Equal(greske, Greske());
+		Launch.NoErrors(log);
 	}
 
 	// The offers of the installed app and the two always there (default share, Google invite) pay once each,
@@ -137,7 +136,7 @@ public class ShopsTests
 	{
 		Launch.Returning();
 		Komunikacija.SendMessage("PodesavamAkoImaInstalirane", "Facebook");
-		int greske = Greske(), koini = Konstante.brojKoina, dijamanti = Konstante.brojDijamanata;
+		int log = Player.Log.Count, koini = Konstante.brojKoina, dijamanti = Konstante.brojDijamanata;
 		protok.UpaliShopZaCoins();
 		var shop = Ekran(22).GetComponent<ShopZaCoinsEkran>();
 		Assert.Equal("150", shop.brojKoinaSherovi[0].text);
@@ -173,7 +172,7 @@ public class ShopsTests
 		Assert.Equal(dijamanti + 5, Konstante.brojDijamanata);
 		Assert.True(PlayerPrefs.HasKey("ponuda0"));
 		Assert.Contains("RazneFunkcije(CallFBLikeCompany, Engleski)", Player.NativeCalls);
-		Assert.Equal(greske, Greske());
+		Launch.NoErrors(log);
 	}
 
 	[Fact]
@@ -185,7 +184,7 @@ public class ShopsTests
 		try
 		{
 			Launch.Returning();
-			int greske = Greske(), koini = Konstante.brojKoina;
+			int log = Player.Log.Count, koini = Konstante.brojKoina;
 			protok.UpaliSubscribeEkran();
 			var forma = Ekran(19).GetComponent<EmailSubscription>();
 			forma.nameField.text = "Ana";
@@ -200,7 +199,7 @@ public class ShopsTests
 			GameObject.Find("CoinsKontroler").SetActive(false);
 			Assert.Equal(koini + 200, PlayerPrefs.GetInt("brojKoina"));
 			Assert.Equal("Ana\tana@example.com\tNEWSLETTER_LIST_ID_ENGLISH\n", File.ReadAllText(fajl));
-			Assert.Equal(greske, Greske());
+			Launch.NoErrors(log);
 		}
 		finally { Environment.SetEnvironmentVariable("http_proxy", null); }
 	}

@@ -16,7 +16,7 @@ public class StartTests
 		Assert.Equal(1, PlayerPrefs.GetInt("TrenutniLevel"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Sesija"));
 		Assert.True(TutorijalGlavnaScena.tutorijalAktivan);
-		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error"));
+		Launch.NoErrors();
 		Launch.Quit();
 
 		Assert.True(Launch.Start(folder));
@@ -26,6 +26,6 @@ public class StartTests
 		Assert.Equal(1, PlayerPrefs.GetInt("TrenutniLevel"));
 		Assert.False(TutorijalGlavnaScena.tutorijalAktivan);
 		Assert.Contains(Player.NativeCalls, c => c.StartsWith("OnemoguciResume"));
-		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Error"));
+		Launch.NoErrors();
 	}
 }
