@@ -39,8 +39,8 @@ public static partial class Scene
 		Set(tip.GetField("palette").GetValue(logika), "list", Paleta);
 	}
 
-	/// <summary>The wardrobe: hats (1 worn, 2 for 30 coins named by Items entry 526), eyes, glasses, boys'
-	/// outfits with 0, 2 and 1 parts, funny costumes, girls' outfits, animal costumes (1 premium).</summary>
+	/// <summary>The wardrobe, every category on element 0: hats (2 for 30 coins named by Items entry 526), eyes,
+	/// glasses, boys' outfits with 0, 2 and 1 parts, funny costumes, girls' outfits, animal costumes (1 premium).</summary>
 	static void Garderoba(DressCharacter d)
 	{
 		var tip = new[] { DressCharacter.Category.Type.Hats, DressCharacter.Category.Type.EyeColor, DressCharacter.Category.Type.Glasses,
@@ -51,7 +51,7 @@ public static partial class Scene
 		{
 			d.catArray[c] = new DressCharacter.Category { categoryType = tip[c], elements = new DressCharacter.ElementList() };
 			for (int e = 0; e < delovi[c].Length; e++)
-				d.catArray[c].elements.Add(new DressCharacter.Element { unlockAtLvl = 1, active = e == (c == 0 ? 1 : 0), premium = c == 6 && e == 1,
+				d.catArray[c].elements.Add(new DressCharacter.Element { unlockAtLvl = 1, active = e == 0, premium = c == 6 && e == 1,
 					price = c == 0 && e == 2 ? 30 : 0, localizationIndex = c == 0 && e == 2 ? 526 : 0,
 					Object1 = Obj("Predmet" + c + e, d.transform), partsOfCostumes = Many("Deo" + c + e + "_", delovi[c][e], d.transform) });
 		}

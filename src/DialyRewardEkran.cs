@@ -303,9 +303,15 @@ public class DialyRewardEkran : MonoBehaviour {
 
 
         ElementiDnevihZadataka elementsRez=new ElementiDnevihZadataka();
-        // brojacKarti is read before InstancirajPodesiKartu increments it, so the first card uses
-        // index 0.
-        elementsRez = kontrolaNagrada.VratiElementeDnevnihZadataka(kojiDan, brojacKarti);
+        // brojacKarti is read before InstancirajPodesiKartu increments it. The n-th card dealt is the
+        // n-th of the day's cards not yet recorded, as MaxBrojKarata counts them.
+        int kojaKarta = brojacKarti;
+        KontrolaDnevnihNagrada.Nagrade dan = kontrolaNagrada.spisakNagrada[kojiDan];
+        for (int i = 0; i <= kojaKarta; i++)
+        {
+            if (PlayerPrefs.HasKey(dan.kojiDan.ToString() + dan.sveKarte[i].imeKarte.ToString())) kojaKarta++;
+        }
+        elementsRez = kontrolaNagrada.VratiElementeDnevnihZadataka(kojiDan, kojaKarta);
         
         if (elementsRez.tipKarte == 0)//novcic
         {

@@ -173,8 +173,9 @@ public class DecorTests
 		Assert.False(Vidi(s, 4, 1));
 		Assert.Equal(0, PlayerPrefs.GetInt("costumeSelected"));
 
-		// The next hat costs 30 coins; its name comes from the Items table.
+		// Hat 2 costs 30 coins; its name comes from the Items table.
 		Tap(s, "btn_Kape");
+		Tap(s, "btnRight");
 		Tap(s, "btnRight");
 		Assert.Equal("Coloring Book", s.ElementName.text);
 		Assert.True(Stanje(s, 4));
@@ -208,8 +209,8 @@ public class DecorTests
 
 		// Funny costume 1 worn reopens as the costume view, named and selected, on its own button. A save
 		// that wears animal costume 1 (bought in the full game) reopens on the animal costumes, whose arrows
-		// browse them; funny costume 1 chosen over it takes it off. The hats then open on a hat and the arrow
-		// goes on to the next.
+		// browse them; funny costume 1 chosen over it takes it off. Relaunched with that worn, glasses chosen
+		// show no hat. The hats then open on a hat and the arrow goes on to the next.
 		Player.Tap(hud, GameObject.Find("DressUpDugme"));
 		Tap(s, "btn3_KostimiFunny");
 		Tap(s, "btnSelect");
@@ -237,6 +238,17 @@ public class DecorTests
 		Assert.True(Vidi(s, 4, 1));
 		Assert.Equal(0, PlayerPrefs.GetInt("characterActive6"));
 		Assert.False(s.logicScript.catArray[6].elements[1].active);
+		Tap(s, "btnExit");
+		Launch.Quit();
+		Assert.True(Launch.Start(folder));
+		Scena();
+		s = protok.hudEkrani.sobe2D[6].GetComponent<DressUpSoba>();
+		Player.Tap(hud, GameObject.Find("DressUpDugme"));
+		Tap(s, "btn_Naocare");
+		Tap(s, "btnRight");
+		Tap(s, "btnSelect");
+		Assert.True(s.logicScript.catArray[2].elements[1].Object1.activeSelf);
+		Assert.False(s.logicScript.catArray[0].elements[1].Object1.activeSelf);
 		Tap(s, "btn_Kape");
 		Assert.Equal(0, s.logicScript.getCurrentCategoryIndex());
 		Tap(s, "btnRight");
@@ -248,12 +260,16 @@ public class DecorTests
 	[Fact]
 	public void TheTutorialOpensTheBoysOutfitWorn()
 	{
-		Assert.True(Launch.Start(Launch.NewFolder()));
+		// A save wears hat 1 and no outfit (0): the tutorial shows outfit 0, not the hat's index.
+		string folder = Launch.NewFolder();
+		Player.Reset(folder);
+		PlayerPrefs.SetInt("characterActive0", 1);
+		PlayerPrefs.Save();
+		Assert.True(Launch.Start(folder));
 		Scena();
 		var s = protok.hudEkrani.sobe2D[6].GetComponent<DressUpSoba>();
 		protok.UpaliDressUpSobu();
 		Player.Step();
-		// Hat 1 is worn and no outfit (0): the tutorial shows outfit 0, not the hat's index.
 		Assert.Equal(3, s.logicScript.getCurrentCategoryIndex());
 		Assert.Equal(0, s.logicScript.getCurrentElementIndex(3));
 		Assert.False(Vidi(s, 3, 1));

@@ -29,9 +29,9 @@ public class MiniGames2Tests
 
 	// Job 25: Smash. The zombies come down one after another; touches hit them as they come (a hit one
 	// leaves and cannot be hit again, nothing is hit while paused), a coin zombie pays after half a second
-	// (1 or 2 coins by its index), pause freezes time, the music and the zombies. Each zombie left alone
-	// gets past the bottom and takes a heart, the one that must pass takes none, and the fifth miss ends
-	// the run with Score and the coins saved.
+	// (1, 2 or 3 coins by its index), pause freezes time, the music and the zombies. Each zombie left alone
+	// gets past the bottom and takes a heart, the one that must pass takes none; a zombie that is done comes
+	// again after the queue, and the fifth miss ends the run with Score and the coins saved.
 	[Fact]
 	public void SmashTouchesHitTheZombiesAndFiveMissesEndTheRun()
 	{
@@ -53,7 +53,7 @@ public class MiniGames2Tests
 		Assert.Equal("2", k.brojUbistvaTXT.text);
 		Assert.True(k.pustiZvuk.Zvuci[6].isPlaying && k.pustiZvuk.Zvuci[0].isPlaying);
 		Player.Run(0.6f);
-		Assert.False(novcic.activeSelf);
+		Assert.True(kam.WorldToScreenPoint(novcic.transform.position).y > Screen.height);
 		Assert.Equal("1", k.brojCoinaTXT.text);
 
 		Player.Tap(kam, GameObject.Find("PauzaDugme"));
@@ -72,17 +72,18 @@ public class MiniGames2Tests
 		for (int i = 7; i <= 31; i++) Udari(kam, Zombi(i));
 		Player.Run(0.6f);
 		Assert.Equal("4", k.brojCoinaTXT.text);
-		Assert.False(Zombi(0).activeSelf || Zombi(6).activeSelf);
 		Assert.Equal(new[] { false, false, false, false, true }, System.Array.ConvertAll(k.srca, s => s.activeSelf));
 		Assert.False(k.krajEkran.activeSelf);
 
-		for (int i = 0; i < 600 && Zombi(32).activeSelf; i++) Player.Step();
-		Player.Run(1f);
+		// 32 to 80 are hit, then 5 comes again and pays again; 1, which comes after it, is the fifth miss.
+		for (int i = 32; i <= 80; i++) Udari(kam, Zombi(i));
+		Udari(kam, novcic);
+		for (int i = 0; i < 600 && !k.krajEkran.activeSelf; i++) Player.Step();
 		Assert.All(k.srca, s => Assert.False(s.activeSelf));
 		Assert.True(k.krajEkran.activeSelf);
-		Assert.Equal(27, PlayerPrefs.GetInt("Score"));
-		Assert.Equal(koini + 4, PlayerPrefs.GetInt("brojKoina"));
-		Assert.Equal("4", k.BrojSakupljenihNovcicaTXT.text);
+		Assert.Equal(77, PlayerPrefs.GetInt("Score"));
+		Assert.Equal(koini + 18, PlayerPrefs.GetInt("brojKoina"));
+		Assert.Equal("18", k.BrojSakupljenihNovcicaTXT.text);
 		Launch.NoErrors();
 	}
 

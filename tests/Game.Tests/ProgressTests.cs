@@ -147,7 +147,8 @@ public class ProgressTests
 	}
 
 	// Job 12: a day after the last claim the reward button shows; Claim on screen 23 credits the day's coins,
-	// diamonds, item and food and deals its cards one by one, then the day is marked claimed.
+	// diamonds, item and food and deals its cards one by one, then the day is marked claimed. After the
+	// streak resets, day 0 deals only the cards not yet given: the item stays given.
 	[Fact]
 	public void ADayLaterTheClaimDealsTheCardsAndCreditsThem()
 	{
@@ -158,34 +159,40 @@ public class ProgressTests
 		Vrati(25);
 		Assert.Equal(0, PlayerPrefs.GetInt("kojiDanUsao"));
 		Assert.True(nagrade.kovcezi[0].activeSelf);
-		Player.Tap(Hud, nagrade.DugmeNagrade);
-		Assert.True(ekran.gameObject.activeSelf);
-
-		string[] prikaz = { "Novcic 100", "Dijamant 3", "Item2", "Hrana1" };
-		for (int i = 0; i < 4; i++)
+		void Deli(params string[] prikaz)
 		{
+			Player.Tap(Hud, nagrade.DugmeNagrade);
+			Assert.True(ekran.gameObject.activeSelf);
+			foreach (string jedna in prikaz)
+			{
+				Player.Tap(Hud, GameObject.Find("ClaimDugme"));
+				Player.Run(1f);
+				Assert.Equal(1, ekran.holderKarte.childCount);
+				var karta = ekran.holderKarte.GetChild(0).GetComponent<PodesiKartu>();
+				string vidi = karta.novcicIco.activeSelf ? "Novcic " + karta.dobitak.text : karta.dijamantIco.activeSelf ? "Dijamant " + karta.dobitak.text
+					: karta.ikoniceItemi[2].activeSelf ? "Item2" : karta.ikoniceHrane[1].activeSelf ? "Hrana1" : "?";
+				Assert.Equal(jedna, vidi);
+			}
 			Player.Tap(Hud, GameObject.Find("ClaimDugme"));
 			Player.Run(1f);
-			Assert.Equal(1, ekran.holderKarte.childCount);
-			var karta = ekran.holderKarte.GetChild(0).GetComponent<PodesiKartu>();
-			string vidi = karta.novcicIco.activeSelf ? "Novcic " + karta.dobitak.text : karta.dijamantIco.activeSelf ? "Dijamant " + karta.dobitak.text
-				: karta.ikoniceItemi[2].activeSelf ? "Item2" : karta.ikoniceHrane[1].activeSelf ? "Hrana1" : "?";
-			Assert.Equal(prikaz[i], vidi);
+			Assert.Equal(0, ekran.holderKarte.childCount);
 		}
+		Deli("Novcic 100", "Dijamant 3", "Item2", "Hrana1");
 		Assert.Equal(200, Konstante.brojKoina);
 		Assert.Equal(5, Konstante.brojDijamanata);
 		Assert.True(PlayerPrefsX.GetBoolArray("boughtDnevna0", false, 2)[1]);
 		Assert.Equal(3, PlayerPrefsX.GetIntArray("brojHranaDrinks", 0, 8)[2]);
 		Assert.True(PlayerPrefs.HasKey("PokupioDnevnuNagradu0"));
-
-		Player.Tap(Hud, GameObject.Find("ClaimDugme"));
-		Player.Run(1f);
-		Assert.Equal(0, ekran.holderKarte.childCount);
 		Assert.False(nagrade.DugmeNagrade.activeSelf);
 		Assert.True(nagrade.slajder.GetChild(0).GetChild(4).gameObject.activeSelf);
 		Player.Tap(Hud, GameObject.Find("CloseDugmeDnevneNagrade"));
 		Assert.True(Scene.LivingRoomShown());
 		Assert.Equal(200, Konstante.brojKoina);
+
+		Vrati(49);
+		Vrati(25);
+		Deli("Novcic 100", "Dijamant 3", "Hrana1");
+		Assert.Equal(6, PlayerPrefsX.GetIntArray("brojHranaDrinks", 0, 8)[2]);
 		Launch.NoErrors();
 	}
 
