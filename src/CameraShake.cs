@@ -12,11 +12,11 @@ public class CameraShake : MonoBehaviour {
 	/// it started.
 	/// </summary>
 	void OnEnable(){
-		originalPos = camTransform.position;
+		originalPos = camTransform.localPosition;
 	}
 	
 	void OnDisable(){
-		camTransform.position = originalPos;
+		camTransform.localPosition = originalPos;
 	}
 	void Update(){
 		// Offsets are up to shakeVrednost in any direction from the stored position, never adding
