@@ -208,8 +208,8 @@ public class DecorDnevnaInterfejs : MonoBehaviour {
     //Proverava da li je misija za decorisanje (sa ikonicom) poleljna
     private void ProveriDecorMisije()
     {
-        int setZid = logicScript.getActiveElementIndex(0);
-        int setPod = logicScript.getActiveElementIndex(1);
+        int setZid = logicScript.getActiveElementIndex(5);
+        int setPod = logicScript.getActiveElementIndex(2);
 
         // The mission counts as done only when wall element 2 and floor element 6 are both active
         // and an AchCounter object is present in the scene.
