@@ -267,15 +267,15 @@ public class DecorKuhinjaInterfejs : MonoBehaviour {
         ProveriDecorMisije();
     }
     /// <summary>
-    /// Achievements depend on the active wall (category 1 here) and floor (category 0) indices read
+    /// Achievements depend on the active wall (category 5) and floor (category 2) indices read
     /// after the data is saved. Wall 6 with floor 4 completes task 32, and wall 1 with floor 5
     /// completes task 80. The counter is optional; without an "AchCounter" object nothing happens.
     /// </summary>
     void ProveriDecorMisije()
     {
 
-        int zid_index = logicScript.getActiveElementIndex(1);
-        int pod_index = logicScript.getActiveElementIndex(0);
+        int zid_index = logicScript.getActiveElementIndex(5);
+        int pod_index = logicScript.getActiveElementIndex(2);
         if (zid_index == 6 && pod_index == 4)//rusticni
         {
             if (GameObject.Find("AchCounter") != null) { GameObject.Find("AchCounter").GetComponent<AchCounter>().IspunjenZadatak(32, 1, 32); }
