@@ -731,7 +731,12 @@ public class DnevnaSoba : MonoBehaviour {
 	/// </summary>
 	void HodanjeAnimacija(){
 
-		Model.GetChild(0).Translate(Vector3.right * Time.deltaTime * speed, Space.World);
+		float trenutniX = Model.GetChild(0).position.x;
+		float korak = Time.deltaTime * speed;
+		if ((trenutniX - pozKlikaHodanje) * (trenutniX + korak - pozKlikaHodanje) <= 0f) {
+			korak = pozKlikaHodanje - trenutniX;
+		}
+		Model.GetChild(0).Translate(Vector3.right * korak, Space.World);
 
 		if (UporediFloat(Model.GetChild (0).position.x, pozKlikaHodanje)) {
 			poceoHodanje = false;
