@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 using ArabicSupport;
 
 /// <summary>
@@ -45,7 +46,7 @@ public class DressUpLocalization : MonoBehaviour {
 
         if (Jezik == "Arapski")
         {
-            tekst = ArabicFixer.Fix(tekst);
+            tekst = ArabicFixer.Fix(tekst.Replace("\n", " "));
         }
 
         // Same lookup as VratiMiTekst, but line breaks become spaces so the text fits on a single
@@ -67,9 +68,9 @@ public class DressUpLocalization : MonoBehaviour {
         xmlDoc.LoadXml(aset.ToString()); 
 		XmlNode rootScene = xmlDoc.FirstChild;            
         
-        // The size is the first attribute of the item node, parsed with the current culture; a
-        // comma-decimal locale or a node with no attribute makes this throw.
-        velicina = float.Parse(rootScene.ChildNodes[arg].Attributes[0].Value.ToString());
+        // The size is the first attribute of the item node, parsed with the invariant culture; a
+        // node with no attribute makes this throw.
+        velicina = float.Parse(rootScene.ChildNodes[arg].Attributes[0].Value.ToString(), CultureInfo.InvariantCulture);
 
         string tekst = rootScene.ChildNodes[arg].InnerText;
             
