@@ -370,7 +370,7 @@ public class FollowPonude : MonoBehaviour {
 			
 			StartCoroutine("zatvoriDijalog");
 		}
-		else if (imeObjekta == "LikeCompanyDugme") {
+		else if (imeObjekta == "LikeCompanyDugme" && !PlayerPrefs.HasKey("ponuda0")) {
 
 			if (Konstante.ImaNet) {
 				poceoFBCompanyLike = true;
@@ -399,7 +399,7 @@ public class FollowPonude : MonoBehaviour {
 				
 			}
 		}
-		else if (imeObjekta == "LikePageDugme") {
+		else if (imeObjekta == "LikePageDugme" && !PlayerPrefs.HasKey("ponuda1")) {
 			if (Konstante.ImaNet) {
 				
 				
@@ -426,7 +426,7 @@ public class FollowPonude : MonoBehaviour {
 				
 			} 
 		}
-		else if (imeObjekta == "FollowTwitterDugme") {
+		else if (imeObjekta == "FollowTwitterDugme" && !PlayerPrefs.HasKey("ponuda2")) {
 			if (Konstante.ImaNet) {
 			
 				poceoFollowTwitter = true;
@@ -452,7 +452,7 @@ public class FollowPonude : MonoBehaviour {
 				
 			} 
 		}
-		else if (imeObjekta == "FollowVKDugme") {
+		else if (imeObjekta == "FollowVKDugme" && !PlayerPrefs.HasKey("ponuda3")) {
 			if (Konstante.ImaNet) {
 				poceoFollowVK = true;
 				
@@ -477,7 +477,7 @@ public class FollowPonude : MonoBehaviour {
 				
 			} 
 		}
-		else if (imeObjekta == "FollowViberDugme") {
+		else if (imeObjekta == "FollowViberDugme" && !PlayerPrefs.HasKey("ponuda4")) {
 			if (Konstante.ImaNet) {
 				poceoFollowViber = true;
 				
@@ -502,7 +502,7 @@ public class FollowPonude : MonoBehaviour {
 				
 			} 
 		}
-		else if (imeObjekta == "FollowYouTubeDugme") {
+		else if (imeObjekta == "FollowYouTubeDugme" && !PlayerPrefs.HasKey("ponuda5")) {
 			if (Konstante.ImaNet) {
 				poceoFollowYouTube = true;
 				
@@ -530,9 +530,12 @@ public class FollowPonude : MonoBehaviour {
 		else if (imeObjekta == "SubscribeDugme") {
 			
 			if (Konstante.ImaNet) {
-			// Unlike the other offers, this one opens no link and sets no started flag; it only
-			// pays.
+			// Unlike the other offers, this one opens no link and sets no started flag; it pays
+			// and refreshes the list at once.
 			PlayerPrefs.SetString("ponuda6","sss");
+			PodesiMaxVisinu();
+			podesavanjeEkran.GetComponent<PodesavanjeDijaloga2>().PodesiEkranPosleAnimacije(sirina,maxVisina);
+			PodesiPonude();
 			
 			
 			if (Konstante.KoinPonuda) kontrolaNovcica.PovecajBrojKoina(NadjiIndkesDugmetaIVratiVrednost(imeObjekta));
