@@ -77,7 +77,7 @@ public class IksOksXML : MonoBehaviour {
 		// their old text and font.
 		for (int i = 0; i < brojkeZaTekstove.Length; i++) {
 			Tekstovi [i].text = Sortirano.ChildNodes [brojkeZaTekstove [i]].InnerText;
-			dim = float.Parse (Sortirano.ChildNodes [brojkeZaTekstove [i]].Attributes [0].Value.ToString ());
+			dim = float.Parse (Sortirano.ChildNodes [brojkeZaTekstove [i]].Attributes [0].Value.ToString (), System.Globalization.CultureInfo.InvariantCulture);
 			dimenzije.x = dim;
 			dimenzije.y = dim;
 			dimenzije.z = dim;
