@@ -46,6 +46,12 @@ public class KontrolaHraneJedanTanjir : MonoBehaviour {
 		//postavlja se trenutni index na nulu
 		indeksTrenutneHrane = 0;
 
+		//uklanja se hrana koja je ostala na slotu od ranije
+		if (slotZaHranu.childCount > 0)
+		{
+			OdParentujHranu();
+		}
+
 		//meša se lista hrane u randomski redosled
 		IzmesajHrane ();
 
