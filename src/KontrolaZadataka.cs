@@ -283,6 +283,8 @@ public class KontrolaZadataka : MonoBehaviour
     /// </summary>
     public void PokupiNagraduZaMisiju(int misija)
     {
+        if (DaLiJePokupioNagradu(misija))
+            return;
         PlayerPrefs.SetString("pokupioNagradu" + misija, "sss");
         string nameOfElem = "MisijaDugme" + misija.ToString();
 
@@ -304,14 +306,14 @@ public class KontrolaZadataka : MonoBehaviour
         kontrolaNovcica.PovecajBrojDijamanata(noviElement.brojDijamanta);
         // The removal runs in a coroutine so the hide animation can play before the button is
         // destroyed.
-        StartCoroutine("SortirajElemente", element);
+        StartCoroutine("SortirajElemente", misija);
     }
 
     IEnumerator SortirajElemente(int arg)
     {
         // Waits 0.3 s for the hide animation before destroying the button.
         yield return new WaitForSeconds(.3f);
-        Destroy(sliderHolder.GetChild(arg).gameObject);
+        Destroy(sliderHolder.Find("MisijaDugme" + arg.ToString()).gameObject);
         // Destroy takes effect at the end of the frame, so the short wait lets the child count
         // drop before a replacement is added and positions are recomputed.
         yield return new WaitForSeconds(.001f);

@@ -54,6 +54,7 @@ namespace UnityEngine
         public Transform root { get { var t = this; while (t.parentT is not null) t = t.parentT; return t; } }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
+        public Transform Find(string n) => children.Find(c => c.name == n);
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         public void SetParent(Transform p) => SetParent(p, true);
