@@ -228,7 +228,7 @@ public class KupatiloSoba : MonoBehaviour
 
         if ((Konstante.prljavJe) && (Muve != null))
         {
-            Muve.SetActive(false);
+            Muve.SetActive(true);
         }
 
         breakDoorEffect.SetActive(false);
