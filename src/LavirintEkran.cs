@@ -158,8 +158,10 @@ public class LavirintEkran : MonoBehaviour {
 		PomKrpeljTransform.position=KrpeljTransform.position;
 		uhvatioKrpelja=false;
 		yield return new WaitForEndOfFrame();
-		PomKrpeljTransform.gameObject.AddComponent<FixedJoint>();
-		joint=PomKrpeljTransform.gameObject.GetComponent<FixedJoint>();
+		if (joint!=null) {
+			Destroy(joint);
+		}
+		joint=PomKrpeljTransform.gameObject.AddComponent<FixedJoint>();
 		yield return new WaitForEndOfFrame();
 		joint.connectedBody=rigidBody;
 		sacekaj=false;
