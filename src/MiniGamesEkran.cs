@@ -244,6 +244,7 @@ public class MiniGamesEkran : MonoBehaviour {
 					// this throws.
 					int kojaScena = int.Parse(kljuc);
 					UpaliIgru(kojaScena);
+					imeIgre = "Igra"+kojaScena.ToString();
 				}
 				else{
 					Debug.Log("Otvori link do igre " +PlayerPrefs.GetString("GamesLink"+num.ToString()));
@@ -378,7 +379,7 @@ public class MiniGamesEkran : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Restarts the last built-in game chosen; imeIgre is set only on the bundled path, so calling
+	/// Restarts the last built-in game chosen; imeIgre is set when a game is chosen, so calling
 	/// this first throws on an empty name.
 	/// </summary>
 	public void UpaliMiniIgruPoslePotion(){
