@@ -183,9 +183,9 @@ public class PodesavanjeDijaloga2 : MonoBehaviour
     }
     public float vratiVisinu()
     {
-        // Divides a position by faktor, while faktor elsewhere scales sredinaLevo's y scale, not
-        // its position; vratiVisinu1 returns the stored value directly.
-        float a = sredinaLevo.localPosition.y / faktor;
+        // Inverse of the faktor scaling applied to sredinaLevo's y scale; vratiVisinu1 returns
+        // the stored value directly.
+        float a = sredinaLevo.localScale.y / faktor;
         return a;
     }
 
