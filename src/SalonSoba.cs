@@ -459,6 +459,7 @@ public class SalonSoba : MonoBehaviour {
                     SapunTransform.position = pocetnaPozSapun;
                     SapunTransform.rotation = pocetRotSapun;
                     zvuci.FadeOutZvuk(63);
+                    zvuci.ZaustaviJedanZvuk(33);
                     animacije.PustiIdleSalon();
                     Konstante.kadZavrsisSalon = true;
                     // Soap and shower pay 5 coins once per visit; the flags are reset in OnEnable.
