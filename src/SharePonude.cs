@@ -283,7 +283,7 @@ public class SharePonude : MonoBehaviour {
 		{
 			StartCoroutine("zatvoriDijalog"); 
 		}
-		else if(imeObjekta == "FaceBookShareDugme")
+		else if(imeObjekta == "FaceBookShareDugme" && !PlayerPrefs.HasKey("ponudaShare0"))
 		{
 			if(Konstante.ImaNet == true)
 			{
@@ -307,7 +307,7 @@ public class SharePonude : MonoBehaviour {
 					GameObject.Find("Komunikacija").SendMessage("RazneFunkcije","NemaNetToast");
 			}
 		}
-		else if(imeObjekta == "InstagramShareDugme")
+		else if(imeObjekta == "InstagramShareDugme" && !PlayerPrefs.HasKey("ponudaShare1"))
 		{
 			if(Konstante.ImaNet == true)
 			{
@@ -329,7 +329,7 @@ public class SharePonude : MonoBehaviour {
 					GameObject.Find("Komunikacija").SendMessage("RazneFunkcije","NemaNetToast");
 			}
 		}
-		else if(imeObjekta == "ShareTwitterDugme")
+		else if(imeObjekta == "ShareTwitterDugme" && !PlayerPrefs.HasKey("ponudaShare2"))
 		{
 			if(Konstante.ImaNet == true)
 			{
@@ -351,7 +351,7 @@ public class SharePonude : MonoBehaviour {
 					GameObject.Find("Komunikacija").SendMessage("RazneFunkcije","NemaNetToast");
 			}
 		}
-		else if(imeObjekta == "DefaultShareDugme")
+		else if(imeObjekta == "DefaultShareDugme" && !PlayerPrefs.HasKey("ponudaShare3"))
 		{
 			if(Konstante.ImaNet == true)
 			{
