@@ -25,6 +25,8 @@ public class ShareSlikeEkran : MonoBehaviour
 	/// </summary>
 	private int trenutnoPrikazan;
 	private bool prikazanPrimarni = true;
+	private Texture2D teksturaPrimarni;
+	private Texture2D teksturaSekundarni;
 	
 	public GameObject StrelicaLevo;
 	public GameObject StrelicaDesno;
@@ -72,8 +74,9 @@ public class ShareSlikeEkran : MonoBehaviour
 		prikazanPrimarni = true;
 		
 		
-		// Starts at index brojka but searches from brojka-1 downward, so the newest index brojka
-		// is not shown first unless reached later by browsing.
+		// The newest photo, index brojka, is already on the primary quad: ScreenShotKontroler
+		// puts it there before it opens this screen. The search from brojka-1 downward looks
+		// for another photo to browse to.
 		brojka = PlayerPrefs.GetInt("brojka");
 		
 		trenutnoPrikazan = brojka;
@@ -206,6 +209,11 @@ public class ShareSlikeEkran : MonoBehaviour
 		if(primarni)
 		{
 			this.slika.transform.localScale = new Vector3(8*ScreenShotKontroler.odnosShareSlika,8,0.1f);
+			if(teksturaPrimarni != null)
+			{
+				Destroy(teksturaPrimarni);
+			}
+			teksturaPrimarni = slika;
 			matGlavni.mainTexture = slika;
 			
 			 
@@ -213,6 +221,11 @@ public class ShareSlikeEkran : MonoBehaviour
 		else
 		{
 			this.slika2.transform.localScale = new Vector3(8*ScreenShotKontroler.odnosShareSlika,8,0.1f);
+			if(teksturaSekundarni != null)
+			{
+				Destroy(teksturaSekundarni);
+			}
+			teksturaSekundarni = slika;
 			matGlavni2.mainTexture = slika;
 		}
 		
