@@ -475,6 +475,7 @@ public class TapTheColorKontroler : MonoBehaviour
 			if (timer < 0) {
 				radiTimer = false;
 				krajIgre = true;
+				StopCoroutine ("ProveriKraj");
 				if(GameObject.Find("Komunikacija")!=null){
 					GameObject.Find("Komunikacija").SendMessage("ProveriVideoReklame","minigames");
 				}
