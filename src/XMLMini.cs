@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 using ArabicSupport;
 
 
@@ -83,9 +84,9 @@ public class XMLMini : MonoBehaviour {
 
 		for (int i = 0; i < Tekstovi.Length; i++) {
 			Tekstovi [i].text = Sortirano.ChildNodes [brojkeZaTekstove [i]].InnerText;
-			// The first attribute of each node is read as a uniform scale. float.Parse follows the
-			// current culture.
-			dim = float.Parse (Sortirano.ChildNodes [brojkeZaTekstove [i]].Attributes [0].Value.ToString ());
+			// The first attribute of each node is read as a uniform scale. float.Parse uses the
+			// invariant culture.
+			dim = float.Parse (Sortirano.ChildNodes [brojkeZaTekstove [i]].Attributes [0].Value.ToString (), CultureInfo.InvariantCulture);
 			dimenzije.x = dim;
 			dimenzije.y = dim;
 			dimenzije.z = dim;
