@@ -82,7 +82,7 @@ public class XMLMiniTapTheColor : MonoBehaviour
 			
 				// The first attribute of each node is a scale factor applied evenly on all three
 				// axes.
-				broj=float.Parse(prvi.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+				broj=float.Parse(prvi.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 				skala.x=broj;
 				skala.y=broj;
 				skala.z=broj;
