@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using ArabicSupport;
@@ -76,8 +77,8 @@ public class XMLWatchOut : MonoBehaviour {
 		for (int i = 0; i < Tekstovi.Length; i++) {
 			Tekstovi [i].text = igrice.ChildNodes [brojkeZaTekstove[i]].InnerText;
 			// The first attribute of each node holds a uniform scale, e.g. "0.8" gives localScale
-			// (0.8, 0.8, 0.8); float.Parse uses the current culture.
-			pomVel = float.Parse (igrice.ChildNodes [brojkeZaTekstove[i]].Attributes[0].Value.ToString ());
+			// (0.8, 0.8, 0.8); float.Parse uses the invariant culture.
+			pomVel = float.Parse (igrice.ChildNodes [brojkeZaTekstove[i]].Attributes[0].Value.ToString (), CultureInfo.InvariantCulture);
 			velZaEdit.x = pomVel;
 			velZaEdit.y = pomVel;
 			velZaEdit.z = pomVel;
