@@ -177,7 +177,7 @@ public class xmlParser : MonoBehaviour
 			//promeni i velicinu teksta na gameobjektu
 
 
-			pomScale = float.Parse (Rootnode.ChildNodes [texts [j].xmlIndex].Attributes [0].Value);
+			pomScale = float.Parse (Rootnode.ChildNodes [texts [j].xmlIndex].Attributes [0].Value, System.Globalization.CultureInfo.InvariantCulture);
 
 			texts [j].textScale = pomScale;
 
@@ -251,7 +251,7 @@ public class xmlParser : MonoBehaviour
 
 
 		// Reads only the scale; arg must be a valid entry index.
-		pomScale = float.Parse (Rootnode.ChildNodes [arg].Attributes [0].Value);
+		pomScale = float.Parse (Rootnode.ChildNodes [arg].Attributes [0].Value, System.Globalization.CultureInfo.InvariantCulture);
 
 		string ovdejeTekst = Rootnode.ChildNodes [arg].InnerText;
 
