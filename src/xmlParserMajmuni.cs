@@ -78,7 +78,7 @@ public class xmlParserMajmuni : MonoBehaviour {
 			Tekstovi[i].text = noden.ChildNodes[brojkeZaTekstove[i]].InnerText;
 			// The first attribute of each node holds a uniform scale for that text, e.g. "0.8"
 			// gives a local scale of (0.8, 0.8, 0.8).
-			scalee=float.Parse(noden.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+			scalee=float.Parse(noden.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 			pomoc.x=scalee;
 			pomoc.y=scalee;
 			pomoc.z=scalee;
