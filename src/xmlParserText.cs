@@ -2,6 +2,7 @@ using UnityEngine;
 
 using System.Xml;
 using System.Text;
+using System.Globalization;
 
 using Malee;
 
@@ -39,8 +40,8 @@ public class xmlParserText : MonoBehaviour
 		XmlNode Rootnode = xmldoc.FirstChild;
 
 
-		// The first attribute of the entry is its scale, parsed with the device culture.
-		pomScale = float.Parse (Rootnode.ChildNodes [arg].Attributes [0].Value);
+		// The first attribute of the entry is its scale, parsed with the invariant culture.
+		pomScale = float.Parse (Rootnode.ChildNodes [arg].Attributes [0].Value, CultureInfo.InvariantCulture);
 
 		string ovdejeTekst = Rootnode.ChildNodes [arg].InnerText;
 
