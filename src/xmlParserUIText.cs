@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using System.Xml;
 using Malee;
@@ -207,7 +208,7 @@ public class xmlParserUIText : MonoBehaviour {
 		xmlDoc.LoadXml(aset.ToString()); // load the file.
 		XmlNode x = xmlDoc.FirstChild;
 
-		ogl = float.Parse (x.ChildNodes[arg].Attributes[0].Value.ToString ());
+		ogl = float.Parse (x.ChildNodes[arg].Attributes[0].Value.ToString (), CultureInfo.InvariantCulture);
 
 		string writtenText = x.ChildNodes [arg].InnerText;
 		Debug.Log ("Tekst je " + writtenText);
