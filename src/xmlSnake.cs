@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 using ArabicSupport;
 
 /// <summary>
@@ -88,7 +89,7 @@ public class xmlSnake : MonoBehaviour
             Tekstovi[i].text = root.ChildNodes[brojkeZaTekstove[i]].InnerText;
             // The first attribute of each node is a uniform scale. For example, 0.8 shrinks that
             // text to 80% on all three axes.
-            skalirano = float.Parse(root.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+            skalirano = float.Parse(root.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), CultureInfo.InvariantCulture);
             skalIznos.x = skalirano;
             skalIznos.y = skalirano;
             skalIznos.z = skalirano;
