@@ -165,11 +165,11 @@ public class DecorKupatiloInterfejs : MonoBehaviour {
     #region trazenja misija
     void ProveriDecorMisije()
     {
-        int activeZid = logicScript.getActiveElementIndex(0);
-        int activePod = logicScript.getActiveElementIndex(1);
-        // The achievement needs both at once: category 0 on element 2 and category 1 on element
-        // 13. It runs from OnDisable, so only the combination that is active when the screen
-        // closes counts.
+        int activeZid = logicScript.getActiveElementIndex(5);
+        int activePod = logicScript.getActiveElementIndex(2);
+        // The achievement needs both at once: the wall (category 5) on element 2 and the floor
+        // (category 2) on element 13. It runs from OnDisable, so only the combination that is
+        // active when the screen closes counts.
         if (activeZid == 2 && activePod == 13)      //istovremeno mora da se izaberu
         {
             // The achievement is skipped when no "AchCounter" object exists in the scene.

@@ -241,10 +241,9 @@ public class DecorSpavacaInterfejs : MonoBehaviour {
     private void ProveriDecorMisije()
     {
         #region provera ispunjen usaova misije
-        // Category indices match the button mapping in Update: 0 lamps, 1 beds, 8 pictures, even
-        // though the local names say windows and carpet.
-        int prozoriEl = logicScript.getActiveElementIndex(0);
-        int tepihEl = logicScript.getActiveElementIndex(1);
+        // Category indices match the button mapping in Update: 3 windows, 4 carpet, 8 pictures.
+        int prozoriEl = logicScript.getActiveElementIndex(3);
+        int tepihEl = logicScript.getActiveElementIndex(4);
         int slikeEl = logicScript.getActiveElementIndex(8);
 
         // Only one achievement can be awarded per check: if the first pair matches, the second is
