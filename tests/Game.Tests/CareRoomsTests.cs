@@ -49,6 +49,7 @@ public class CareRoomsTests
 		Player.Tap(kamera, GameObject.Find("Vrata"));
 		Player.Run(14f);
 		Assert.False(Konstante.pishkiMuSe);
+		Assert.True(kupatilo.Muve.activeSelf);   // still dirty: the flies hidden for the visit come back
 		Assert.True(energije.VratiEnergijuKupatilo() >= 49);
 
 		// The bath: soap foam on the pet, then the shower rinses it off.

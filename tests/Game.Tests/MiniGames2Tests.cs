@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Xml;
@@ -135,12 +136,18 @@ public class MiniGames2Tests
 		float pocetak = Time.time;
 		int koini = PlayerPrefs.GetInt("brojKoina");
 		var k = Nadji<TapTheColorKontroler>("HolderTapTheColor");
-		bool plavo = k.holder[0].GetComponent<StanjeElementa>().VratiAktivnoStanjeElementa();
+		bool plavo = false;
 		var drugi = new List<Transform>();
-		foreach (Transform z in k.holder)
-			if (z.gameObject.activeSelf && z.GetComponent<StanjeElementa>().VratiAktivnoStanjeElementa() != plavo) drugi.Add(z);
-		Assert.NotEmpty(drugi);
-		foreach (Transform z in drugi) Player.Tap(k.HudCamera, z.gameObject);
+		Action slozi = () =>
+		{
+			plavo = k.holder[0].GetComponent<StanjeElementa>().VratiAktivnoStanjeElementa();
+			drugi.Clear();
+			foreach (Transform z in k.holder)
+				if (z.gameObject.activeSelf && z.GetComponent<StanjeElementa>().VratiAktivnoStanjeElementa() != plavo) drugi.Add(z);
+			Assert.NotEmpty(drugi);
+			foreach (Transform z in drugi) Player.Tap(k.HudCamera, z.gameObject);
+		};
+		slozi();
 		Player.Run(0.3f);
 		foreach (Transform z in drugi)
 		{
@@ -152,8 +159,13 @@ public class MiniGames2Tests
 		Player.Run(0.8f);
 		Assert.Equal("3", k.coinHudTXT.text);
 
+		// The next grid matched in the timer's last half second: its check comes after the end, which stays the only one.
+		while (k.timerText.text != "0") Player.Step();
+		slozi();
+		skor = int.Parse(k.scoreHudTXT.text);
 		while (!k.krajIgreEkran.activeSelf && Time.time - pocetak < 15f) Player.Step();
 		Assert.True(Time.time - pocetak > 10.9f);
+		Player.Run(2f);
 		Assert.Equal(skor, PlayerPrefs.GetInt("scoreTapTheColor"));
 		Assert.Equal(koini + 3, PlayerPrefs.GetInt("brojKoina"));
 		Assert.Equal(skor.ToString(), k.scoreKrajTXT.text);

@@ -261,6 +261,8 @@ public class ProgressTests
 		Assert.False(misije.sliderHolder.GetChild(0).GetComponent<PodesiDugmeZaMisije>().collectDugme.activeInHierarchy);
 
 		Player.Tap(Hud, druga.collectDugme);
+		Player.Run(0.6f);
+		Player.Tap(Hud, druga.collectDugme);   // again while the paid button hides: nothing more
 		Player.Run(1f);
 		Assert.Equal(4, Konstante.brojDijamanata);
 		Assert.True(PlayerPrefs.HasKey("pokupioNagradu1"));

@@ -141,6 +141,16 @@ public class RoomsTests
 		Assert.Contains(avatar.GetInteger("BrojAnimacije"), new[] { 27, 28 });
 		Assert.False(Konstante.mazisAvatara);
 
+		// A tap on the floor walks the pet there, and it stops on the spot with 30 ms frames too.
+		Player.Run(1.5f);
+		Transform pet = GameObject.Find("Model").transform.GetChild(0);
+		Vector3 naPod = Camera.main.WorldToScreenPoint(Camera.main.transform.position + new Vector3(0.1f, 0f, 0.35f));
+		Player.Press(naPod);
+		Player.Step();
+		Player.Release(naPod);
+		for (int i = 0; i < 100; i++) Player.Step(0.03f);
+		Assert.Equal(0.1f, pet.position.x, 3);
+
 		Player.Run(1.5f);
 		Player.Tap(Camera.main, GameObject.Find("KonzoleGames"));
 		Assert.Equal("soba  hud  ekran 4 dijalog ", Prikaz());

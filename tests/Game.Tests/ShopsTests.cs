@@ -148,6 +148,7 @@ public class ShopsTests
 		Assert.Equal(new[] { true, false, false, true, true }, red.DugmiciDole.Select(d => d.gameObject.activeSelf));
 		Assert.True(red.DugmiciDole[0].position.x < red.DugmiciDole[3].position.x && red.DugmiciDole[3].position.x < red.DugmiciDole[4].position.x);
 		Tap("FaceBookShareDugme");
+		Tap("FaceBookShareDugme");   // a second tap before the app goes to the background pays nothing
 		Assert.Equal(koini + 50, Konstante.brojKoina);
 		Assert.True(PlayerPrefs.HasKey("ponudaShare0"));
 		Assert.Contains("RazneFunkcije(ShareSlikeFB, Engleski)", Player.NativeCalls);
@@ -169,9 +170,15 @@ public class ShopsTests
 		Assert.True(GameObject.Find("LikePageDugme").activeSelf && GameObject.Find("SubscribeDugme").activeSelf);
 		Assert.Null(GameObject.Find("FollowTwitterDugme"));
 		Tap("LikeCompanyDugme");
+		Tap("LikeCompanyDugme");
 		Assert.Equal(dijamanti + 5, Konstante.brojDijamanata);
 		Assert.True(PlayerPrefs.HasKey("ponuda0"));
 		Assert.Contains("RazneFunkcije(CallFBLikeCompany, Engleski)", Player.NativeCalls);
+		// The subscribe offer opens nothing, so the app stays in front: its row goes at once and pays once.
+		Tap("SubscribeDugme");
+		Assert.Equal(dijamanti + 10, Konstante.brojDijamanata);
+		Assert.Null(GameObject.Find("SubscribeDugme"));
+		Assert.True(GameObject.Find("LikePageDugme").activeSelf);
 		Launch.NoErrors(log);
 	}
 
