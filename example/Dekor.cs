@@ -1,4 +1,4 @@
-// The host's part of scene 2 for dress-up (room 6) and the decor rooms 7-10 with their dialogs (jobs 8-9).
+// The host's part of scene 2 for dress-up (room 6) and the decor rooms 7-10 with their dialogs.
 using System;
 using UnityEngine;
 

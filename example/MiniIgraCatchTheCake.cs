@@ -1,4 +1,4 @@
-// The host's scene 9, Catch the Cake (job 24).
+// The host's scene 9, Catch the Cake.
 using UnityEngine;
 
 public static partial class Scene

@@ -1,4 +1,4 @@
-// The host's scene 3, Flappy (job 21).
+// The host's scene 3, Flappy.
 using UnityEngine;
 
 public static partial class Scene

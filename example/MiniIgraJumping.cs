@@ -1,4 +1,4 @@
-// The host's scene 8, Jumping (job 23).
+// The host's scene 8, Jumping.
 using UnityEngine;
 
 public static partial class Scene

@@ -1,4 +1,4 @@
-// The host's scene 7, WatchOut (job 22).
+// The host's scene 7, WatchOut.
 using UnityEngine;
 
 public static partial class Scene

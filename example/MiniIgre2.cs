@@ -1,4 +1,4 @@
-// The host's scenes 6 Snake, 10 Smash and 14 Tap the Color (jobs 25-28): what those Unity scenes would hold,
+// The host's scenes 6 Snake, 10 Smash and 14 Tap the Color: what those Unity scenes would hold,
 // one plain playable layout each in front of one orthographic camera. Snake and Smash turn the screen to
 // portrait (x within 2.8 of the middle), Tap the Color stays in landscape. Each button has its own spot.
 using UnityEngine;

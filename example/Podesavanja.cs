@@ -1,4 +1,4 @@
-// The host's part of scene 2 for the settings, language, legal, save and load screens, the quit dialog, the photo room 11 and the share screen 7 (jobs 14-18).
+// The host's part of scene 2 for the settings, language, legal, save and load screens, the quit dialog, the photo room 11 and the share screen 7.
 using System;
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// The host's part of scene 2 for the shops, offers, level, daily reward and mission screens and dialogs (jobs 10-13).
+// The host's part of scene 2 for the shops, offers, level, daily reward and mission screens and dialogs.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 5, 6 and 7: bathroom, bedroom and salon, played with taps and drags in a returning player's
+// Bathroom, bedroom and salon, played with taps and drags in a returning player's
 // game, through the rooms, dialogs and games the start builds.
 public class CareRoomsTests
 {
@@ -29,7 +29,7 @@ public class CareRoomsTests
 	static void Drzi(Vector3 ekran, int frejmova = 1) { Player.Press(ekran); for (int i = 0; i < frejmova; i++) Player.Step(); }
 	static void Pusti(Vector3 ekran) { Player.Release(ekran); Player.Step(); }
 
-	// Job 5: the toilet visit, the bath (soap foam, shower, +7 coins once), brushing the teeth
+	// The toilet visit, the bath (soap foam, shower, +7 coins once), brushing the teeth
 	// (paste, brush, +10 coins) and the teeth room's decor button.
 	[Fact]
 	public void BathroomToiletBathAndTeeth()
@@ -102,7 +102,7 @@ public class CareRoomsTests
 		Launch.NoErrors();
 	}
 
-	// Job 6: the lamp puts the tired pet to sleep and starts the timer; waking costs one diamond per
+	// The lamp puts the tired pet to sleep and starts the timer; waking costs one diamond per
 	// started 300 s left; without them the shop opens, with them the pet wakes rested.
 	[Fact]
 	public void BedroomSleepAndWakeWithDiamonds()
@@ -181,7 +181,7 @@ public class CareRoomsTests
 		Pusti(@do);
 	}
 
-	// Job 7: the tutorial walks through tweezers, magnifier, paint (bought with coins), soap (+5),
+	// The tutorial walks through tweezers, magnifier, paint (bought with coins), soap (+5),
 	// shower (+5) and dryer; after it all tools are free: the scissors cut the fur (+7 coins).
 	[Fact]
 	public void SalonGroomingTutorialAndCoins()

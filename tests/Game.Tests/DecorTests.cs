@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 8: dress-up; job 9: decorating the four rooms.
+// Dress-up and decorating the four rooms.
 public class DecorTests
 {
 	static KontrolaProtokaKrozEkrane protok;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 20-24: the mini-games screen, Flappy, WatchOut, Jumping and Catch the Cake, from the start.
+// The mini-games screen, Flappy, WatchOut, Jumping and Catch the Cake, from the start.
 public class MiniGames1Tests
 {
 	static T Nadji<T>(string name) => GameObject.Find(name).GetComponent<T>();
@@ -34,7 +34,7 @@ public class MiniGames1Tests
 		Player.Step();
 	}
 
-	// Job 20: the living room's button opens the mini-games screen; each built-in tile loads its game's
+	// The living room's button opens the mini-games screen; each built-in tile loads its game's
 	// scene, and the in-between loader brings the player back to the screen; a store tile opens through
 	// Komunikacija; a tired pet gets the too-tired dialog instead of a game.
 	[Fact]
@@ -107,7 +107,7 @@ public class MiniGames1Tests
 		Player.Run(1.1f);
 	}
 
-	// Job 21: Flappy from its tile. A tap starts the run, a tap flaps, the score rises on its timer
+	// Flappy from its tile. A tap starts the run, a tap flaps, the score rises on its timer
 	// (first point after 4.75 s, then one every 1.75 s) and stands still while paused, where the sound
 	// button mutes; the bird's fall to the ground ends the run (gap mended: SudarPtice) with
 	// HighScoreFlappy and the score added to the coins, the score stops, and Quit goes back to the mini
@@ -182,7 +182,7 @@ public class MiniGames1Tests
 		Launch.NoErrors();
 	}
 
-	// Job 22: WatchOut. After the tutorial's taps the sides run at each other; a tap on the small
+	// WatchOut. After the tutorial's taps the sides run at each other; a tap on the small
 	// figure's side makes it jump, and a jump that lets them pass scores 2; the next round, without a
 	// jump, the big figure hits the small one: with a video ready the revive screen shows, and the watched
 	// video ends the run with HighScoreWatch and the coins doubled on the end screen, whose buttons open
@@ -252,7 +252,7 @@ public class MiniGames1Tests
 		return Nadji<Pudla>("kobeGlavni");
 	}
 
-	// Job 23: Jumping. Tilting toward the next platform, the pet bounces up through a coin, a magnet and
+	// Jumping. Tilting toward the next platform, the pet bounces up through a coin, a magnet and
 	// two bones (the far one flies to it), climbs past the first platforms onto the ones KontrolaPlatformi
 	// places above as it passes each 5 units, pauses and resumes (HudSkripta, Odpauziraj), and dies on
 	// the monster: the coin and the best PoeniBroj are saved; the pause screen's sound button mutes. The
@@ -346,7 +346,7 @@ public class MiniGames1Tests
 		Player.Run(1f);
 	}
 
-	// Job 24: Catch the Cake. Past the tutorial, a shot at the monkey scores 1 and 2 coins, the pause
+	// Catch the Cake. Past the tutorial, a shot at the monkey scores 1 and 2 coins, the pause
 	// holds the launcher, and a shot at the wall is a miss that ends the run: KrajIgreEkran saves
 	// ScoreMajmuni and the coins, and Quit goes back to the main game.
 	[Fact]

@@ -5,7 +5,7 @@ using System.Xml;
 using UnityEngine;
 using Xunit;
 
-// Jobs 25-28: Smash, Tap the Color, Snake and the mini-game texts.
+// Smash, Tap the Color, Snake and the mini-game texts.
 public class MiniGames2Tests
 {
 	static T Nadji<T>(string name) => GameObject.Find(name).GetComponent<T>();
@@ -28,7 +28,7 @@ public class MiniGames2Tests
 		Player.Tap(kam, zombi);
 	}
 
-	// Job 25: Smash. The zombies come down one after another; touches hit them as they come (a hit one
+	// Smash. The zombies come down one after another; touches hit them as they come (a hit one
 	// leaves and cannot be hit again, nothing is hit while paused), a coin zombie pays after half a second
 	// (1, 2 or 3 coins by its index), pause freezes time, the music and the zombies. Each zombie left alone
 	// gets past the bottom and takes a heart, the one that must pass takes none; a zombie that is done comes
@@ -125,7 +125,7 @@ public class MiniGames2Tests
 		Launch.NoErrors();
 	}
 
-	// Job 26: Tap the Color. Taps on the tiles unlike the first flip them to its state and colour; the
+	// Tap the Color. Taps on the tiles unlike the first flip them to its state and colour; the
 	// matched grid scores, brings the next grid (3 coins) and adds a second, so the timer ends after
 	// more than 10 s with scoreTapTheColor and the coins saved.
 	[Fact]
@@ -172,7 +172,7 @@ public class MiniGames2Tests
 		Launch.NoErrors();
 	}
 
-	// Job 27: Snake. The run starts; the pause dialog stops time and hides the HUD, Resume runs it on;
+	// Snake. The run starts; the pause dialog stops time and hides the HUD, Resume runs it on;
 	// Restart from the pause starts the new run unfrozen; when the board (not in src) ends the run the
 	// revive screen shows, and the watched video brings the end screen with the coins doubled and
 	// highscoreZmija saved.
@@ -219,7 +219,7 @@ public class MiniGames2Tests
 		Launch.NoErrors();
 	}
 
-	// Job 28: each mini game's labels take the text and scale of their MiniIgrice entries in the chosen
+	// Each mini game's labels take the text and scale of their MiniIgrice entries in the chosen
 	// language; a language without a table leaves them as they were (the load fails, as the code says).
 	[Fact]
 	public void MiniGameLabelsComeFromTheChosenLanguagesTable()

@@ -4,10 +4,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 17 (notifications), 18 (photos and sharing), 19 (tutorial).
+// Notifications, photos and sharing, the tutorial.
 public class PhotosTutorialTests
 {
-	// Job 17: the first time the game goes to the background after a launch it schedules the soonest need
+	// The first time the game goes to the background after a launch it schedules the soonest need
 	// and the fixed reminders with their texts from the Notifikacije table; with notifications off none,
 	// and the launch cancels the old.
 	[Fact]
@@ -32,7 +32,7 @@ public class PhotosTutorialTests
 		Launch.NoErrors();
 	}
 
-	// Job 18: the camera room shows the stand-in webcam, Done takes the photo and opens the share
+	// The camera room shows the stand-in webcam, Done takes the photo and opens the share
 	// screen; each share stamps the watermark into the PNG and calls the native share; browse and
 	// delete until no photo is left.
 	[Fact]
@@ -95,7 +95,7 @@ public class PhotosTutorialTests
 		Launch.NoErrors(log);
 	}
 
-	// Job 19: the first launch walks the tutorial's 27 steps through the rooms, each step showing its
+	// The first launch walks the tutorial's 27 steps through the rooms, each step showing its
 	// hand, blockers and bubble, and ends with the bonus, the tutorial's mission and the mini games.
 	[Fact]
 	public void FirstLaunchWalksTheTutorialThroughTheRoomsToTheBonus()

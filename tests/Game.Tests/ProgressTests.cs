@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 11 (levels), 12 (daily rewards) and 13 (missions and achievements).
+// Levels, daily rewards, missions and achievements.
 public class ProgressTests
 {
 	static KontrolaProtokaKrozEkrane Protok => GameObject.Find("KontrolaProtokaKrozEkrane").GetComponent<KontrolaProtokaKrozEkrane>();
@@ -11,7 +11,7 @@ public class ProgressTests
 
 	static ItemsControllScript Otkljucaj() => Protok.fullscreenEkrani.ekraniFullScreen[2].GetComponent<ItemsControllScript>();
 
-	// Job 11: points past the threshold level the pet up; the level-up screen pays its coins and shows the
+	// Points past the threshold level the pet up; the level-up screen pays its coins and shows the
 	// unlocked items; the first level-up's tap opens the thanks dialog with the 500-coin bonus.
 	[Fact]
 	public void PointsLevelUpAndTheFirstLevelUpPaysTheBonus()
@@ -53,7 +53,7 @@ public class ProgressTests
 		Launch.NoErrors();
 	}
 
-	// Job 11: every fifth level also pays 5 diamonds; a later level-up's tap goes back to the room, no bonus.
+	// Every fifth level also pays 5 diamonds; a later level-up's tap goes back to the room, no bonus.
 	[Fact]
 	public void TheLastLevelOfTheTableLeadsToTheMaxLevelScreen()
 	{
@@ -99,7 +99,7 @@ public class ProgressTests
 		Launch.NoErrors();
 	}
 
-	// Job 11: the pet's name is edited through the on-screen keyboard (1 to 13 characters are kept); the
+	// The pet's name is edited through the on-screen keyboard (1 to 13 characters are kept); the
 	// info screen shows the birth date.
 	[Fact]
 	public void ThePetIsRenamedThroughTheKeyboard()
@@ -146,7 +146,7 @@ public class ProgressTests
 		Player.Step();
 	}
 
-	// Job 12: a day after the last claim the reward button shows; Claim on screen 23 credits the day's coins,
+	// A day after the last claim the reward button shows; Claim on screen 23 credits the day's coins,
 	// diamonds, item and food and deals its cards one by one, then the day is marked claimed. After the
 	// streak resets, day 0 deals only the cards not yet given: the item stays given.
 	[Fact]
@@ -196,7 +196,7 @@ public class ProgressTests
 		Launch.NoErrors();
 	}
 
-	// Job 12: the next day is offered 24 to 48 hours after the last claim; sooner nothing is offered, an
+	// The next day is offered 24 to 48 hours after the last claim; sooner nothing is offered, an
 	// unclaimed day stays offered, and after 48 hours the button goes and the streak starts again from day 0.
 	[Fact]
 	public void TheNextDayComesAfter24HoursAndTheStreakResetsAfter48()
@@ -228,7 +228,7 @@ public class ProgressTests
 		Launch.NoErrors();
 	}
 
-	// Job 13: a swipe on the pet completes its mission (the list's entry 1): it is marked, its Google Play
+	// A swipe on the pet completes its mission (the list's entry 1): it is marked, its Google Play
 	// achievement unlocks, the banner drops, and the missions screen shows its collect button; collecting pays its diamonds
 	// once and brings the next mission.
 	[Fact]

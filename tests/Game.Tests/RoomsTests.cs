@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 2 (moving between rooms and screens), 3 (the pet's needs) and 4 (kitchen).
+// Moving between rooms and screens, the pet's needs and the kitchen.
 public class RoomsTests
 {
 	static KontrolaProtokaKrozEkrane Protok() => GameObject.Find("KontrolaProtokaKrozEkrane").GetComponent<KontrolaProtokaKrozEkrane>();
@@ -34,7 +34,7 @@ public class RoomsTests
 
 	static GameObject NaHudu(int hud, string ime) => Dete(Protok().hudEkrani.sobe2D[hud].transform, ime);
 
-	// Job 2: the living room's, the kitchen's and the bedroom's HUD buttons and Escape reach their rooms, screens and dialogs.
+	// The living room's, the kitchen's and the bedroom's HUD buttons and Escape reach their rooms, screens and dialogs.
 	[Fact]
 	public void HudButtonsAndEscapeReachTheirRoomsScreensAndDialogs()
 	{
@@ -79,7 +79,7 @@ public class RoomsTests
 		Launch.NoErrors();
 	}
 
-	// Job 3: the needs load with their defaults, fall while the game is closed and every second, set
+	// The needs load with their defaults, fall while the game is closed and every second, set
 	// the need flags and show on the room buttons.
 	[Fact]
 	public void NeedsFallWhileClosedAndEachSecondAndShowOnTheRoomButtons()
@@ -106,7 +106,7 @@ public class RoomsTests
 		Launch.NoErrors();
 	}
 
-	// Job 3: a tap on the head, the belly or an eye plays its reaction; holding and stroking the belly
+	// A tap on the head, the belly or an eye plays its reaction; holding and stroking the belly
 	// pets the pet, and 8 s of petting ends with the happy reaction; the console opens the mini games
 	// and the canvas the colouring book (scene 13).
 	[Fact]
@@ -161,7 +161,7 @@ public class RoomsTests
 		Launch.NoErrors();
 	}
 
-	// Job 4: food bought in the fridge (screen 21) costs its price, falls into the basket and is
+	// Food bought in the fridge (screen 21) costs its price, falls into the basket and is
 	// counted; on the kitchen plate it is dragged to the mouth, raising the kitchen need.
 	[Fact]
 	public void FoodBoughtInTheFridgeIsFedFromThePlate()
@@ -192,7 +192,7 @@ public class RoomsTests
 		Launch.NoErrors();
 	}
 
-	// Job 4 rules: without enough coins nothing is bought and dialog 3 opens; a single-fridge screen
+	// Without enough coins nothing is bought and dialog 3 opens; a single-fridge screen
 	// buys, drops and counts the same way, under the key the plate reads.
 	[Fact]
 	public void NotEnoughCoinsOpensDialog3AndASingleFridgeBuysTheSameWay()
@@ -227,7 +227,7 @@ public class RoomsTests
 		Launch.NoErrors();
 	}
 
-	// Job 4 rules: food let go away from the mouth, or offered to a full pet, goes back on the plate
+	// Food let go away from the mouth, or offered to a full pet, goes back on the plate
 	// and is not eaten.
 	[Fact]
 	public void FoodAwayFromTheMouthOrForAFullPetGoesBackOnThePlate()

@@ -4,7 +4,7 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
-// Jobs 14 (settings), 15 (saving and loading) and 16 (Google Play).
+// Settings, saving and loading, Google Play.
 public class SettingsSaveTests
 {
 	static Camera Hud => GameObject.Find("HudKamera").GetComponent<Camera>();

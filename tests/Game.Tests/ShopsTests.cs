@@ -5,7 +5,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Job 10: coins, diamonds and shops.
+// Coins, diamonds and shops.
 public class ShopsTests
 {
 	static KontrolaProtokaKrozEkrane protok => GameObject.Find("KontrolaProtokaKrozEkrane").GetComponent<KontrolaProtokaKrozEkrane>();

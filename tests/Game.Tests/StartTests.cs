@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 1: start and first launch.
+// Start and first launch.
 public class StartTests
 {
 	[Fact]
