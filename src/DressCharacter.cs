@@ -388,10 +388,12 @@ public class DressCharacter : MonoBehaviour {
 			}
 		}
 
-		// Re-enables the active hat and glasses. This relies on getActiveElementIndex returning a
-		// real index for categories 0 and 2, not the 1000 sentinel.
-		catArray[0].elements[getActiveElementIndex(0)].Object1.SetActive(true);
-		catArray[2].elements[getActiveElementIndex(2)].Object1.SetActive(true);
+		// Re-enables the active hat and glasses. With none active, getActiveElementIndex gives the
+		// 1000 sentinel and nothing is shown.
+		if (getActiveElementIndex(0) < 1000 && catArray[0].elements[getActiveElementIndex(0)].Object1 != null)
+			catArray[0].elements[getActiveElementIndex(0)].Object1.SetActive(true);
+		if (getActiveElementIndex(2) < 1000 && catArray[2].elements[getActiveElementIndex(2)].Object1 != null)
+			catArray[2].elements[getActiveElementIndex(2)].Object1.SetActive(true);
 		if (DressUpSoba.outfitBoys)
 		{
 			for (int i = 0; i < catArray[3].elements.Length; i++)
