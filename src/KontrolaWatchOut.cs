@@ -280,6 +280,7 @@ public class KontrolaWatchOut : MonoBehaviour {
 			
 			if(poen)
 			{
+				StopCoroutine("ProveriSkok");
 				// Turning the coin off and on again restarts its animation when a new point comes
 				// while it is still showing.
 				novcic.SetActive(false);
@@ -381,7 +382,7 @@ public class KontrolaWatchOut : MonoBehaviour {
 								BrojKlikaLevo++;
 								// On the first tap of a round, any earlier check is stopped before
 								// a new one starts; a second tap starts another check without
-								// stopping the first.
+								// stopping the first, and the check that scores stops the other.
 								if (BrojKlikaDesno+BrojKlikaLevo==1) {
 									StopCoroutine("ProveriSkok");
 								}
@@ -452,12 +453,12 @@ public class KontrolaWatchOut : MonoBehaviour {
 	
 	public void PocniOpet()
 	{
+		Kraj=false;
 		VratiPozicije();
 		broj=0;
 		Brojka.text="0";
 		BrojKlikaLevo=0;
 		BrojKlikaDesno=0;
-		Kraj=false;
 	}
 	
 	

@@ -183,7 +183,7 @@ public class MiniGames1Tests
 	}
 
 	// WatchOut. After the tutorial's taps the sides run at each other; a tap on the small
-	// figure's side makes it jump, and a jump that lets them pass scores 2; the next round, without a
+	// figure's side makes it jump, and a jump that lets them pass scores 2, once with both sides tapped; the next round, without a
 	// jump, the big figure hits the small one: with a video ready the revive screen shows, and the watched
 	// video ends the run with HighScoreWatch and the coins doubled on the end screen, whose buttons open
 	// WatchOut's leaderboard and ask for the double-coins purchase.
@@ -204,7 +204,10 @@ public class MiniGames1Tests
 		GameObject skakac = k.Delovi[levoVeliki ? 3 : 1];
 		var strana = new Vector3(levoVeliki ? 1275f : 5f, 5f, 0f);
 		Player.Press(strana); Player.Step();
-		Player.Release(strana);
+		Player.Release(strana); Player.Step();
+		var druga = new Vector3(levoVeliki ? 5f : 1275f, 5f, 0f);   // the big side too: the crossing still scores once
+		Player.Press(druga); Player.Step();
+		Player.Release(druga);
 		skakac.transform.localPosition = new Vector3(0f, 5f, 0f);   // the Skok clip lifts it
 		Player.Run(0.6f);
 		Assert.Equal("2", k.Brojka.text);
